@@ -1,0 +1,56 @@
+// Stand-in for the game server (a plain stand-in, not the real server): an HttpListener on
+// 127.0.0.1 that answers a POST to /slot/<action> with the file <replies>/<action>.xml, else
+// <root></root>, and logs the action and its form fields to standard error.
+// Settings: SLOT_SERVER_PORT (default 18080), SLOT_SERVER_REPLIES (default: replies/ beside the program).
+using System;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Text;
+using System.Threading;
+
+public static class SlotServer
+{
+	public static void Main(string[] args)
+	{
+		int port = int.Parse(Environment.GetEnvironmentVariable("SLOT_SERVER_PORT") ?? "18080");
+		string replies = Environment.GetEnvironmentVariable("SLOT_SERVER_REPLIES") ?? Path.Combine(AppContext.BaseDirectory, "replies");
+		HttpListener listener = Start(port, replies);
+		Console.Error.WriteLine("server stand-in on http://127.0.0.1:" + port + "/slot/ replies from " + replies);
+		Thread.Sleep(Timeout.Infinite);
+		GC.KeepAlive(listener);
+	}
+
+	/// <summary>Listens on 127.0.0.1:port and answers every request on a background thread.</summary>
+	public static HttpListener Start(int port, string replies)
+	{
+		var listener = new HttpListener();
+		listener.Prefixes.Add("http://127.0.0.1:" + port + "/");
+		listener.Start();
+		new Thread(() =>
+		{
+			while (listener.IsListening)
+			{
+				HttpListenerContext context;
+				try { context = listener.GetContext(); } catch (Exception) { return; }
+				Answer(context, replies);
+			}
+		}) { IsBackground = true }.Start();
+		return listener;
+	}
+
+	static void Answer(HttpListenerContext context, string replies)
+	{
+		string path = context.Request.Url.AbsolutePath;
+		string action = path.StartsWith("/slot/") ? path.Substring("/slot/".Length) : "";
+		string form = new StreamReader(context.Request.InputStream).ReadToEnd();
+		string fields = string.Join(" ", form.Split('&', StringSplitOptions.RemoveEmptyEntries).Select(WebUtility.UrlDecode));
+		Console.Error.WriteLine("server: " + action + " " + fields);
+		string file = Path.Combine(replies, action + ".xml");
+		bool known = action.Length > 0 && !action.Contains("..") && File.Exists(file);
+		byte[] body = Encoding.UTF8.GetBytes(known ? File.ReadAllText(file) : "<root></root>");
+		context.Response.ContentType = "text/xml; charset=utf-8";
+		context.Response.OutputStream.Write(body, 0, body.Length);
+		context.Response.Close();
+	}
+}
