@@ -10,6 +10,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using UnityEngine;
 
 public static class Host
@@ -24,8 +25,10 @@ public static class Host
 	public static void Start()
 	{
 		Player.Reset();
+		ViewBase.m_ControlMgr = null;
 		Player.RegisterScene("Start", BuildFirstScene);
-		foreach (string scene in new[] { "UserLogin", "Scence", "Game", "MiniGame" })
+		Player.RegisterScene("UserLogin", BuildUserLogin);
+		foreach (string scene in new[] { "Scence", "Game", "MiniGame" })
 		{
 			string name = scene;
 			Player.RegisterScene(name, () => new GameObject(name));
@@ -34,12 +37,54 @@ public static class Host
 		Player.Frame();
 	}
 
-	/// <summary>The first scene: the managers' object, kept across scenes.</summary>
+	/// <summary>
+	/// The first scene: the ControlManager object with its managers, kept across scenes. The
+	/// version check goes to SLOT_SERVER (host:port) when it is set.
+	/// </summary>
 	static void BuildFirstScene()
 	{
 		var control = new GameObject("ControlManager");
-		control.AddComponent<EventManager>();
+		ControlManager manager = control.AddComponent<ControlManager>();
+		manager.IfChange = true;
+		string server = Environment.GetEnvironmentVariable("SLOT_SERVER");
+		if (!string.IsNullOrEmpty(server))
+			typeof(PhoneHelper).GetField("m_CheckVerAdd", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(manager.m_PhoneHelper, "http://" + server + "/slot/loading");
+		manager.m_AlertMgr.m_AlertPrefabs = new[] { EM_AlertStyle.errInfo, EM_AlertStyle.Quit, EM_AlertStyle.NewVersionUpdate, EM_AlertStyle.ContactUs }
+			.Select(style => Prefab(manager.m_AlertMgr.transform, style.ToString(), typeof(AlertMsg_pre), view => ((AlertMsg_pre)view).m_Style = style)).ToArray();
 		UnityEngine.Object.DontDestroyOnLoad(control);
+	}
+
+	/// <summary>An inactive object carrying one view, as a prefab: it wakes only in its copies.</summary>
+	static GameObject Prefab(Transform parent, string name, Type view, Action<Component> setUp = null)
+	{
+		var prefab = new GameObject(name);
+		prefab.SetActive(false);
+		prefab.transform.parent = parent;
+		Component component = prefab.AddComponent(view);
+		setUp?.Invoke(component);
+		return prefab;
+	}
+
+	/// <summary>The login scene: the view with its init and loading panels, and the login buttons' object.</summary>
+	static void BuildUserLogin()
+	{
+		var root = new GameObject("UserLogin");
+		var view = new GameObject("UserLoginView");
+		view.transform.parent = root.transform;
+		UserLoginView loginView = view.AddComponent<UserLoginView>();
+		Point(ref loginView.InitPanel.ViewObj, view);
+		Point(ref loginView.LoadingPanel.ViewObj, view);
+		loginView.LoadingPanel.gameObject.SetActive(false);
+		var login = new GameObject("UserLoginMgr");
+		login.transform.parent = root.transform;
+		Point(ref login.AddComponent<UserLoginMgr>().ViewObj, view);
+	}
+
+	/// <summary>Points a reference at an object of the scene, in place of the placeholder the prefab filling made.</summary>
+	static void Point(ref GameObject field, GameObject target)
+	{
+		UnityEngine.Object.Destroy(field);
+		field = target;
 	}
 
 	public static void Run(TextReader input, TextWriter output)
@@ -76,6 +121,7 @@ public static class Host
 					continue;
 			}
 			PrintScreen(output);
+			if (Player.QuitRequested) return;
 		}
 	}
 

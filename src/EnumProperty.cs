@@ -699,6 +699,11 @@ public enum EM_SlotPanelType
 	FiveToFive,	//5*3 5*4 5*5
     ThreeFourFiveFourThree,//3*5 4*5 5*5 4*5 3*5
     ThreeThreeThree,
+    FiveThreeFive = ThreeToFive,
+    FiveToThree = ThreeToFive,
+    FiveFour = FourToFive,
+    FiveFive = FiveToFive,
+    ThreeFourFive = ThreeFourFiveFourThree,
 }
 /// <summary>
 /// None..standWild take 0..6 implicitly, and BigIconAdmin jumps to 14.

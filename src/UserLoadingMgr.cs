@@ -54,6 +54,7 @@ public class UserLoadingMgr : ViewBase, EventHandler
         {
             // Chapter name used later to open the first tutorial level.
             PackNameRes = m_ControlMgr.m_DBMgr.F_GetStrById(50014);
+            m_ControlMgr.m_ResHelper.F_StartDownLoadResPack(m_ControlMgr.m_DBMgr.m_MissionDB.F_GetChapterInfoByName(PackNameRes).DownUrl, "ms/" + PackNameRes + ".assetbundle", PackNameRes, LoadResFinsh_CallBack);
         }
         else
         {

@@ -36,7 +36,7 @@ public class UserLoginMgr : ViewBase
 
     void CallFBLogin()
     {
-        m_ControlMgr.m_FbHelper.FB_CallFBLogin(null);
+        m_ControlMgr.m_FbHelper.FB_CallFBLogin(IfIsLoginSucce);
     }
 
     void IfIsLoginSucce(string xml)

@@ -99,9 +99,9 @@ public class FoundationTests : PlayerTest
 		var output = new StringWriter();
 		Host.Run(new StringReader("wait 1\nscreen\nquit\nwait 5\n"), output);
 		string text = output.ToString();
-		Assert.Contains("> wait 1\n--- screen: scene Start, 1.0 s", text.Replace("\r", ""));
+		Assert.Contains("> wait 1\n--- screen: scene UserLogin, 1.0 s", text.Replace("\r", ""));
 		Assert.Contains("> screen", text);
 		Assert.DoesNotContain("wait 5", text);
-		Assert.NotNull(GameObject.Find("ControlManager").GetComponent<EventManager>());
+		Assert.NotNull(GameObject.Find("ControlManager").GetComponent<ControlManager>());
 	}
 }

@@ -297,7 +297,7 @@ namespace NetManager
                     m_ControlMgr.m_DBMgr.m_LvDB.F_SetPlayerPoint(point);
                     // The ad path needs both the server flag and an available ad. Otherwise the
                     // shop opens first and CallBack_GoldNotEnough follows.
-                    if (m_IfAd && m_ControlMgr.m_PhoneHelper.CheckAd())
+                    if (m_IfAd && m_ControlMgr.m_PhoneHelper.CheckAd(true))
                     {
                         if (m_ControlMgr.m_DBMgr.m_SettingDB.V_ifRebate != string.Empty)
                         {

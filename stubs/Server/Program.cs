@@ -1,6 +1,7 @@
 // Stand-in for the game server (a plain stand-in, not the real server): an HttpListener on
 // 127.0.0.1 that answers a POST to /slot/<action> with the file <replies>/<action>.xml, else
-// <root></root>, and logs the action and its form fields to standard error.
+// <root></root>, and logs the action and its form fields to standard error. $SERVER in a reply
+// stands for the stand-in's own address (127.0.0.1:port), so a reply can name it as the server.
 // Settings: SLOT_SERVER_PORT (default 18080), SLOT_SERVER_REPLIES (default: replies/ beside the program).
 using System;
 using System.IO;
@@ -48,7 +49,8 @@ public static class SlotServer
 		Console.Error.WriteLine("server: " + action + " " + fields);
 		string file = Path.Combine(replies, action + ".xml");
 		bool known = action.Length > 0 && !action.Contains("..") && File.Exists(file);
-		byte[] body = Encoding.UTF8.GetBytes(known ? File.ReadAllText(file) : "<root></root>");
+		string reply = known ? File.ReadAllText(file).Replace("$SERVER", context.Request.Url.Authority) : "<root></root>";
+		byte[] body = Encoding.UTF8.GetBytes(reply);
 		context.Response.ContentType = "text/xml; charset=utf-8";
 		context.Response.OutputStream.Write(body, 0, body.Length);
 		context.Response.Close();

@@ -77,6 +77,7 @@ namespace UnityEngine
 		{
 			return m_Components.FirstOrDefault(c => !c.m_Destroyed && type.IsInstanceOfType(c));
 		}
+		public T[] GetComponents<T>() where T : class { return m_Components.Where(c => !c.m_Destroyed).OfType<T>().ToArray(); }
 		public T GetComponentInChildren<T>() where T : class { return GetComponentsInChildren<T>().FirstOrDefault(); }
 		public T[] GetComponentsInChildren<T>() where T : class { return GetComponentsInChildren<T>(false); }
 		public T[] GetComponentsInChildren<T>(bool includeInactive) where T : class

@@ -34,7 +34,7 @@ namespace UnityEngine
 		public static void Reset()
 		{
 			s_Roots.Clear(); s_Coroutines.Clear(); s_Invokes.Clear(); s_Destroys.Clear();
-			s_Scenes.Clear(); s_SceneOrder.Clear(); s_PendingLevel = null; s_PendingAwake = null;
+			s_Scenes.Clear(); s_SceneOrder.Clear(); s_PendingLevel = null; s_PendingAwake = null; QuitRequested = false;
 			Time.Reset(); Input.s_Keys.Clear(); Application.loadedLevelName = null; Application.loadedLevel = 0;
 		}
 
@@ -121,6 +121,9 @@ namespace UnityEngine
 			}
 			return true;
 		}
+
+		/// <summary>Set by Application.Quit.</summary>
+		public static bool QuitRequested;
 
 		/// <summary>Set by the tests: an exception in a script fails the test instead of being logged.</summary>
 		public static bool ThrowExceptions;

@@ -105,5 +105,9 @@ namespace UnityEngine
 		public static int loadedLevel { get; internal set; }
 		public static void LoadLevel(string name) { Player.LoadLevel(name); }
 		public static void OpenURL(string url) { Debug.Log("OpenURL " + url); }
+		/// <summary>The player's data folder: UNITY_DATA_PATH, default PlayerData in the working folder.</summary>
+		public static string persistentDataPath = Environment.GetEnvironmentVariable("UNITY_DATA_PATH") ?? System.IO.Path.GetFullPath("PlayerData");
+		/// <summary>Asks the player to end; the host stops after the frame.</summary>
+		public static void Quit() { Debug.Log("Application.Quit"); Player.QuitRequested = true; }
 	}
 }

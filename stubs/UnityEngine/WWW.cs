@@ -20,7 +20,8 @@ namespace UnityEngine
 		readonly Task m_Task;
 
 		public string url { get; private set; }
-		public string text { get; private set; } = "";
+		public string text { get { return System.Text.Encoding.UTF8.GetString(bytes); } }
+		public byte[] bytes { get; private set; } = new byte[0];
 		public string error { get; private set; }
 		public bool isDone { get { return m_Task.IsCompleted; } }
 		public float progress { get { return isDone ? 1 : 0; } }
@@ -40,7 +41,7 @@ namespace UnityEngine
 			{
 				HttpResponseMessage reply = form == null ? await s_Client.GetAsync(url)
 					: await s_Client.PostAsync(url, new FormUrlEncodedContent(form.m_Fields));
-				text = await reply.Content.ReadAsStringAsync();
+				bytes = await reply.Content.ReadAsByteArrayAsync();
 				if (!reply.IsSuccessStatusCode) error = (int)reply.StatusCode + " " + reply.ReasonPhrase;
 			}
 			catch (Exception e)

@@ -1,0 +1,59 @@
+using UnityEngine;
+
+/// <summary>
+/// The plain alert view, for the styles that have no view of their own (errInfo, Quit,
+/// NewVersionUpdate, ContactUs …): it shows its text from the string table and answers OK or
+/// Cancel. errInfo shows the text of the error id it is given; the others the text of id
+/// 70000 + style. OK quits on Quit, opens the update on NewVersionUpdate and mails support on
+/// ContactUs.
+/// </summary>
+public class AlertMsg_pre : ViewBase, AlertHandler, EventHandler
+{
+    public EM_AlertStyle m_Style;
+    public UILabel m_Text;
+
+    public void F_ShowAlert(string Parameter = "")
+    {
+        safeUseDB();
+        RegisterEventHandle(EM_GAMEEVENT.EscCloseAlert, this);
+        int strId = m_Style == EM_AlertStyle.errInfo ? int.Parse(Parameter) : 70000 + (int)m_Style;
+        m_Text.text = m_ControlMgr.m_DBMgr.F_GetStrById(strId);
+    }
+
+    public void F_ClosedAlert()
+    {
+        OnClickCancel();
+    }
+
+    public void HandleEventMsg(EM_GAMEEVENT EventId, object Parameter1, object Parameter2)
+    {
+        if (EventId == EM_GAMEEVENT.EscCloseAlert)
+        {
+            OnClickCancel();
+        }
+    }
+
+    void OnClickOK()
+    {
+        UnregisterObjEvent(this);
+        switch (m_Style)
+        {
+            case EM_AlertStyle.Quit:
+                Application.Quit();
+                break;
+            case EM_AlertStyle.NewVersionUpdate:
+                m_ControlMgr.m_PhoneHelper.F_GotoNewPlayLike();
+                break;
+            case EM_AlertStyle.ContactUs:
+                m_ControlMgr.m_PhoneHelper.F_SendEmail();
+                break;
+        }
+        m_ControlMgr.m_AlertMgr.F_SetAlertRetVal(EM_AlertRetVal.OK);
+    }
+
+    void OnClickCancel()
+    {
+        UnregisterObjEvent(this);
+        m_ControlMgr.m_AlertMgr.F_SetAlertRetVal(EM_AlertRetVal.Cancel);
+    }
+}

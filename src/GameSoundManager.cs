@@ -1,0 +1,18 @@
+using UnityEngine;
+
+/// <summary>
+/// Plays the game's sounds: each clip on an audio source of its own under this object.
+/// </summary>
+public class GameSoundManager : MonoBehaviour
+{
+    public AudioSource F_PlayNewAudioClip(AudioClip clip, bool loop)
+    {
+        GameObject sound = new GameObject(clip == null ? "Sound" : clip.name);
+        sound.transform.parent = transform;
+        AudioSource source = sound.AddComponent<AudioSource>();
+        source.clip = clip;
+        source.loop = loop;
+        source.Play();
+        return source;
+    }
+}
