@@ -28,7 +28,8 @@ public static class Host
 		ViewBase.m_ControlMgr = null;
 		Player.RegisterScene("Start", BuildFirstScene);
 		Player.RegisterScene("UserLogin", BuildUserLogin);
-		foreach (string scene in new[] { "Scence", "Game", "MiniGame" })
+		Player.RegisterScene("Game", BuildGame);
+		foreach (string scene in new[] { "Scence", "MiniGame" })
 		{
 			string name = scene;
 			Player.RegisterScene(name, () => new GameObject(name));
@@ -78,6 +79,46 @@ public static class Host
 		var login = new GameObject("UserLoginMgr");
 		login.transform.parent = root.transform;
 		Point(ref login.AddComponent<UserLoginMgr>().ViewObj, view);
+	}
+
+	/// <summary>
+	/// The slot machine: the level's view, its console with the reels of each panel layout, the
+	/// win lines and rewards, the information board and the free-spin panel.
+	/// </summary>
+	static void BuildGame()
+	{
+		var root = new GameObject("Game");
+		Child<GameView>(root, "GameView", view => view.NoviceTipsActiveObj.SetActive(false));
+		Child<GameConsole_pre>(root, "GameConsole", console =>
+		{
+			console.Slots_5_3Pre.m_SlotPanel = EM_SlotPanelType.FiveToThree;
+			console.Slots_5_4Pre.m_SlotPanel = EM_SlotPanelType.FourToFive;
+			console.Slots_3_4_5Pre.m_SlotPanel = EM_SlotPanelType.ThreeFourFiveFourThree;
+			console.Slots_3_3_3Pre.m_SlotPanel = EM_SlotPanelType.ThreeThreeThree;
+			UnityEngine.Object.Destroy(console.NoviceTipScr.gameObject);
+			console.NoviceTipScr = console.NoviceTipsObj;
+			foreach (GameObject hidden in new[] { console.NoviceTipsActiveObj, console.AutoSpinPlane, console.GoleNumFather, console.NotClickSpinObj, console.BackHomenObj, console.Hand, console.BtnDouble })
+				hidden.SetActive(false);
+		});
+		Child<PlayTableMgr>(root, "PlayTableMgr", table =>
+		{
+			Point(ref table.PlayTableBGPre, Prefab(table.transform, "PlayTableBG", typeof(PlayTableSonBG_pre)));
+			table.PlayTable.AddComponent<PlayTablePanel_pre>();
+			table.PlayTable.SetActive(false);
+		});
+		Child<ShowFreeSpin_pre>(root, "ShowFreeSpin");
+	}
+
+	/// <summary>A child object carrying a view, set up before it wakes, as a scene's object is.</summary>
+	static T Child<T>(GameObject parent, string name, Action<T> setUp = null) where T : Component
+	{
+		var child = new GameObject(name);
+		child.SetActive(false);
+		child.transform.parent = parent.transform;
+		T view = child.AddComponent<T>();
+		setUp?.Invoke(view);
+		child.SetActive(true);
+		return view;
 	}
 
 	/// <summary>Points a reference at an object of the scene, in place of the placeholder the prefab filling made.</summary>

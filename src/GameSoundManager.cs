@@ -15,4 +15,24 @@ public class GameSoundManager : MonoBehaviour
         source.Play();
         return source;
     }
+
+    public bool F_IsPlayingSoundEff(AudioClip clip)
+    {
+        foreach (AudioSource source in GetComponentsInChildren<AudioSource>())
+        {
+            if (source.clip == clip && source.isPlaying)
+            {
+                return true;
+            }
+        }
+        return false;
+    }
+
+    /// <summary>
+    /// A sound of the game's own resources (path under Resources), null when there is none.
+    /// </summary>
+    public AudioClip F_GetResAudioClip(string path)
+    {
+        return Resources.Load(path, typeof(AudioClip)) as AudioClip;
+    }
 }

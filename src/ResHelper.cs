@@ -2,6 +2,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.IO;
 using System.IO.Compression;
+using System.Linq;
 using NetManager;
 using UnityEngine;
 
@@ -20,8 +21,17 @@ public class ResHelper : MonoBehaviour
         Object res;
         if (!m_LoadRes.TryGetValue(path, out res))
         {
-            string file = Path.Combine(ViewBase.m_ControlMgr.m_DBMgr.V_ResPath, packName, resName + ".xml");
-            res = type == typeof(TextAsset) && File.Exists(file) ? new TextAsset(File.ReadAllText(file)) : Resources.Load(path, type);
+            string dir = ResFile(packName);
+            string file = Directory.Exists(dir) ? Directory.GetFiles(dir, resName + ".*").FirstOrDefault() : null;
+            if (file == null)
+            {
+                res = Resources.Load(path, type);
+            }
+            else
+            {
+                res = type == typeof(TextAsset) ? new TextAsset(File.ReadAllText(file)) : (Object)System.Activator.CreateInstance(type);
+                res.name = resName;
+            }
             m_LoadRes[path] = res;
         }
         return res;
@@ -59,29 +69,90 @@ public class ResHelper : MonoBehaviour
         if (F_IsExitsResPackFile(missionName))
         {
             callBack("0");
+            return;
         }
-        else
+        V_IsDownFile = true;
+        StartCoroutine(DownLoad(url, savePath, ok =>
         {
-            StartCoroutine(DownLoadResPack(url, savePath, missionName, callBack));
-        }
+            V_IsDownFile = false;
+            m_IfDownLoadNExtLevel = false;
+            if (ok)
+            {
+                ZipFile.ExtractToDirectory(ResFile(savePath), ResFile(missionName), true);
+            }
+            callBack(ok ? "0" : "1");
+        }));
     }
 
-    private IEnumerator DownLoadResPack(string url, string savePath, string missionName, RequestCallbackStringTable callBack)
+    /// <summary>
+    /// Downloads url into the resource folder as savePath; the callback, if any, gets "0" when the
+    /// file is there, "1" when the download failed.
+    /// </summary>
+    public void F_DownLoadFile(string url, string savePath, RequestCallbackStringTable callBack)
+    {
+        StartCoroutine(DownLoad(url, savePath, ok =>
+        {
+            if (callBack != null)
+            {
+                callBack(ok ? "0" : "1");
+            }
+        }));
+    }
+
+    private IEnumerator DownLoad(string url, string savePath, System.Action<bool> done)
     {
         WWW down = new WWW(url);
         yield return down;
         if (down.error != null)
         {
-            Debuger.LogError("Download of " + missionName + " failed: " + down.error);
-            callBack("1");
+            Debuger.LogError("Download of " + url + " failed: " + down.error);
+            done(false);
             yield break;
         }
-        string file = Path.Combine(ViewBase.m_ControlMgr.m_DBMgr.V_ResPath, savePath);
+        string file = ResFile(savePath);
         Directory.CreateDirectory(Path.GetDirectoryName(file));
         File.WriteAllBytes(file, down.bytes);
-        ZipFile.ExtractToDirectory(file, Path.Combine(ViewBase.m_ControlMgr.m_DBMgr.V_ResPath, missionName), true);
-        callBack("0");
+        done(true);
     }
+
+    private string ResFile(string path)
+    {
+        return Path.Combine(ViewBase.m_ControlMgr.m_DBMgr.V_ResPath, path);
+    }
+
+    public bool F_IsExitsFileInRes(string path)
+    {
+        return File.Exists(ResFile(path));
+    }
+
+    /// <summary>
+    /// Whether a level's pack has been read from since the last F_CleanAllLoadResPack.
+    /// </summary>
+    public bool F_IsHasMissionRes(string missionName)
+    {
+        foreach (string path in m_LoadRes.Keys)
+        {
+            if (path.StartsWith(missionName + "/"))
+            {
+                return true;
+            }
+        }
+        return false;
+    }
+
+    public Texture2D F_GetTextureInResPack(string packName, string resName)
+    {
+        return LoadInResPack(packName, resName, typeof(Texture2D)) as Texture2D;
+    }
+
+    public AudioClip F_GetAudioClipInResPack(string packName, string resName)
+    {
+        return LoadInResPack(packName, resName, typeof(AudioClip)) as AudioClip;
+    }
+
+    public bool V_IsDownFile { get; private set; }
+    public long V_DownFileSize { get; set; }
+    public bool m_IfDownLoadNExtLevel;
 
     /// <summary>
     /// Makes sure the folder for downloaded resources is there.

@@ -1,0 +1,30 @@
+using UnityEngine;
+
+/// <summary>
+/// The in-game props (1001 wild, 1002 double coin): InitBox shows how many the player holds and
+/// opens their buttons between spins; StartSpin closes them while the reels turn.
+/// </summary>
+public class PropPanel_pre : ViewBase
+{
+    public UILabel WildNum;
+    public UILabel DoubleNum;
+    public BoxCollider WildBox;
+    public BoxCollider DoubleBox;
+
+    public void InitBox()
+    {
+        safeUseDB();
+        int wild = m_ControlMgr.m_DBMgr.m_LvDB.F_GetmPropNum(1001);
+        int coin = m_ControlMgr.m_DBMgr.m_LvDB.F_GetmPropNum(1002);
+        WildNum.text = wild.ToString();
+        DoubleNum.text = coin.ToString();
+        WildBox.enabled = wild > 0;
+        DoubleBox.enabled = coin > 0;
+    }
+
+    public void StartSpin()
+    {
+        WildBox.enabled = false;
+        DoubleBox.enabled = false;
+    }
+}

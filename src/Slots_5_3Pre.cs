@@ -1,0 +1,121 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+/// <summary>
+/// The reels of one panel layout (m_SlotPanel); it shows itself only on a level of that layout.
+/// Each cell is a sprite named after its icon. StartSpin spins the reels; once the result is in
+/// (slotsResultOk) they stop one after another on the icons SlotsMachineDB holds for each reel,
+/// and SpinEnd goes out when the last one stops. SpinStop stops them all at once.
+/// </summary>
+public class Slots_5_3Pre : ViewBase, EventHandler
+{
+    public EM_SlotPanelType m_SlotPanel;
+    public float m_SpinFrameTime = 0.1f;
+    public float m_ReelStopTime = 0.3f;
+
+    private List<List<UISprite>> m_Reels = new List<List<UISprite>>();
+    private bool m_IfSpin;
+    private bool m_IfResult;
+    private int m_StopReels;
+    private float m_SpinFrameGo;
+    private float m_ReelStopGo;
+
+    void Start()
+    {
+        safeUseDB();
+        RegisterEventHandle(EM_GAMEEVENT.slotsResultOk, this);
+        RegisterEventHandle(EM_GAMEEVENT.SpinStop, this);
+        SlotsMachineDB slots = m_ControlMgr.m_DBMgr.m_slotsDB;
+        for (int row = 0; row < slots.V_RowCount; row++)
+        {
+            GameObject reel = new GameObject("Reel" + row);
+            reel.transform.parent = transform;
+            List<UISprite> cells = new List<UISprite>();
+            for (int pos = 0; pos < slots.V_IconEachRow[row]; pos++)
+            {
+                GameObject cell = new GameObject("Icon" + pos);
+                cell.transform.parent = reel.transform;
+                cells.Add(cell.AddComponent<UISprite>());
+            }
+            m_Reels.Add(cells);
+            ShowReel(row);
+        }
+        gameObject.SetActive(slots.V_SlotPanel == m_SlotPanel);
+    }
+
+    public void StartSpin()
+    {
+        m_IfSpin = true;
+        m_IfResult = false;
+        m_StopReels = 0;
+        m_ReelStopGo = 0;
+    }
+
+    public void HandleEventMsg(EM_GAMEEVENT EventId, object Parameter1, object Parameter2)
+    {
+        if (!m_IfSpin)
+        {
+            return;
+        }
+        if (EventId == EM_GAMEEVENT.slotsResultOk)
+        {
+            m_IfResult = true;
+        }
+        else if (EventId == EM_GAMEEVENT.SpinStop && m_IfResult)
+        {
+            while (m_IfSpin)
+            {
+                StopNextReel();
+            }
+        }
+    }
+
+    void Update()
+    {
+        if (!m_IfSpin)
+        {
+            return;
+        }
+        m_SpinFrameGo += Time.deltaTime;
+        if (m_SpinFrameGo >= m_SpinFrameTime)
+        {
+            m_SpinFrameGo = 0;
+            for (int row = m_StopReels; row < m_Reels.Count; row++)
+            {
+                for (int pos = 0; pos < m_Reels[row].Count; pos++)
+                {
+                    m_Reels[row][pos].spriteName = m_ControlMgr.m_DBMgr.m_slotsDB.F_GetRandomSlotsIcon(row, pos).ToString();
+                }
+            }
+        }
+        if (m_IfResult)
+        {
+            m_ReelStopGo += Time.deltaTime;
+            if (m_ReelStopGo >= m_ReelStopTime)
+            {
+                m_ReelStopGo = 0;
+                StopNextReel();
+            }
+        }
+    }
+
+    private void StopNextReel()
+    {
+        ShowReel(m_StopReels);
+        m_StopReels++;
+        if (m_StopReels >= m_Reels.Count)
+        {
+            m_IfSpin = false;
+            m_ControlMgr.m_EventMgr.SendEvent(EM_GAMEEVENT.SpinEnd, null, null);
+        }
+    }
+
+    private void ShowReel(int row)
+    {
+        string[] icons = m_ControlMgr.m_DBMgr.m_slotsDB.F_GetSlotsRowInfo(row).Split(',');
+        for (int pos = 0; pos < m_Reels[row].Count; pos++)
+        {
+            m_Reels[row][pos].spriteName = icons[pos];
+        }
+    }
+}
