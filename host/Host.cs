@@ -55,11 +55,11 @@ public static class Host
 		UnityEngine.Object.DontDestroyOnLoad(control);
 	}
 
-	/// <summary>An inactive object carrying one view, as a prefab: it wakes only in its copies.</summary>
+	/// <summary>An object carrying one view, as a prefab: it wakes only in its copies.</summary>
 	static GameObject Prefab(Transform parent, string name, Type view, Action<Component> setUp = null)
 	{
 		var prefab = new GameObject(name);
-		prefab.SetActive(false);
+		Player.MarkAsset(prefab);
 		prefab.transform.parent = parent;
 		Component component = prefab.AddComponent(view);
 		setUp?.Invoke(component);

@@ -34,7 +34,6 @@ public class AlertManager : MonoBehaviour
         GameObject view = Object.Instantiate(prefab) as GameObject;
         view.name = style.ToString();
         view.transform.parent = transform;
-        view.SetActive(true);
         m_OpenAlerts.Add(new OpenAlert { View = view, CallBackObj = callBackObj, CallBackFun = callBackFun });
         m_AlertBack.gameObject.SetActive(true);
         foreach (AlertHandler handler in view.GetComponents<AlertHandler>())

@@ -12,6 +12,10 @@ public abstract class GameTest : PlayerTest, IDisposable
 {
 	protected readonly string Replies = Directory.CreateTempSubdirectory("replies").FullName;
 	readonly HttpListener m_Server;
+	readonly StringWriter m_Log = new StringWriter();
+
+	/// <summary>What the game logged and the server stand-in logged of the requests, so far.</summary>
+	protected string Log { get { lock (m_Log) return m_Log.ToString(); } }
 
 	protected GameTest()
 	{
@@ -21,6 +25,7 @@ public abstract class GameTest : PlayerTest, IDisposable
 		probe.Start();
 		int port = ((IPEndPoint)probe.LocalEndpoint).Port;
 		probe.Stop();
+		Console.SetError(TextWriter.Synchronized(m_Log));
 		m_Server = SlotServer.Start(port, Replies);
 		Environment.SetEnvironmentVariable("SLOT_SERVER", "127.0.0.1:" + port);
 		Environment.SetEnvironmentVariable("FB_TEST_USER", null);
@@ -41,6 +46,14 @@ public abstract class GameTest : PlayerTest, IDisposable
 	{
 		Host.Start();
 		Player.RunSeconds(seconds);
+	}
+
+	/// <summary>Logs in as a guest on a fresh profile and runs until the first level is up.</summary>
+	protected void EnterLevel()
+	{
+		StartGame();
+		Click("UserLoginMgr", "OnClickGuestLogin");
+		Player.RunSeconds(3.5f);
 	}
 
 	/// <summary>Sends a message to an active object by name, as a click does, and runs a frame.</summary>

@@ -1,9 +1,12 @@
 // Stand-in for the game server (a plain stand-in, not the real server): an HttpListener on
 // 127.0.0.1 that answers a POST to /slot/<action> with the file <replies>/<action>.xml, else
-// <root></root>, and logs the action and its form fields to standard error. $SERVER in a reply
+// <root></root>, and logs the action and its form fields to standard error. The n-th request of an
+// action is answered by <action>.<n>.xml where there is one, so a run can script a series
+// (free spins counting down, say). $SERVER in a reply
 // stands for the stand-in's own address (127.0.0.1:port), so a reply can name it as the server.
 // Settings: SLOT_SERVER_PORT (default 18080), SLOT_SERVER_REPLIES (default: replies/ beside the program).
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Net;
@@ -28,26 +31,30 @@ public static class SlotServer
 		var listener = new HttpListener();
 		listener.Prefixes.Add("http://127.0.0.1:" + port + "/");
 		listener.Start();
+		var counts = new Dictionary<string, int>();
 		new Thread(() =>
 		{
 			while (listener.IsListening)
 			{
 				HttpListenerContext context;
 				try { context = listener.GetContext(); } catch (Exception) { return; }
-				Answer(context, replies);
+				Answer(context, replies, counts);
 			}
 		}) { IsBackground = true }.Start();
 		return listener;
 	}
 
-	static void Answer(HttpListenerContext context, string replies)
+	static void Answer(HttpListenerContext context, string replies, Dictionary<string, int> counts)
 	{
 		string path = context.Request.Url.AbsolutePath;
 		string action = path.StartsWith("/slot/") ? path.Substring("/slot/".Length) : "";
 		string form = new StreamReader(context.Request.InputStream).ReadToEnd();
 		string fields = string.Join(" ", form.Split('&', StringSplitOptions.RemoveEmptyEntries).Select(WebUtility.UrlDecode));
 		Console.Error.WriteLine("server: " + action + " " + fields);
-		string file = Path.Combine(replies, action + ".xml");
+		int count;
+		counts[action] = count = counts.GetValueOrDefault(action) + 1;
+		string file = Path.Combine(replies, action + "." + count + ".xml");
+		if (!File.Exists(file)) file = Path.Combine(replies, action + ".xml");
 		bool known = action.Length > 0 && !action.Contains("..") && File.Exists(file);
 		string reply = known ? File.ReadAllText(file).Replace("$SERVER", context.Request.Url.Authority) : "<root></root>";
 		byte[] body = Encoding.UTF8.GetBytes(reply);

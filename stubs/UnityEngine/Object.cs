@@ -43,6 +43,7 @@ namespace UnityEngine
 		internal bool m_ActiveSelf = true;
 		internal bool m_WasActive;
 		internal bool m_KeepOnLoad;
+		internal bool m_IsAsset;
 		public Transform transform { get; private set; }
 
 		public GameObject() : this("New Game Object") { }

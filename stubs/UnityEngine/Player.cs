@@ -267,6 +267,16 @@ namespace UnityEngine
 			c.m_Destroyed = true;
 		}
 
+		/// <summary>
+		/// Makes an object a prefab asset, as a project's prefab is: it stays asleep (inactive), and
+		/// Instantiate makes active copies of it.
+		/// </summary>
+		public static void MarkAsset(GameObject go)
+		{
+			go.SetActive(false);
+			go.m_IsAsset = true;
+		}
+
 		/// <summary>Instantiate: a deep copy of the object tree, its serialized fields copied and references inside the tree pointed at the copies.</summary>
 		internal static Object Clone(Object original)
 		{
@@ -276,6 +286,7 @@ namespace UnityEngine
 			if (outer) s_PendingAwake = new List<MonoBehaviour>();
 			GameObject copy = CloneTree(src, null, map);
 			copy.name = src.name + "(Clone)";
+			if (src.m_IsAsset) copy.SetActive(true);
 			foreach (var pair in map.ToArray())
 				if (pair.Key is Component from)
 					foreach (FieldInfo f in Fields(from.GetType()))
