@@ -8,6 +8,7 @@
 // After each command it prints the screen: every active label (its path and text) and the sprite
 // name of every active sprite. Debug.Log lines go to standard error.
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -29,7 +30,8 @@ public static class Host
 		Player.RegisterScene("Start", BuildFirstScene);
 		Player.RegisterScene("UserLogin", BuildUserLogin);
 		Player.RegisterScene("Game", BuildGame);
-		foreach (string scene in new[] { "Scence", "MiniGame" })
+		Player.RegisterScene("Scence", BuildScence);
+		foreach (string scene in new[] { "MiniGame" })
 		{
 			string name = scene;
 			Player.RegisterScene(name, () => new GameObject(name));
@@ -51,8 +53,106 @@ public static class Host
 		if (!string.IsNullOrEmpty(server))
 			typeof(PhoneHelper).GetField("m_CheckVerAdd", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(manager.m_PhoneHelper, "http://" + server + "/slot/loading");
 		manager.m_AlertMgr.m_AlertPrefabs = new[] { EM_AlertStyle.errInfo, EM_AlertStyle.Quit, EM_AlertStyle.NewVersionUpdate, EM_AlertStyle.ContactUs }
-			.Select(style => Prefab(manager.m_AlertMgr.transform, style.ToString(), typeof(AlertMsg_pre), view => ((AlertMsg_pre)view).m_Style = style)).ToArray();
+			.Select(style => Prefab(manager.m_AlertMgr.transform, style.ToString(), typeof(AlertMsg_pre), view => ((AlertMsg_pre)view).m_Style = style))
+			.Concat(LobbyAlerts(manager)).ToArray();
 		UnityEngine.Object.DontDestroyOnLoad(control);
+	}
+
+	/// <summary>
+	/// The alerts of the lobby: the friends system, the friends, the gifts, the bag, the Facebook
+	/// login prompt and the daily bonus, each titled with string 70000 + style and with its rows'
+	/// prefabs beside it; the pig, the activity info and the collect mission in the plain view.
+	/// </summary>
+	static IEnumerable<GameObject> LobbyAlerts(ControlManager manager)
+	{
+		Transform alerts = manager.m_AlertMgr.transform;
+		foreach (EM_AlertStyle style in new[] { EM_AlertStyle.ActiveInfo, EM_AlertStyle.PigCoins, EM_AlertStyle.CollectMission })
+			yield return Prefab(alerts, style.ToString(), typeof(AlertMsg_pre), view => ((AlertMsg_pre)view).m_Style = style);
+		yield return Alert<FriendSystem_pre>(manager, EM_AlertStyle.GiftsSystem, view =>
+		{
+			view.ifTest = false;
+			Point(ref view.InviteItemObj, Prefab(alerts, "InviteItem", typeof(InviteInfo_pre)));
+			Point(ref view.GiftsItemObj, Prefab(alerts, "GiftsItem", typeof(GiftsInfo_pre)));
+			Point(ref view.BagItemObj, Prefab(alerts, "FriendBagItem", typeof(FriendInfo_pre)));
+			Under(view.FBPanel, view.NoFriendPanel, view.FriendListPanel, view.SendGiftsBtn);
+			Under(view.NoFBPanel, view.NoFbBagListRoot.gameObject, view.NoFbBagDragPanel.gameObject, view.NoBagNoticeNoFb);
+			Under(view.NoFriendPanel, view.NoFriendBagListRoot.gameObject, view.NoFriendBagDragPanel.gameObject, view.NoBagNoticeNoFriend);
+			Under(view.FriendListPanel, view.BagListRoot.gameObject, view.BagDragPanel.gameObject, view.NoBagNotice);
+			Under(view.InvitePanel, view.InviteListRoot.gameObject, view.InviteDragPanel.gameObject, view.InviteSelectAll.gameObject);
+			Under(view.GiftsStartPanel, view.GiftStartMsg.gameObject, view.GiftStartBtn);
+			Under(view.GiftsPanel, view.GiftsListRoot.gameObject, view.GiftsDragPanel.gameObject, view.GiftsSelectAll.gameObject, view.GiftMsg.gameObject);
+			Hide(view.NoFBPanel, view.FBPanel, view.SendGiftsBtn, view.NoBagNotice, view.NoBagNoticeNoFriend, view.NoBagNoticeNoFb,
+				view.InvitePanel, view.InviteEndPanel, view.GiftsStartPanel, view.GiftStartBtn, view.GiftsPanel, view.GiftsEndPanel);
+		});
+		yield return Alert<InviteFriend_pre>(manager, EM_AlertStyle.InviteFriend, view =>
+		{
+			Point(ref view.FriendItemObj, Prefab(alerts, "FriendItem", typeof(FriendListBox_pre)));
+			Under(view.FriendListPanel, view.FriendListRoot.gameObject, view.DragPanel.gameObject);
+			Hide(view.NoFriendPanel, view.FriendListPanel);
+		});
+		yield return Alert<SendGift_pre>(manager, EM_AlertStyle.SendGift, view => Hide(view.SendGift, view.RecvGift));
+		yield return Alert<CheckBag_pre>(manager, EM_AlertStyle.CheckBag, view =>
+		{
+			Point(ref view.BagInfoPre, Prefab(alerts, "BagItem", typeof(BagInfo_pre), row => row.gameObject.AddComponent<UIDragPanelContents>()));
+			Hide(view.WaitAnimObj2);
+		});
+		yield return Alert<NeedFBLogin_pre>(manager, EM_AlertStyle.FacebookLogin);
+		yield return Alert<DayBonusNew_pre>(manager, EM_AlertStyle.DayBouns2, DayBonusWheels);
+	}
+
+	/// <summary>
+	/// The daily bonus: the free wheel (First) with the five days of the sign-in run, the six VIP
+	/// rows and fifteen prizes, the paid wheel (Second) with its fifteen prizes, and the offer
+	/// shown when the paid wheel is closed (Third).
+	/// </summary>
+	static void DayBonusWheels(DayBonusNew_pre view)
+	{
+		view.Effs = Enumerable.Range(0, 6).Select(i => Under(view.First, new GameObject("Vip" + i))).ToArray();
+		view.VipNameList = Labels(view.First, "VipName", 6);
+		view.VipValueList = Labels(view.First, "VipValue", 6);
+		view.TurntableList = Labels(view.TurntablePre.gameObject, "Prize", 15);
+		view.TurntableList2 = Labels(view.TurntablePre2.gameObject, "Prize", 15);
+		for (int day = 1; day <= 5; day++)
+		{
+			int dayNum = day;
+			Child<DayBonusItem_pre>(view.First, "Day" + day, item => { item.DayNum = dayNum; item.Collected.spriteName = "Collected"; });
+		}
+		Under(view.First, view.TurntablePre.gameObject, view.ArrawPre, view.SpinBox.gameObject, view.BonusText.gameObject, view.VipBonusText.gameObject, view.AllBonusText.gameObject);
+		Under(view.Second, view.TurntablePre2.gameObject, view.ArrawPre2, view.SpinBox2B.gameObject, view.Price2B.gameObject, view.BonusText2.gameObject, view.VipBonusText2.gameObject, view.AllBonusText2.gameObject);
+		Under(view.Third, view.ThirdLab1.gameObject, view.ThirdLab2.gameObject);
+		Hide(view.First, view.Second, view.Third, view.amin);
+		Hide(view.Effs);
+		view.EndTween.enabled = false;
+		view.EndTween2.enabled = false;
+	}
+
+	/// <summary>An alert's prefab carrying its view, with a title label (string 70000 + style).</summary>
+	static GameObject Alert<T>(ControlManager manager, EM_AlertStyle style, Action<T> setUp = null) where T : Component
+	{
+		return Prefab(manager.m_AlertMgr.transform, style.ToString(), typeof(T), view =>
+		{
+			Under(view.gameObject, new GameObject("Title")).AddComponent<UILabel>().text = manager.m_DBMgr.F_GetStrById(70000 + (int)style);
+			setUp?.Invoke((T)view);
+		});
+	}
+
+	/// <summary>Puts objects under a parent, as the prefab nests them; answers the first.</summary>
+	static GameObject Under(GameObject parent, params GameObject[] children)
+	{
+		foreach (GameObject child in children)
+			child.transform.parent = parent.transform;
+		return children[0];
+	}
+
+	static void Hide(params GameObject[] objects)
+	{
+		foreach (GameObject go in objects)
+			go.SetActive(false);
+	}
+
+	static List<UILabel> Labels(GameObject parent, string name, int count)
+	{
+		return Enumerable.Range(0, count).Select(i => Under(parent, new GameObject(name + i)).AddComponent<UILabel>()).ToList();
 	}
 
 	/// <summary>An object carrying one view, as a prefab: it wakes only in its copies.</summary>
@@ -107,6 +207,33 @@ public static class Host
 			table.PlayTable.SetActive(false);
 		});
 		Child<ShowFreeSpin_pre>(root, "ShowFreeSpin");
+	}
+
+	/// <summary>
+	/// The lobby a returning player lands in: its view with the propaganda boxes, the top bar with
+	/// the balance, gems and the friends, gifts, bag and pig buttons, and the activity badge.
+	/// </summary>
+	static void BuildScence()
+	{
+		var root = new GameObject("Scence");
+		Child<ScenceView>(root, "ScenceView", view =>
+			Point(ref view.ActivityPanelPre, Prefab(view.transform, "ActivityPanel", typeof(ActivityPanel_pre), panel => ((ActivityPanel_pre)panel).MyLab.enabled = false)));
+		Child<GoldGiftsFriendBox_pre>(root, "GoldGiftsFriendBox", bar =>
+		{
+			Under(bar.Father, bar.MoveGoldNum.gameObject, bar.EffPreAlpha.gameObject, bar.EffPreScale.gameObject);
+			Under(bar.BagFlags, bar.BagNumLab.gameObject);
+			Hide(bar.DiamObj, bar.PigObj, bar.VipObj, bar.Vip2XObj, bar.Father, bar.BagFlags, bar.CollectMisFlags);
+			foreach (UITweener tween in new UITweener[] { bar.GoldChangeObj, bar.EffPreAlpha, bar.EffPreScale })
+				tween.enabled = false;
+			bar.EffPreAlpha.eventReceiver = bar.gameObject;
+			bar.EffPreAlpha.callWhenFinished = "AlphaEnd";
+		});
+		Child<TruBo_pre>(root, "TruBo", badge =>
+		{
+			Under(badge.Father, badge.Title.gameObject, badge.CoolDown.gameObject, badge.Eff);
+			badge.Title.text = ViewBase.m_ControlMgr.m_DBMgr.F_GetStrById(83002);
+			Hide(badge.Father);
+		});
 	}
 
 	/// <summary>A child object carrying a view, set up before it wakes, as a scene's object is.</summary>

@@ -134,9 +134,9 @@ public class DayBonusNew_pre : ViewBase, AlertHandler, EventHandler
                 {
                     m_wheelSound.Stop();
                 }
-                if (this.m_ControlMgr.m_DBMgr.m_SettingDB.V_Effect != 0)
+                if (m_ControlMgr.m_DBMgr.m_SettingDB.V_Effect != 0)
                 {
-                    this.m_EndWheelSound = this.m_ControlMgr.m_SoundMgr.F_PlayNewAudioClip(EndWheelSound, false);
+                    this.m_EndWheelSound = m_ControlMgr.m_SoundMgr.F_PlayNewAudioClip(EndWheelSound, false);
                 }
             }
            
@@ -160,9 +160,9 @@ public class DayBonusNew_pre : ViewBase, AlertHandler, EventHandler
                 {
                     m_wheelSound.Stop();
                 }
-                if (this.m_ControlMgr.m_DBMgr.m_SettingDB.V_Effect != 0)
+                if (m_ControlMgr.m_DBMgr.m_SettingDB.V_Effect != 0)
                 {
-                    this.m_EndWheelSound = this.m_ControlMgr.m_SoundMgr.F_PlayNewAudioClip(EndWheelSound, false);
+                    this.m_EndWheelSound = m_ControlMgr.m_SoundMgr.F_PlayNewAudioClip(EndWheelSound, false);
                 }
             }
 
@@ -178,7 +178,7 @@ public class DayBonusNew_pre : ViewBase, AlertHandler, EventHandler
             {
                 m_BGSound.Stop();
             }
-            m_BGSound = this.m_ControlMgr.m_SoundMgr.F_PlayNewAudioClip(BGSound, true);
+            m_BGSound = m_ControlMgr.m_SoundMgr.F_PlayNewAudioClip(BGSound, true);
         }
     }
 
@@ -343,10 +343,10 @@ public class DayBonusNew_pre : ViewBase, AlertHandler, EventHandler
                     // The total is truncated to an int, so a fractional VIP multiplier drops
                     // cents. For example, 1500 * 1.25 gives 1875, and 1001 * 1.5 gives 1501.
                     AllBonusText.text = ((int)(m_PlayerDayBonus.Bonus * m_PlayerDayBonus.VipBonus)).ToString("n0");
-                    if (this.m_ControlMgr.m_DBMgr.m_SettingDB.V_Effect != 0)
+                    if (m_ControlMgr.m_DBMgr.m_SettingDB.V_Effect != 0)
                     {
 
-                        this.m_wheelSound = this.m_ControlMgr.m_SoundMgr.F_PlayNewAudioClip(WheelSound, false);
+                        this.m_wheelSound = m_ControlMgr.m_SoundMgr.F_PlayNewAudioClip(WheelSound, false);
                     }
                 }
             }
@@ -397,10 +397,10 @@ public class DayBonusNew_pre : ViewBase, AlertHandler, EventHandler
                     BonusText2.text = BonusNum.ToString("n0");
                     VipBonusText2.text = m_ControlMgr.m_DBMgr.m_ShopDB.V_VipBonus.ToString("n0");
                     AllBonusText2.text = m_ControlMgr.m_DBMgr.m_ShopDB.V_GetGold.ToString("n0");
-                    if (this.m_ControlMgr.m_DBMgr.m_SettingDB.V_Effect != 0)
+                    if (m_ControlMgr.m_DBMgr.m_SettingDB.V_Effect != 0)
                     {
 
-                        this.m_wheelSound = this.m_ControlMgr.m_SoundMgr.F_PlayNewAudioClip(WheelSound, false);
+                        this.m_wheelSound = m_ControlMgr.m_SoundMgr.F_PlayNewAudioClip(WheelSound, false);
                     }
                 }
             }
@@ -415,14 +415,14 @@ public class DayBonusNew_pre : ViewBase, AlertHandler, EventHandler
         OnClickCloseFirst();
         // This uses the same truncated product as the total label, so the coins sent match what
         // the player saw.
-        this.m_ControlMgr.m_EventMgr.SendEvent(EM_GAMEEVENT.OnlyAddCoinAdmin, (int)(m_BonusTurnTable * m_VipTurnTable), true);
-        this.m_ControlMgr.m_DBMgr.m_LvDB.F_ChangePlayerPointOnly((long)(m_BonusTurnTable * m_VipTurnTable));
+        m_ControlMgr.m_EventMgr.SendEvent(EM_GAMEEVENT.OnlyAddCoinAdmin, (int)(m_BonusTurnTable * m_VipTurnTable), true);
+        m_ControlMgr.m_DBMgr.m_LvDB.F_ChangePlayerPointOnly((long)(m_BonusTurnTable * m_VipTurnTable));
     }
 
     void OnClickCollect2()
     {
         OnClickClose();
-        this.m_ControlMgr.m_EventMgr.SendEvent(EM_GAMEEVENT.OnlyAddCoinAdmin, m_ControlMgr.m_DBMgr.m_ShopDB.V_GetGold, true);
+        m_ControlMgr.m_EventMgr.SendEvent(EM_GAMEEVENT.OnlyAddCoinAdmin, m_ControlMgr.m_DBMgr.m_ShopDB.V_GetGold, true);
     }
 
     void OnClickCloseFirst()
@@ -461,7 +461,7 @@ public class DayBonusNew_pre : ViewBase, AlertHandler, EventHandler
         // Handlers are unregistered before the alert result is set, so late events cannot reach a
         // closing popup.
         UnregisterObjEvent(this);
-        this.m_ControlMgr.m_AlertMgr.F_SetAlertRetVal(EM_AlertRetVal.Cancel, string.Empty, string.Empty);
+        m_ControlMgr.m_AlertMgr.F_SetAlertRetVal(EM_AlertRetVal.Cancel, string.Empty, string.Empty);
     }
 
     void OnClickCloseForgo()
@@ -478,7 +478,7 @@ public class DayBonusNew_pre : ViewBase, AlertHandler, EventHandler
         m_ControlMgr.m_EventMgr.SendEvent(EM_GAMEEVENT.ChangeSound, 1, null);
         StopBGSound();
         UnregisterObjEvent(this);
-        this.m_ControlMgr.m_AlertMgr.F_SetAlertRetVal(EM_AlertRetVal.Cancel, string.Empty, string.Empty);
+        m_ControlMgr.m_AlertMgr.F_SetAlertRetVal(EM_AlertRetVal.Cancel, string.Empty, string.Empty);
     }
     void OnClickSpin()
     {
@@ -510,7 +510,7 @@ public class DayBonusNew_pre : ViewBase, AlertHandler, EventHandler
         // m_IfStart2 gates the spin in the CheckPay handler, so a payment check without a tap here
         // will not spin the wheel.
         m_IfStart2 = true;
-        this.m_ControlMgr.m_PhoneHelper.F_BuyItem(m_PlayerDayBonus.Pid2,
+        m_ControlMgr.m_PhoneHelper.F_BuyItem(m_PlayerDayBonus.Pid2,
                                             10001,
                                             "PRODUCT_SKU_AND_USER_ID_AND_DATE",
                                             0);

@@ -53,11 +53,6 @@ public class LevelDB : DataBase
         public long Daily;
     }
 
-    // First parameter of CollectOk, numbered as GetBonus.EM_State numbers its values.
-    private const int CollectFreeCall = 0;
-    private const int CollectFreeCC = 1;
-    private const int CollectFail = 2;
-
     private const string HeadImgKey = "V_FBHeadImgAddress";
 
     private string m_UserId = "0";
@@ -635,15 +630,15 @@ public class LevelDB : DataBase
         {
             m_PlayerDayPayBonus.Bonus = int.Parse(node.Attributes["bonus"].Value);
             m_PlayerDayPayBonus.VipBonus = float.Parse(Attr(node, "vipBonus") ?? "1", CultureInfo.InvariantCulture);
-            m_ControlMgr.m_EventMgr.SendEvent(EM_GAMEEVENT.CollectOk, CollectFreeCC, null);
+            m_ControlMgr.m_EventMgr.SendEvent(EM_GAMEEVENT.CollectOk, (int)GetBonus.EM_State.FreeCC, null);
         }
         else if (hasState)
         {
-            m_ControlMgr.m_EventMgr.SendEvent(EM_GAMEEVENT.CollectOk, CollectFreeCall, null);
+            m_ControlMgr.m_EventMgr.SendEvent(EM_GAMEEVENT.CollectOk, (int)GetBonus.EM_State.FreeCall, null);
         }
         else
         {
-            m_ControlMgr.m_EventMgr.SendEvent(EM_GAMEEVENT.CollectOk, CollectFail, null);
+            m_ControlMgr.m_EventMgr.SendEvent(EM_GAMEEVENT.CollectOk, (int)GetBonus.EM_State.Fail, null);
         }
     }
 
@@ -770,17 +765,54 @@ public class LevelDB : DataBase
         m_ControlMgr.m_EventMgr.SendEvent(EM_GAMEEVENT.ReceiveVideo777, 0, null);
     }
 
-    /// <summary>Asks which Facebook friends play; FriendListSortOk or FriendListSortNotOk follows.</summary>
+    /// <summary>
+    /// Asks Facebook for the player's friends, then the server which of them play;
+    /// FriendListSortOk or FriendListSortNotOk follows. Without a Facebook login the login prompt
+    /// (FacebookLogin) opens instead.
+    /// </summary>
     public void F_GetFBFriendSort()
     {
+        FB.API("/me/friends", Facebook.HttpMethod.GET, FBFriends_CallBack);
+    }
+
+    /// <summary>
+    /// Facebook's answer: {"data":[{"id":"1001","name":"Ann"},…]}. Every friend is known by name
+    /// (level "0" until the server tells), and their ids go to the server (fbIds).
+    /// </summary>
+    private void FBFriends_CallBack(FBResult result)
+    {
+        if (result.Error != null)
+        {
+            m_ControlMgr.m_AlertMgr.F_ShowAlert(EM_AlertStyle.FacebookLogin);
+            m_ControlMgr.m_EventMgr.SendEvent(EM_GAMEEVENT.FriendListSortNotOk, null, null);
+            return;
+        }
+        List<string> ids = new List<string>();
+        Dictionary<string, object> answer = Facebook.MiniJSON.Json.Deserialize(result.Text) as Dictionary<string, object>;
+        object data;
+        if (answer != null && answer.TryGetValue("data", out data) && data is List<object>)
+        {
+            foreach (object item in (List<object>)data)
+            {
+                Dictionary<string, object> friend = (Dictionary<string, object>)item;
+                string fbId = (string)friend["id"];
+                if (!m_Friend.ContainsKey(fbId))
+                {
+                    m_Friend[fbId] = new List<string>() { friend.ContainsKey("name") ? (string)friend["name"] : string.Empty, "0" };
+                }
+                ids.Add(fbId);
+            }
+        }
         Hashtable hashAll = new Hashtable();
         hashAll.Add("aid", m_FBAccount ?? "0");
+        hashAll.Add("fbIds", string.Join(",", ids.ToArray()));
         m_ControlMgr.m_WebHelper.F_PostInfoGetResult("friendSort", hashAll, FriendSort_CallBack, true);
     }
 
     /// <summary>
     /// friendSort reply, friends who play first by rank (play="1"), then the others to invite:
     /// &lt;root&gt;&lt;friends&gt;&lt;friend fbid="100001" name="Ann" level="12" play="1"/&gt;&lt;/friends&gt;&lt;/root&gt;
+    /// A reply without a name keeps the name Facebook gave.
     /// </summary>
     private void FriendSort_CallBack(string xml)
     {
@@ -795,7 +827,7 @@ public class LevelDB : DataBase
         {
             string fbId = friend.Attributes["fbid"].Value;
             List<string> info = new List<string>();
-            info.Add(Attr(friend, "name") ?? string.Empty);
+            info.Add(Attr(friend, "name") ?? (m_Friend.ContainsKey(fbId) ? m_Friend[fbId][0] : string.Empty));
             info.Add(Attr(friend, "level") ?? "0");
             m_Friend[fbId] = info;
             if (Attr(friend, "play") == "1")

@@ -945,6 +945,7 @@ public class PhoneHelper : ViewBase
 
         public void F_FBSendGift()
         {
+            FB.AppRequest(string.Format(ViewBase.m_ControlMgr.m_DBMgr.F_GetStrById(83000), ViewBase.m_ControlMgr.m_DBMgr.F_GetStrById(50001)), null, new List<object>() { "app_users" }, null, null, "{}", ViewBase.m_ControlMgr.m_DBMgr.F_GetStrById(83001), SendGift_Callback);
         }
 
         void SendGift_Callback(FBResult result)

@@ -126,6 +126,20 @@ public class ResHelper : MonoBehaviour
     }
 
     /// <summary>
+    /// An image downloaded into the resource folder, named after its path; null when it is not there.
+    /// </summary>
+    public Texture2D F_LoadImgFromResFile(string path)
+    {
+        if (!F_IsExitsFileInRes(path))
+        {
+            return null;
+        }
+        Texture2D tex = new Texture2D();
+        tex.name = path;
+        return tex;
+    }
+
+    /// <summary>
     /// Whether a level's pack has been read from since the last F_CleanAllLoadResPack.
     /// </summary>
     public bool F_IsHasMissionRes(string missionName)

@@ -60,7 +60,7 @@ public class SettingDB : DataBase
 
     // Sections nothing reads yet: kept as the server sent them.
     private List<KeyValuePair<string, string>> m_NewsList = new List<KeyValuePair<string, string>>();
-    private List<string[]> m_PropagandaList = new List<string[]>();   // id, type (EM_ActicityWinType), imgAdd
+    private List<string[]> m_PropagandaList = new List<string[]>();   // id, type (EM_ActicityWinType), imgAdd, coins
     private string[] m_FirstPurch = null;                              // info, coins, prices, done
 
     /// <summary>
@@ -683,18 +683,29 @@ public class SettingDB : DataBase
     }
 
     /// <summary>
-    /// Reads the propaganda boxes; given root/propagandas itself: &lt;propagandas&gt;&lt;propaganda
-    /// id="1" type="4" imgAdd="http://…/firstpurchase.png"/&gt;…&lt;/propagandas&gt; (type an
-    /// EM_ActicityWinType).
+    /// Reads the propaganda boxes the lobby shows; given root/propagandas itself:
+    /// &lt;propagandas&gt;&lt;propaganda id="1" type="4" imgAdd="http://…/firstpurchase.png"
+    /// coins="500000"/&gt;…&lt;/propagandas&gt; (type an EM_ActicityWinType, coins the offer, if any).
     /// </summary>
     public void Propaganda_CallBack(string xml)
     {
         m_PropagandaList.Clear();
         foreach (XmlNode node in LoadDoc(xml).SelectNodes("propagandas/propaganda"))
         {
-            m_PropagandaList.Add(new string[] { GetStr(node, "id", "0"), GetStr(node, "type", "0"), GetStr(node, "imgAdd", string.Empty) });
+            m_PropagandaList.Add(new string[] { GetStr(node, "id", "0"), GetStr(node, "type", "0"), GetStr(node, "imgAdd", string.Empty), GetStr(node, "coins", string.Empty) });
         }
         Debuger.Log("Propaganda:" + m_PropagandaList.Count);
+    }
+
+    public int V_PropagandaNum
+    {
+        get { return m_PropagandaList.Count; }
+    }
+
+    /// <summary>The propaganda box at index: id, type, imgAdd and coins ("" when it offers none).</summary>
+    public string[] F_GetPropagandaByIndex(int index)
+    {
+        return m_PropagandaList[index];
     }
 
     /// <summary>True when the rank button should glow: a top list has news for the player.</summary>

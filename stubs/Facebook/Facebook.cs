@@ -1,7 +1,7 @@
 // Stand-in for the Facebook Unity SDK (6.x), a sign-in service. Init answers at once. Login
 // succeeds only when FB_TEST_USER names a test user id (FB_TEST_NAME its name, FB_TEST_FRIENDS its
-// friends as "id:name,id:name"); then FB.UserId is that id. Requests answer from those settings,
-// and as cancelled when no one is logged in.
+// friends as "id:name,id:name"); then FB.UserId is that id. Requests answer from those settings
+// (a profile picture is a blank one), and as cancelled when no one is logged in.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -46,9 +46,11 @@ namespace Facebook
 
 public class FBResult
 {
-	public FBResult(string text, string error = null) { Text = text; Error = error; }
+	public FBResult(string text, string error = null, UnityEngine.Texture2D texture = null) { Text = text; Error = error; Texture = texture; }
 	public string Text { get; private set; }
 	public string Error { get; private set; }
+	/// <summary>The picture a picture query answers.</summary>
+	public UnityEngine.Texture2D Texture { get; private set; }
 }
 
 public class FB
@@ -85,10 +87,15 @@ public class FB
 			.Select(f => f.Split(':')).Select(f => new Dictionary<string, string> { { "id", f[0] }, { "name", f.Length > 1 ? f[1] : f[0] } }).ToList();
 	}
 
-	/// <summary>"me" answers the test user's id and name, "me/friends" its friends; anything else an empty object.</summary>
+	/// <summary>
+	/// "me" answers the test user's id and name, "me/friends" its friends, "&lt;id&gt;/picture" a blank
+	/// picture named after the id; anything else an empty object.
+	/// </summary>
 	public static void API(string query, Facebook.HttpMethod method, Facebook.FacebookDelegate callback)
 	{
 		if (!IsLoggedIn) { callback?.Invoke(new FBResult("", "not logged in")); return; }
+		string[] path = query.TrimStart('/').Split('?')[0].Split('/');
+		if (path.Length == 2 && path[1] == "picture") { callback?.Invoke(new FBResult("{}", null, new UnityEngine.Texture2D { name = path[0] })); return; }
 		object answer = new Dictionary<string, object>();
 		if (query.TrimStart('/').StartsWith("me/friends")) answer = new Dictionary<string, object> { { "data", Friends() } };
 		else if (query.TrimStart('/').StartsWith("me")) answer = new Dictionary<string, object> { { "id", UserId }, { "name", Setting("FB_TEST_NAME") } };

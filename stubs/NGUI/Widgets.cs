@@ -66,3 +66,16 @@ public class BetterList<T>
 	public T this[int i] { get { return m_List[i]; } set { m_List[i] = value; } }
 	public void Add(T item) { m_List.Add(item); }
 }
+
+/// <summary>A scrolled list: its vertical scroll bar and the receiver called when a drag ends.</summary>
+public class UIDraggablePanel : MonoBehaviour
+{
+	public delegate void OnDragFinished();
+	public UIScrollBar verticalScrollBar;
+	public OnDragFinished onDragFinished;
+}
+
+/// <summary>Marks a row as dragging its list.</summary>
+public class UIDragPanelContents : MonoBehaviour
+{
+}
