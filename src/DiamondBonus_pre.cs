@@ -122,9 +122,9 @@ public class DiamondBonus_Pre : ViewBase, AlertHandler
             if (m_SoundTime < 0)
             {
                 m_IfSound = true;
-                if (this.m_ControlMgr.m_DBMgr.m_SettingDB.V_Effect != 0)
+                if (m_ControlMgr.m_DBMgr.m_SettingDB.V_Effect != 0)
                 {
-                    this.m_EffSource = this.m_ControlMgr.m_SoundMgr.F_PlayNewAudioClip(m_CollectBonus, false);
+                    this.m_EffSource = m_ControlMgr.m_SoundMgr.F_PlayNewAudioClip(m_CollectBonus, false);
                 }
             }
         }

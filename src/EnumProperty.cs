@@ -666,6 +666,8 @@ public enum EM_ShareStyle
     /// 比赛获得
     /// </summary>
     WinRace,
+    EndFB,
+    EndFBNoShop,
 }
 /// <summary>
 /// 界面上显示比赛信息的选项蛋

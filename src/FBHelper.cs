@@ -3,7 +3,7 @@ using NetManager;
 
 /// <summary>
 /// The game's Facebook side: login, and the player's name and friends, each answered to the
-/// caller's callback with the Facebook reply.
+/// caller's callback with the Facebook reply; sharing a feat on the player's wall.
 /// </summary>
 public class FBHelper : MonoBehaviour
 {
@@ -28,5 +28,38 @@ public class FBHelper : MonoBehaviour
     {
         FB.API("/me?fields=id,name", Facebook.HttpMethod.GET, result => callBack(result.Text));
         FB.API("/me/friends", Facebook.HttpMethod.GET, result => callBack(result.Text));
+    }
+
+    /// <summary>
+    /// Shares a feat (style; its text is string 81000 + style) on the player's wall. When the
+    /// post went out and reward is set, the share's coins are claimed (action fbShare, reply
+    /// &lt;root&gt;&lt;result plg="12000"/&gt;&lt;/root&gt;, plg the balance with them). Then EndShare says
+    /// whether the shop is to open next (EndFB) or not (EndFBNoShop).
+    /// </summary>
+    public void F_SendFeed(EM_ShareStyle style, bool openShop, bool reward)
+    {
+        string message = ViewBase.m_ControlMgr.m_DBMgr.F_GetStrById(81000 + (int)style);
+        FB.API("/me/feed?message=" + System.Uri.EscapeDataString(message), Facebook.HttpMethod.POST, result =>
+        {
+            if (result.Error == null && reward)
+            {
+                System.Collections.Hashtable hashAll = new System.Collections.Hashtable();
+                hashAll.Add("type", ((int)style).ToString());
+                ViewBase.m_ControlMgr.m_WebHelper.F_PostInfoGetResult("fbShare", hashAll, FbShare_CallBack, true);
+            }
+            ViewBase.m_ControlMgr.m_EventMgr.SendEvent(EM_GAMEEVENT.EndShare, (int)(openShop ? EM_ShareStyle.EndFB : EM_ShareStyle.EndFBNoShop), null);
+        });
+    }
+
+    private void FbShare_CallBack(string xml)
+    {
+        System.Xml.XmlDocument doc = new System.Xml.XmlDocument();
+        doc.XmlResolver = null;
+        doc.LoadXml(xml);
+        System.Xml.XmlNode node = doc.SelectSingleNode("root/result");
+        if (node != null && node.Attributes["plg"] != null)
+        {
+            ViewBase.m_ControlMgr.m_DBMgr.m_LvDB.F_SetPlayerPoint(long.Parse(node.Attributes["plg"].Value));
+        }
     }
 }

@@ -126,6 +126,20 @@ public class ResHelper : MonoBehaviour
     }
 
     /// <summary>
+    /// An image of the resource folder (a path as F_IsExitsFileInRes takes), null when it is not there.
+    /// </summary>
+    public Texture2D F_LoadImgFromResFile(string path)
+    {
+        if (!F_IsExitsFileInRes(path))
+        {
+            return null;
+        }
+        Texture2D tex = new Texture2D();
+        tex.name = Path.GetFileNameWithoutExtension(path);
+        return tex;
+    }
+
+    /// <summary>
     /// Whether a level's pack has been read from since the last F_CleanAllLoadResPack.
     /// </summary>
     public bool F_IsHasMissionRes(string missionName)

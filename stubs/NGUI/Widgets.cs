@@ -58,11 +58,17 @@ public class UIScrollBar : UIWidget
 	public float scrollValue { get { return mScroll; } set { mScroll = Mathf.Clamp01(value); } }
 }
 
-/// <summary>A list as NGUI's BetterList: size, indexer, Add.</summary>
+/// <summary>A list as NGUI's BetterList: size, indexer, Add, Contains.</summary>
 public class BetterList<T>
 {
 	readonly List<T> m_List = new List<T>();
 	public int size { get { return m_List.Count; } }
 	public T this[int i] { get { return m_List[i]; } set { m_List[i] = value; } }
 	public void Add(T item) { m_List.Add(item); }
+	public bool Contains(T item) { return m_List.Contains(item); }
+}
+
+/// <summary>A draggable panel: only whether dragging is on (its enabled state).</summary>
+public class UIDraggablePanel : MonoBehaviour
+{
 }
