@@ -8,6 +8,7 @@
 // After each command it prints the screen: every active label (its path and text) and the sprite
 // name of every active sprite. Debug.Log lines go to standard error.
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -29,7 +30,8 @@ public static class Host
 		Player.RegisterScene("Start", BuildFirstScene);
 		Player.RegisterScene("UserLogin", BuildUserLogin);
 		Player.RegisterScene("Game", BuildGame);
-		foreach (string scene in new[] { "Scence", "MiniGame" })
+		Player.RegisterScene("MiniGame", BuildMiniGame);
+		foreach (string scene in new[] { "Scence" })
 		{
 			string name = scene;
 			Player.RegisterScene(name, () => new GameObject(name));
@@ -50,9 +52,110 @@ public static class Host
 		string server = Environment.GetEnvironmentVariable("SLOT_SERVER");
 		if (!string.IsNullOrEmpty(server))
 			typeof(PhoneHelper).GetField("m_CheckVerAdd", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(manager.m_PhoneHelper, "http://" + server + "/slot/loading");
-		manager.m_AlertMgr.m_AlertPrefabs = new[] { EM_AlertStyle.errInfo, EM_AlertStyle.Quit, EM_AlertStyle.NewVersionUpdate, EM_AlertStyle.ContactUs }
-			.Select(style => Prefab(manager.m_AlertMgr.transform, style.ToString(), typeof(AlertMsg_pre), view => ((AlertMsg_pre)view).m_Style = style)).ToArray();
+		manager.m_AlertMgr.m_AlertPrefabs = new[] { EM_AlertStyle.errInfo, EM_AlertStyle.Quit, EM_AlertStyle.NewVersionUpdate, EM_AlertStyle.ContactUs,
+				EM_AlertStyle.topRankInfo, EM_AlertStyle.ActiveInfo, EM_AlertStyle.OneJackPotBonus }
+			.Select(style => Prefab(manager.m_AlertMgr.transform, style.ToString(), typeof(AlertMsg_pre), view => ((AlertMsg_pre)view).m_Style = style))
+			.Concat(WinAndFeatureAlerts(manager.m_AlertMgr.transform)).ToArray();
 		UnityEngine.Object.DontDestroyOnLoad(control);
+	}
+
+	/// <summary>
+	/// The alerts of the slot machine's wins and features, each a prefab carrying its view: the
+	/// win counters' tweens call AnimEnd when they are done, and the parts a view shows on its own
+	/// start hidden.
+	/// </summary>
+	static IEnumerable<GameObject> WinAndFeatureAlerts(Transform parent)
+	{
+		yield return Prefab(parent, EM_AlertStyle.BigWinEff.ToString(), typeof(BigWinPopEff_pre), c =>
+		{
+			var view = (BigWinPopEff_pre)c;
+			Finish(view.ChangeAnim, 2, view.gameObject, "AnimEnd");
+			view.LightBG.SetActive(false);
+		});
+		yield return Prefab(parent, EM_AlertStyle.MageWinEff.ToString(), typeof(MageWinPopEff_pre), c =>
+		{
+			var view = (MageWinPopEff_pre)c;
+			Finish(view.ChangeAnim, 3, view.gameObject, "AnimEnd");
+			view.FontAnim.enabled = false;
+			view.scaleAnim.enabled = false;
+			view.LightBack.SetActive(false);
+		});
+		yield return Prefab(parent, EM_AlertStyle.AllIconSame.ToString(), typeof(AllIconSame_pre));
+		yield return Prefab(parent, EM_AlertStyle.DropCollectMis.ToString(), typeof(AddCollectMis_pre), c => ((AddCollectMis_pre)c).Third.SetActive(false));
+		yield return Prefab(parent, EM_AlertStyle.DiamondBonus.ToString(), typeof(DiamondBonus_Pre), c =>
+		{
+			var view = (DiamondBonus_Pre)c;
+			view.TitleEff = Objects(view, "TitleEff", 8);
+		});
+		yield return Prefab(parent, EM_AlertStyle.DoubleJackPot.ToString(), typeof(DoubleJackPot_pre));
+		yield return Prefab(parent, EM_AlertStyle.SpecRuleShow.ToString(), typeof(ShowSpecRule_pre), c =>
+		{
+			var view = (ShowSpecRule_pre)c;
+			Finish(view.HideAnim, 1, view.gameObject, "AllHide");
+			view.HideAnim.enabled = false;
+		});
+		yield return Prefab(parent, EM_AlertStyle.PropTips.ToString(), typeof(PropTips_pre), c =>
+		{
+			var view = (PropTips_pre)c;
+			view.WildObj.SetActive(false);
+			view.DoubleObj.SetActive(false);
+			view.WildYes.enabled = false;
+			view.DoubleYes.enabled = false;
+		});
+		foreach (EM_AlertStyle style in new[] { EM_AlertStyle.RaceEndIsWin, EM_AlertStyle.RaceEndOnly })
+			yield return Prefab(parent, style.ToString(), typeof(EndHasBonus_pre), c =>
+			{
+				var view = (EndHasBonus_pre)c;
+				foreach (GameObject hidden in new[] { view.TurntableBtn, view.Turntable, view.Bonus, view.Rank, view.First, view.Second, view.FaceBookObj, view.BecomeVip })
+					hidden.SetActive(false);
+				view.EndTween2.enabled = false;
+				view.ShareObj.enabled = false;
+				view.PrefabIconAtlas = new UIAtlas[0];
+				Point(ref view.RankBoxPre, Prefab(view.transform, "RankBox", typeof(EndRankInfo_pre)));
+			});
+		yield return Prefab(parent, EM_AlertStyle.PlayerLvUp.ToString(), typeof(PlayerLvUp_pre), c =>
+		{
+			CountLevel_pre count = ((PlayerLvUp_pre)c).CountLevel;
+			count.PrefabIconAtlas = new UIAtlas[0];
+			count.ObjMiddle = Objects(count, "ObjMiddle", 3, true).ToList();
+			count.EffForm = Objects(count, "EffForm", 5).ToList();
+			count.EffTo = Objects(count, "EffTo", 4).ToList();
+			count.ImgMiddle = Items<UISprite>(count, "ImgMiddle", 4).ToList();
+			count.LabLevel = Items<UILabel>(count, "LabLevel", 5).ToList();
+			count.MoveUpRight.enabled = false;
+		});
+		yield return Prefab(parent, EM_AlertStyle.DoubleGame.ToString(), typeof(DoubleGame_pre), c =>
+		{
+			var view = (DoubleGame_pre)c;
+			view.StakeLab.gameObject.AddComponent<UILabel>();
+			view.ResultLab.gameObject.AddComponent<UILabel>();
+		});
+	}
+
+	/// <summary>A tween of a prefab: its length, and the message it sends its receiver when done.</summary>
+	static void Finish(UITweener tween, float duration, GameObject receiver, string message)
+	{
+		tween.duration = duration;
+		tween.eventReceiver = receiver;
+		tween.callWhenFinished = message;
+	}
+
+	/// <summary>A prefab's list of objects: children of view named name0, name1 …, hidden unless active.</summary>
+	static GameObject[] Objects(Component view, string name, int count, bool active = false)
+	{
+		return Enumerable.Range(0, count).Select(i =>
+		{
+			var child = new GameObject(name + i);
+			child.transform.parent = view.transform;
+			child.SetActive(active);
+			return child;
+		}).ToArray();
+	}
+
+	/// <summary>A prefab's list of widgets: children of view named name0, name1 …, each carrying a T.</summary>
+	static T[] Items<T>(Component view, string name, int count) where T : Component
+	{
+		return Objects(view, name, count, true).Select(child => child.AddComponent<T>()).ToArray();
 	}
 
 	/// <summary>An object carrying one view, as a prefab: it wakes only in its copies.</summary>
@@ -99,7 +202,38 @@ public static class Host
 			console.NoviceTipScr = console.NoviceTipsObj;
 			foreach (GameObject hidden in new[] { console.NoviceTipsActiveObj, console.AutoSpinPlane, console.GoleNumFather, console.NotClickSpinObj, console.BackHomenObj, console.Hand, console.BtnDouble })
 				hidden.SetActive(false);
+			GameObject ntoNWild = Prefab(console.transform, "NtoNWild", typeof(NtoNWildSon_pre), c =>
+			{
+				var wild = (NtoNWildSon_pre)c;
+				wild.Eff.SetActive(false);
+				wild.Eff2.SetActive(false);
+			});
+			foreach (Slots_5_3Pre reels in new[] { console.Slots_5_3Pre, console.Slots_5_4Pre, console.Slots_3_4_5Pre, console.Slots_3_3_3Pre })
+				Point(ref reels.NtoNWildPre, ntoNWild);
+			OneJackPotBar_pre bar = console.SlotsRewardMgr.OneJackPotBar;
+			bar.EffList = Objects(bar, "EffList", 3);
+			bar.MegaMinBet.SetActive(false);
+			Point(ref bar.Icon_16Pre, Prefab(bar.transform, "Icon_16", typeof(Icon_16Anim_pre)));
+			Point(ref bar.OneJackPotPointPre, Prefab(bar.transform, "OneJackPotPoint", typeof(OneJackPotPoint_pre), c =>
+			{
+				var point = (OneJackPotPoint_pre)c;
+				point.EffLists = Objects(point, "EffLists", 3);
+				point.PointEff.SetActive(false);
+				Finish(point.DiaPointAnim, 0.5f, point.gameObject, "TweenFinished");
+				Finish(point.DiaPoingScale, 0.5f, point.gameObject, "TweenFinish");
+				point.DiaPointAnim.enabled = false;
+				point.DiaPoingScale.enabled = false;
+			}));
 		});
+		Child<AddRank_pre>(root, "AddRank", rank =>
+		{
+			rank.EffList = Objects(rank, "Rank", 5);
+			rank.EffListPos = rank.EffList.Select(eff => eff.AddComponent<TweenPosition>()).ToArray();
+			foreach (TweenPosition tween in rank.EffListPos)
+				tween.enabled = false;
+			rank.RankEff.SetActive(false);
+		});
+		Child<WinDouble_pre>(root, "WinDouble");
 		Child<PlayTableMgr>(root, "PlayTableMgr", table =>
 		{
 			Point(ref table.PlayTableBGPre, Prefab(table.transform, "PlayTableBG", typeof(PlayTableSonBG_pre)));
@@ -107,6 +241,13 @@ public static class Host
 			table.PlayTable.SetActive(false);
 		});
 		Child<ShowFreeSpin_pre>(root, "ShowFreeSpin");
+	}
+
+	/// <summary>The mini game a full collect bar leads to.</summary>
+	static void BuildMiniGame()
+	{
+		var root = new GameObject("MiniGame");
+		Child<MiniGame_pre>(root, "MiniGameView");
 	}
 
 	/// <summary>A child object carrying a view, set up before it wakes, as a scene's object is.</summary>

@@ -2,7 +2,8 @@ using UnityEngine;
 
 /// <summary>
 /// The in-game props (1001 wild, 1002 double coin): InitBox shows how many the player holds and
-/// opens their buttons between spins; StartSpin closes them while the reels turn.
+/// opens their buttons between spins; StartSpin closes them while the reels turn. A prop's button
+/// sets it for the next spin and, until the player ticks them away, shows its tips (PropTips).
 /// </summary>
 public class PropPanel_pre : ViewBase
 {
@@ -26,5 +27,23 @@ public class PropPanel_pre : ViewBase
     {
         WildBox.enabled = false;
         DoubleBox.enabled = false;
+    }
+
+    void OnClickWild()
+    {
+        m_ControlMgr.m_DBMgr.m_slotsDB.V_IfUseWild = true;
+        if (m_ControlMgr.m_DBMgr.m_SettingDB.V_WildTips == 0)
+        {
+            m_ControlMgr.m_AlertMgr.F_ShowAlert(EM_AlertStyle.PropTips, "0");
+        }
+    }
+
+    void OnClickDouble()
+    {
+        m_ControlMgr.m_DBMgr.m_slotsDB.V_IfUseCoin = true;
+        if (m_ControlMgr.m_DBMgr.m_SettingDB.V_DoubleTips == 0)
+        {
+            m_ControlMgr.m_AlertMgr.F_ShowAlert(EM_AlertStyle.PropTips, "1");
+        }
     }
 }

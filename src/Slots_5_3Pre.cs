@@ -5,13 +5,17 @@ using UnityEngine;
 /// The reels of one panel layout (m_SlotPanel); it shows itself only on a level of that layout.
 /// Each cell is a sprite named after its icon. StartSpin spins the reels; once the result is in
 /// (slotsResultOk) they stop one after another on the icons SlotsMachineDB holds for each reel,
-/// and SpinEnd goes out when the last one stops. SpinStop stops them all at once.
+/// and SpinEnd goes out when the last one stops. SpinStop stops them all at once. When the result
+/// moves wilds (NtoN wild) the wild animation (NtoNWildPre) plays over the reels first, and
+/// SpinEnd goes out when it reports its end (EndNtoNWild).
 /// </summary>
 public class Slots_5_3Pre : ViewBase, EventHandler
 {
     public EM_SlotPanelType m_SlotPanel;
     public float m_SpinFrameTime = 0.1f;
     public float m_ReelStopTime = 0.3f;
+    public GameObject NtoNWildPre;
+    public AudioClip NtoNWildSound;
 
     private List<List<UISprite>> m_Reels = new List<List<UISprite>>();
     private bool m_IfSpin;
@@ -19,6 +23,7 @@ public class Slots_5_3Pre : ViewBase, EventHandler
     private int m_StopReels;
     private float m_SpinFrameGo;
     private float m_ReelStopGo;
+    private GameObject m_NtoNWild;
 
     void Start()
     {
@@ -106,8 +111,39 @@ public class Slots_5_3Pre : ViewBase, EventHandler
         if (m_StopReels >= m_Reels.Count)
         {
             m_IfSpin = false;
+            SlotsMachineDB slots = m_ControlMgr.m_DBMgr.m_slotsDB;
+            if (slots.V_IfNtoNWild)
+            {
+                slots.V_IfNtoNWild = false;
+                m_NtoNWild = (GameObject)Instantiate(NtoNWildPre);
+                m_NtoNWild.transform.parent = transform;
+                m_NtoNWild.GetComponent<NtoNWildSon_pre>().Init(gameObject);
+                return;
+            }
             m_ControlMgr.m_EventMgr.SendEvent(EM_GAMEEVENT.SpinEnd, null, null);
         }
+    }
+
+    void PlayNtoNSound()
+    {
+        if (m_ControlMgr.m_DBMgr.m_SettingDB.V_Effect != 0)
+        {
+            m_ControlMgr.m_SoundMgr.F_PlayNewAudioClip(NtoNWildSound, false);
+        }
+    }
+
+    /// <summary>
+    /// The wild animation is over (it may say so more than once): it goes, and the spin ends.
+    /// </summary>
+    void EndNtoNWild()
+    {
+        if (m_NtoNWild == null)
+        {
+            return;
+        }
+        Destroy(m_NtoNWild);
+        m_NtoNWild = null;
+        m_ControlMgr.m_EventMgr.SendEvent(EM_GAMEEVENT.SpinEnd, null, null);
     }
 
     private void ShowReel(int row)
