@@ -99,6 +99,7 @@ public static class Host
 			var view = (PropTips_pre)c;
 			view.WildObj.SetActive(false);
 			view.DoubleObj.SetActive(false);
+			view.WildYes.spriteName = view.DoubleYes.spriteName = "tick";
 			view.WildYes.enabled = false;
 			view.DoubleYes.enabled = false;
 		});
@@ -205,8 +206,11 @@ public static class Host
 			GameObject ntoNWild = Prefab(console.transform, "NtoNWild", typeof(NtoNWildSon_pre), c =>
 			{
 				var wild = (NtoNWildSon_pre)c;
-				wild.Eff.SetActive(false);
-				wild.Eff2.SetActive(false);
+				foreach (GameObject eff in new[] { wild.Eff, wild.Eff2 })
+				{
+					eff.AddComponent<UISprite>().spriteName = "NtoNWild";
+					eff.SetActive(false);
+				}
 			});
 			foreach (Slots_5_3Pre reels in new[] { console.Slots_5_3Pre, console.Slots_5_4Pre, console.Slots_3_4_5Pre, console.Slots_3_3_3Pre })
 				Point(ref reels.NtoNWildPre, ntoNWild);
@@ -228,6 +232,8 @@ public static class Host
 		Child<AddRank_pre>(root, "AddRank", rank =>
 		{
 			rank.EffList = Objects(rank, "Rank", 5);
+			foreach (GameObject eff in rank.EffList)
+				eff.AddComponent<UISprite>().spriteName = eff.name;
 			rank.EffListPos = rank.EffList.Select(eff => eff.AddComponent<TweenPosition>()).ToArray();
 			foreach (TweenPosition tween in rank.EffListPos)
 				tween.enabled = false;
