@@ -3,17 +3,30 @@ using UnityEngine;
 
 /// <summary>
 /// Puts the game's art on its sprites: a texture from a resource pack becomes the sprite's image.
-/// Images put into an atlas at run time (downloaded panels, Facebook heads) are kept by atlas and
-/// name with a tag, so they are reused and dropped by tag.
+/// Images put into an atlas at run time (pack textures, downloaded panels, Facebook heads) and
+/// animation atlases made from pack textures are kept under the tag they were made with, so they
+/// are reused, until F_DelResByTagetStr frees that tag.
 /// </summary>
 public class AtlasManager : MonoBehaviour
 {
-    /// <summary>"atlas/image" → the tag it was put in with.</summary>
-    private Dictionary<string, string> m_ResDic = new Dictionary<string, string>();
+    private Dictionary<string, string> m_ImgTags = new Dictionary<string, string>();
+    private Dictionary<string, UIAtlas> m_AnimAtlas = new Dictionary<string, UIAtlas>();
+    private Dictionary<string, string> m_AnimTags = new Dictionary<string, string>();
+
+    /// <summary>
+    /// With no texture the sprite keeps its image.
+    /// </summary>
+    public void F_ChangeImageTexture(UISprite sprite, Texture2D tex)
+    {
+        if (tex != null)
+        {
+            sprite.spriteName = tex.name;
+        }
+    }
 
     public bool F_IsImgInResDic(string imgName, string atlasName)
     {
-        return m_ResDic.ContainsKey(atlasName + "/" + imgName);
+        return m_ImgTags.ContainsKey(atlasName + "/" + imgName);
     }
 
     /// <summary>
@@ -28,8 +41,8 @@ public class AtlasManager : MonoBehaviour
     }
 
     /// <summary>
-    /// Puts a texture into the atlas as imgName and shows it; with no texture the sprite keeps its
-    /// image.
+    /// Puts a texture into the atlas atlasName as imgName, kept under tag, and shows it. With no
+    /// texture the sprite keeps its image.
     /// </summary>
     public void F_ChangeImageFromTexture2d(UISprite sprite, Texture2D tex, string imgName, string atlasName, string tag)
     {
@@ -37,7 +50,7 @@ public class AtlasManager : MonoBehaviour
         {
             return;
         }
-        m_ResDic[atlasName + "/" + imgName] = tag;
+        m_ImgTags[atlasName + "/" + imgName] = tag;
         sprite.spriteName = imgName;
     }
 
@@ -47,33 +60,53 @@ public class AtlasManager : MonoBehaviour
     }
 
     /// <summary>
-    /// Drops every image put in with this tag. The callers pass flag true; nothing here is freed
-    /// later, so it changes nothing.
+    /// The animation atlas made from the pack texture resName, null when none is kept.
     /// </summary>
-    public void F_DelResByTagetStr(string tag, bool flag = false)
+    public UIAtlas F_IsResInResDic(string resName)
     {
-        List<string> keys = new List<string>();
-        foreach (KeyValuePair<string, string> res in m_ResDic)
-        {
-            if (res.Value == tag)
-            {
-                keys.Add(res.Key);
-            }
-        }
-        foreach (string key in keys)
-        {
-            m_ResDic.Remove(key);
-        }
+        UIAtlas atlas;
+        return m_AnimAtlas.TryGetValue(resName, out atlas) ? atlas : null;
     }
 
     /// <summary>
-    /// With no texture the sprite keeps its image.
+    /// Makes an animation atlas from a pack texture cut as modelAtlas is (the same frames), keeps
+    /// it under resName and tag and gives it back.
     /// </summary>
-    public void F_ChangeImageTexture(UISprite sprite, Texture2D tex)
+    public UIAtlas F_ChangeAnimFromTexture2d(Texture2D tex, string resName, UIAtlas modelAtlas, string tag)
     {
-        if (tex != null)
+        GameObject atlasObj = new GameObject(resName);
+        atlasObj.transform.parent = transform;
+        UIAtlas atlas = atlasObj.AddComponent<UIAtlas>();
+        BetterList<string> frames = modelAtlas.GetListOfSprites();
+        for (int i = 0; i < frames.size; i++)
         {
-            sprite.spriteName = tex.name;
+            atlas.spriteList.Add(frames[i]);
+        }
+        m_AnimAtlas[resName] = atlas;
+        m_AnimTags[resName] = tag;
+        return atlas;
+    }
+
+    /// <summary>
+    /// Frees every image and animation atlas kept under tag.
+    /// </summary>
+    public void F_DelResByTagetStr(string tag, bool flag = false)
+    {
+        foreach (string img in new List<string>(m_ImgTags.Keys))
+        {
+            if (m_ImgTags[img] == tag)
+            {
+                m_ImgTags.Remove(img);
+            }
+        }
+        foreach (string res in new List<string>(m_AnimTags.Keys))
+        {
+            if (m_AnimTags[res] == tag)
+            {
+                Destroy(m_AnimAtlas[res].gameObject);
+                m_AnimAtlas.Remove(res);
+                m_AnimTags.Remove(res);
+            }
         }
     }
 }

@@ -126,7 +126,7 @@ public class ResHelper : MonoBehaviour
     }
 
     /// <summary>
-    /// An image downloaded into the resource folder, named after its path; null when it is not there.
+    /// An image of the resource folder (a path as F_IsExitsFileInRes takes), null when it is not there.
     /// </summary>
     public Texture2D F_LoadImgFromResFile(string path)
     {
@@ -135,7 +135,7 @@ public class ResHelper : MonoBehaviour
             return null;
         }
         Texture2D tex = new Texture2D();
-        tex.name = path;
+        tex.name = Path.GetFileNameWithoutExtension(path);
         return tex;
     }
 

@@ -104,10 +104,13 @@ public class SlotMachineTests : GameTest
 		Assert.False(Console.AutoSpinPlane.activeSelf);
 		Assert.Equal("5", Console.AutoSpinNum.text);
 		Player.RunSeconds(16);
-		int spins = SpinRequests;
-		Assert.InRange(spins, 2, 4);
-		Assert.Equal((6 - spins).ToString(), Console.AutoSpinNum.text);
+		int left = Slots.V_AutoSpinNum;
+		Assert.InRange(left, 1, 3);
+		Assert.Equal((left + 1).ToString(), Console.AutoSpinNum.text);
 		Spin(8);
+		int spins = SpinRequests;
+		Assert.Equal(5 - left, spins);
+		Player.RunSeconds(8);
 		Assert.Equal(spins, SpinRequests);
 		Assert.False(Console.AutoSpinNum.enabled);
 		Assert.Equal("spin", Console.SpinBG.spriteName);
