@@ -60,13 +60,15 @@ public class DBManager : MonoBehaviour
         }
     }
 
+    /// <summary>
+    /// Loads the scene that waits, or the lobby when none was asked for (the loading screen ends
+    /// so after its login prompt).
+    /// </summary>
     public void F_ChangeScenceEnd()
     {
-        if (m_WaitScence != string.Empty)
-        {
-            Application.LoadLevel(m_WaitScence);
-            m_WaitScence = string.Empty;
-        }
+        m_IfChangeing = true;
+        Application.LoadLevel(m_WaitScence == string.Empty ? "Scence" : m_WaitScence);
+        m_WaitScence = string.Empty;
     }
 
     /// <summary>

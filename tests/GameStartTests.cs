@@ -66,6 +66,20 @@ public class GameStartTests : GameTest
 	}
 
 	[Fact]
+	public void AGuestPastTheTutorialIsOfferedTheLoginThenGoesToTheLobby()
+	{
+		PlayerPrefs.SetInt("V_NewNoviceTips", 1);
+		PlayerPrefs.SetString("V_TestInfo", "1");
+		StartGame();
+		Click("UserLoginMgr", "OnClickGuestLogin");
+		Player.RunSeconds(2);
+		Assert.NotNull(GameObject.Find("FacebookLogin"));
+		Click("FacebookLogin", "OnClickClose");
+		Player.RunSeconds(2);
+		Assert.Equal("Scence", Application.loadedLevelName);
+	}
+
+	[Fact]
 	public void FacebookLoginNeedsTheTestUser()
 	{
 		StartGame();
