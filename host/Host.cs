@@ -8,6 +8,7 @@
 // After each command it prints the screen: every active label (its path and text) and the sprite
 // name of every active sprite. Debug.Log lines go to standard error.
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -40,19 +41,144 @@ public static class Host
 
 	/// <summary>
 	/// The first scene: the ControlManager object with its managers, kept across scenes. The
-	/// version check goes to SLOT_SERVER (host:port) when it is set.
+	/// version check goes to SLOT_SERVER (host:port) when it is set. PhoneHelper's object is named
+	/// "DataMgr", the name the billing object answers to.
 	/// </summary>
 	static void BuildFirstScene()
 	{
 		var control = new GameObject("ControlManager");
 		ControlManager manager = control.AddComponent<ControlManager>();
 		manager.IfChange = true;
+		manager.m_PhoneHelper.gameObject.name = "DataMgr";
 		string server = Environment.GetEnvironmentVariable("SLOT_SERVER");
 		if (!string.IsNullOrEmpty(server))
 			typeof(PhoneHelper).GetField("m_CheckVerAdd", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(manager.m_PhoneHelper, "http://" + server + "/slot/loading");
-		manager.m_AlertMgr.m_AlertPrefabs = new[] { EM_AlertStyle.errInfo, EM_AlertStyle.Quit, EM_AlertStyle.NewVersionUpdate, EM_AlertStyle.ContactUs }
-			.Select(style => Prefab(manager.m_AlertMgr.transform, style.ToString(), typeof(AlertMsg_pre), view => ((AlertMsg_pre)view).m_Style = style)).ToArray();
+		Transform alerts = manager.m_AlertMgr.transform;
+		manager.m_AlertMgr.m_AlertPrefabs = new[] { EM_AlertStyle.errInfo, EM_AlertStyle.Quit, EM_AlertStyle.NewVersionUpdate, EM_AlertStyle.ContactUs, EM_AlertStyle.ShopPayEnd }
+			.Select(style => Prefab(alerts, style.ToString(), typeof(AlertMsg_pre), view => ((AlertMsg_pre)view).m_Style = style))
+			.Concat(new[]
+			{
+				Prefab(alerts, "Shop", typeof(Shop_pre), view => SetUpShop((Shop_pre)view)),
+				Prefab(alerts, "PropShop", typeof(Shop_pre), view => SetUpShop((Shop_pre)view)),
+				Prefab(alerts, "Shop2", typeof(ShopNew2_pre), view => SetUpShopNew2((ShopNew2_pre)view)),
+				Prefab(alerts, "NotEnoughCoinsInfo", typeof(NotEnoughCoinBox_pre), view => SetUpNotEnoughCoinBox((NotEnoughCoinBox_pre)view)),
+				Prefab(alerts, "NotEnoughCoinsAd", typeof(MoneyNotEnough_pre), view => view.gameObject.AddComponent<AdVideo_pre>()),
+				Prefab(alerts, "GetMoreGold", typeof(GetMoreGold_pre), view => SetUpGetMoreGold((GetMoreGold_pre)view)),
+			}).ToArray();
 		UnityEngine.Object.DontDestroyOnLoad(control);
+	}
+
+	/// <summary>
+	/// The shop (Shop_pre, also the prop shop): behind its loading view, the tabs of coin packs
+	/// (ShopItem_pre buttons numbered from 1), gem packs, wild and double potions, each pack with
+	/// its labels; the lock, level and waiting parts start hidden.
+	/// </summary>
+	static void SetUpShop(Shop_pre shop)
+	{
+		Transform father = shop.ShopFather.transform;
+		foreach (Component part in new Component[] { shop.ShopTitle, shop.ShopView.transform, shop.NotShopObj.transform, shop.NotEnoughDiam.transform, shop.LevelValue, shop.Level })
+			part.transform.parent = father;
+		shop.Palnes = new[] { "Coins", "Gems", "Wild", "Double" }.Select(name => Node(shop.ShopView.transform, name)).ToArray();
+		shop.Sprites = Enumerable.Range(1, 4).Select(i => Widget<UISprite>(shop.ShopView.transform, "Tab" + i, "tabOn")).ToArray();
+		ShopItem_pre[] items = { shop.Item1, shop.Item2, shop.Item3, shop.Item4, shop.Item5, shop.Item6 };
+		ShopItem_pre[] firstItems = { shop.FirstItem1, shop.FirstItem2, shop.FirstItem3, shop.FirstItem4, shop.FirstItem5, shop.FirstItem6 };
+		SetUpItems(items, shop.Palnes[0].transform);
+		SetUpItems(firstItems, shop.FirstShopView.transform);
+		shop.Coins = Labels(items, "Coins");
+		shop.CoinsFree = Labels(items, "Free");
+		shop.CoinsAll = Labels(items, "All");
+		shop.CoinsPrice = Labels(items, "Price");
+		shop.CoinsVip = Labels(items, "Vip");
+		Transform[] gems = Nodes(shop.Palnes[1].transform, "Gem");
+		shop.DiamondValues = Labels(gems, "Gems");
+		shop.DiamondPrice = Labels(gems, "Price");
+		shop.WildFather.transform.parent = shop.WildWait.transform.parent = shop.Palnes[2].transform;
+		Transform[] wild = Nodes(shop.WildFather.transform, "Wild");
+		shop.WildValues = Labels(wild, "Count");
+		shop.WildPrice = Labels(wild, "Gems");
+		shop.DoubleFather.transform.parent = shop.DoubleWait.transform.parent = shop.Palnes[3].transform;
+		Transform[] doubles = Nodes(shop.DoubleFather.transform, "Double");
+		shop.DoubleValues = Labels(doubles, "Count");
+		shop.DoublePrice = Labels(doubles, "Gems");
+		shop.NotShopLab.transform.parent = shop.NotShopLab2.transform.parent = shop.NotShopObj.transform;
+		shop.NotEnoughDiamScale.transform.parent = shop.NotEnoughDiam.transform;
+		Widget<UILabel>(shop.NotEnoughDiam.transform, "Text").text = "Not enough gems";
+		foreach (UIWidget hidden in new UIWidget[] { shop.DiamSprite, shop.PropWildSprite, shop.PropDoubleSprite, shop.Level, shop.LevelValue })
+			hidden.enabled = false;
+		Hide(shop.ShopFather, shop.FirstShopView, shop.WaitView, shop.NotShopObj, shop.NotEnoughDiam, shop.WildWait, shop.DoubleWait);
+	}
+
+	/// <summary>The newer coin shop (ShopNew2_pre, for theme 2): six coin packs, a click buys one.</summary>
+	static void SetUpShopNew2(ShopNew2_pre shop)
+	{
+		ShopItem_pre[] items = { shop.Item1, shop.Item2, shop.Item3, shop.Item4, shop.Item5, shop.Item6 };
+		SetUpItems(items, shop.ShopFather.transform);
+		foreach (ShopItem_pre item in items) item.m_Check.enabled = false;
+		shop.CoinsAll = Labels(items, "All");
+		shop.CoinsPrice = Labels(items, "Price");
+		shop.CoinsVip = Labels(items, "Vip");
+		shop.CoinsAllOld = Labels(items, "AllOld");
+		shop.CoinsExtra = Labels(items, "Extra");
+		foreach (UIWidget hidden in shop.CoinsAllOld.Concat(shop.CoinsExtra).Concat(new UIWidget[] { shop.ShopTitle, shop.LevelValue, shop.LevelValue2, shop.Level }))
+			hidden.enabled = false;
+		Hide(shop.ShopFather);
+	}
+
+	/// <summary>The not-enough-coins offer (NotEnoughCoinBox_pre): three packs, each with its points, coins and price.</summary>
+	static void SetUpNotEnoughCoinBox(NotEnoughCoinBox_pre box)
+	{
+		Transform[] packs = Nodes(box.FirstShopView.transform, "Pack", 3);
+		box.PointsList = Labels(packs, "Points");
+		box.CoinsList = Labels(packs, "Coins");
+		box.PricesList = Labels(packs, "Price");
+	}
+
+	/// <summary>More coins through Facebook (GetMoreGold_pre): the login offer or the like offer, each shown when asked for.</summary>
+	static void SetUpGetMoreGold(GetMoreGold_pre view)
+	{
+		Widget<UILabel>(view.FBLogin.transform, "Text").text = "Log in with Facebook for more coins";
+		Widget<UILabel>(view.FBLike.transform, "Text").text = "Like us on Facebook for more coins";
+		Hide(view.FBLogin, view.FBLike);
+	}
+
+	static void SetUpItems(ShopItem_pre[] items, Transform parent)
+	{
+		for (int i = 0; i < items.Length; i++)
+		{
+			items[i].m_Index = i + 1;
+			items[i].transform.parent = parent;
+			items[i].m_Check.spriteName = "check";
+		}
+	}
+
+	static GameObject Node(Transform parent, string name)
+	{
+		var node = new GameObject(name);
+		node.transform.parent = parent;
+		return node;
+	}
+
+	static Transform[] Nodes(Transform parent, string name, int count = 6)
+	{
+		return Enumerable.Range(1, count).Select(i => Node(parent, name + i).transform).ToArray();
+	}
+
+	static T Widget<T>(Transform parent, string name, string spriteName = null) where T : UIWidget
+	{
+		T widget = Node(parent, name).AddComponent<T>();
+		if (widget is UISprite sprite) sprite.spriteName = spriteName;
+		return widget;
+	}
+
+	/// <summary>One label of each given object, named name.</summary>
+	static UILabel[] Labels(IEnumerable<Component> owners, string name)
+	{
+		return owners.Select(owner => Widget<UILabel>(owner.transform, name)).ToArray();
+	}
+
+	static void Hide(params GameObject[] objects)
+	{
+		foreach (GameObject go in objects) go.SetActive(false);
 	}
 
 	/// <summary>An object carrying one view, as a prefab: it wakes only in its copies.</summary>
@@ -88,7 +214,14 @@ public static class Host
 	static void BuildGame()
 	{
 		var root = new GameObject("Game");
-		Child<GameView>(root, "GameView", view => view.NoviceTipsActiveObj.SetActive(false));
+		Child<GameView>(root, "GameView", view =>
+		{
+			view.NoviceTipsActiveObj.SetActive(false);
+			view.videoObj.name = "VideoCoins";
+			VideoCoins_pre video = view.videoObj.AddComponent<VideoCoins_pre>();
+			video.VideoBG.transform.parent = video.LabVideo.transform.parent = video.SpeedUp.transform;
+			Hide(video.SpeedUp, video.MoreObj);
+		});
 		Child<GameConsole_pre>(root, "GameConsole", console =>
 		{
 			console.Slots_5_3Pre.m_SlotPanel = EM_SlotPanelType.FiveToThree;

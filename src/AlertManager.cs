@@ -3,10 +3,14 @@ using UnityEngine;
 
 /// <summary>
 /// Opens the game's alerts, one view a style: F_ShowAlert makes the view from its prefab (the one
-/// of m_AlertPrefabs named after the style) on top of the open ones and hands it the parameter.
-/// The view closes itself through F_SetAlertRetVal, which keeps the answer for
-/// V_getLastAlertRetVal and sends the callback the alert was opened with. Alerts still open when a
-/// scene loads are closed from outside through their F_ClosedAlert.
+/// of m_AlertPrefabs named after the style; with a theme from the version check, the one named
+/// after the style and the theme, "Shop2", where there is one) on top of the open ones and hands
+/// it the parameter. An alert asked for opens at the end of the frame, so a view that asks for the
+/// next alert and then closes itself (the shop's buy button, a shop closing on an offer) closes
+/// itself, not the new one. The view closes itself through F_SetAlertRetVal, which keeps the
+/// answer for V_getLastAlertRetVal and sends the callback the alert was opened with. Alerts still
+/// open when a scene loads are closed from outside through their F_ClosedAlert; those not open yet
+/// are dropped.
 /// </summary>
 public class AlertManager : MonoBehaviour
 {
@@ -20,26 +24,57 @@ public class AlertManager : MonoBehaviour
         public string CallBackFun;
     }
 
+    private class AskedAlert
+    {
+        public EM_AlertStyle Style;
+        public string Parameter;
+        public GameObject CallBackObj;
+        public string CallBackFun;
+    }
+
     private List<OpenAlert> m_OpenAlerts = new List<OpenAlert>();
+    private List<AskedAlert> m_AskedAlerts = new List<AskedAlert>();
     private EM_AlertRetVal m_LastRetVal = EM_AlertRetVal.forgo;
 
     public void F_ShowAlert(EM_AlertStyle style, string parameter = "", GameObject callBackObj = null, string callBackFun = "", bool flag = false)
     {
-        GameObject prefab = System.Array.Find(m_AlertPrefabs, p => p != null && p.name == style.ToString());
+        m_AskedAlerts.Add(new AskedAlert { Style = style, Parameter = parameter, CallBackObj = callBackObj, CallBackFun = callBackFun });
+    }
+
+    void LateUpdate()
+    {
+        while (m_AskedAlerts.Count > 0)
+        {
+            AskedAlert asked = m_AskedAlerts[0];
+            m_AskedAlerts.RemoveAt(0);
+            Open(asked);
+        }
+    }
+
+    private void Open(AskedAlert asked)
+    {
+        string name = asked.Style.ToString();
+        int theme = ViewBase.m_ControlMgr != null ? ViewBase.m_ControlMgr.m_PhoneHelper.m_Theme : 0;
+        GameObject prefab = (theme != 0 ? FindPrefab(name + theme) : null) ?? FindPrefab(name);
         if (prefab == null)
         {
-            Debug.LogError("No alert view for " + style);
+            Debug.LogError("No alert view for " + asked.Style);
             return;
         }
         GameObject view = Object.Instantiate(prefab) as GameObject;
-        view.name = style.ToString();
+        view.name = name;
         view.transform.parent = transform;
-        m_OpenAlerts.Add(new OpenAlert { View = view, CallBackObj = callBackObj, CallBackFun = callBackFun });
+        m_OpenAlerts.Add(new OpenAlert { View = view, CallBackObj = asked.CallBackObj, CallBackFun = asked.CallBackFun });
         m_AlertBack.gameObject.SetActive(true);
         foreach (AlertHandler handler in view.GetComponents<AlertHandler>())
         {
-            handler.F_ShowAlert(parameter);
+            handler.F_ShowAlert(asked.Parameter);
         }
+    }
+
+    private GameObject FindPrefab(string name)
+    {
+        return System.Array.Find(m_AlertPrefabs, p => p != null && p.name == name);
     }
 
     /// <summary>
@@ -67,9 +102,12 @@ public class AlertManager : MonoBehaviour
         get { return m_LastRetVal; }
     }
 
+    /// <summary>
+    /// True while an alert is open or asked for.
+    /// </summary>
     public bool F_IsHasAlert()
     {
-        return m_OpenAlerts.Count > 0;
+        return m_OpenAlerts.Count > 0 || m_AskedAlerts.Count > 0;
     }
 
     public void F_SetAlertBackAlpha(float alpha)
@@ -93,5 +131,6 @@ public class AlertManager : MonoBehaviour
                 F_SetAlertRetVal(EM_AlertRetVal.forgo);
             }
         }
+        m_AskedAlerts.Clear();
     }
 }

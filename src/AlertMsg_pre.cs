@@ -3,9 +3,9 @@ using UnityEngine;
 /// <summary>
 /// The plain alert view, for the styles that have no view of their own (errInfo, Quit,
 /// NewVersionUpdate, ContactUs …): it shows its text from the string table and answers OK or
-/// Cancel. errInfo shows the text of the error id it is given; the others the text of id
-/// 70000 + style. OK quits on Quit, opens the update on NewVersionUpdate and mails support on
-/// ContactUs.
+/// Cancel. errInfo shows the text of the error id it is given; ShopPayEnd "true" (a purchase the
+/// server credited) the text of id 82000; the others the text of id 70000 + style. OK quits on
+/// Quit, opens the update on NewVersionUpdate and mails support on ContactUs.
 /// </summary>
 public class AlertMsg_pre : ViewBase, AlertHandler, EventHandler
 {
@@ -17,6 +17,10 @@ public class AlertMsg_pre : ViewBase, AlertHandler, EventHandler
         safeUseDB();
         RegisterEventHandle(EM_GAMEEVENT.EscCloseAlert, this);
         int strId = m_Style == EM_AlertStyle.errInfo ? int.Parse(Parameter) : 70000 + (int)m_Style;
+        if (m_Style == EM_AlertStyle.ShopPayEnd && Parameter == "true")
+        {
+            strId = 82000;
+        }
         m_Text.text = m_ControlMgr.m_DBMgr.F_GetStrById(strId);
     }
 

@@ -123,6 +123,7 @@ public class PhoneHelper : ViewBase
 
         if (Advertisement.isSupported) {
             Advertisement.Initialize(gameId, m_enableTestMode);
+            InitUnity(gameId, zoneId);
         }
 
         //将一些数据库里的数据提前加载

@@ -126,6 +126,35 @@ public class ResHelper : MonoBehaviour
     }
 
     /// <summary>
+    /// The image of a downloaded file of the resource folder, null when the file is not there.
+    /// </summary>
+    public Texture2D F_LoadImgFromResFile(string path)
+    {
+        if (!F_IsExitsFileInRes(path))
+        {
+            return null;
+        }
+        Texture2D tex = new Texture2D();
+        tex.name = path;
+        return tex;
+    }
+
+    /// <summary>
+    /// Deletes every file in the folder (a full path), which stays; a missing folder is left be.
+    /// </summary>
+    public void F_DelPathAllFile(string path)
+    {
+        if (!Directory.Exists(path))
+        {
+            return;
+        }
+        foreach (string file in Directory.GetFiles(path, "*", SearchOption.AllDirectories))
+        {
+            File.Delete(file);
+        }
+    }
+
+    /// <summary>
     /// Whether a level's pack has been read from since the last F_CleanAllLoadResPack.
     /// </summary>
     public bool F_IsHasMissionRes(string missionName)

@@ -88,7 +88,7 @@ public class SlotMachineTests : GameTest
 		Spin();
 		Assert.True(Slots.V_NotEnoughMoney);
 		Assert.Equal(10, Control.m_DBMgr.m_LvDB.V_GetNowPoint);
-		Assert.Contains("No alert view for Shop", Log);
+		Assert.NotNull(GameObject.Find("Shop").GetComponent<Shop_pre>());
 		Assert.Equal(0, Slots.V_LastWin);
 		Assert.Equal("spin", Console.SpinBG.spriteName);
 	}

@@ -1,6 +1,7 @@
 // Stand-in for the Unity engine's player loop (not a Unity API): the host and the tests drive frames
-// through it. Per frame, as Unity does: Start for new behaviours, Update, Invoke, coroutines,
-// LateUpdate, then the destroys and a pending level load. Time moves a fixed 1/40 s a frame.
+// through it. Per frame, as Unity does: the device's messages (UnitySendMessage), Start for new
+// behaviours, Update, Invoke, coroutines, LateUpdate, then the destroys and a pending level load.
+// Time moves a fixed 1/40 s a frame.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -20,6 +21,7 @@ namespace UnityEngine
 		static readonly List<string> s_SceneOrder = new List<string>();
 		static readonly Dictionary<(Type, string), MethodInfo> s_Methods = new Dictionary<(Type, string), MethodInfo>();
 		internal static readonly List<Task> s_Requests = new List<Task>();
+		static readonly List<(string receiver, string method, string message)> s_DeviceMessages = new List<(string, string, string)>();
 		static List<MonoBehaviour> s_PendingAwake;
 		static string s_PendingLevel;
 
@@ -35,6 +37,7 @@ namespace UnityEngine
 		{
 			s_Roots.Clear(); s_Coroutines.Clear(); s_Invokes.Clear(); s_Destroys.Clear();
 			s_Scenes.Clear(); s_SceneOrder.Clear(); s_PendingLevel = null; s_PendingAwake = null; QuitRequested = false;
+			s_DeviceMessages.Clear(); AndroidJavaObject.TestPaid = false;
 			Time.Reset(); Input.s_Keys.Clear(); Application.loadedLevelName = null; Application.loadedLevel = 0;
 		}
 
@@ -48,6 +51,7 @@ namespace UnityEngine
 		{
 			WaitRequests();
 			Time.Advance();
+			DeliverDeviceMessages();
 			foreach (MonoBehaviour b in Behaviours())
 				if (!b.m_Started && Live(b)) { b.m_Started = true; Call(b, "Start", null); }
 			foreach (MonoBehaviour b in Behaviours())
@@ -333,6 +337,27 @@ namespace UnityEngine
 				return copy;
 			}
 			return value;
+		}
+
+		/// <summary>
+		/// The device side's UnitySendMessage: the message reaches the named object at the start of
+		/// the next frame, as Unity delivers the messages Java sends.
+		/// </summary>
+		internal static void UnitySendMessage(string receiver, string method, string message)
+		{
+			s_DeviceMessages.Add((receiver, method, message));
+		}
+
+		static void DeliverDeviceMessages()
+		{
+			var messages = s_DeviceMessages.ToArray();
+			s_DeviceMessages.Clear();
+			foreach (var m in messages)
+			{
+				GameObject target = GameObject.Find(m.receiver);
+				if (target == null) Debug.LogError("UnitySendMessage: no object " + m.receiver + " for " + m.method);
+				else target.SendMessage(m.method, m.message, SendMessageOptions.DontRequireReceiver);
+			}
 		}
 
 		// ---- coroutines and Invoke ------------------------------------------------------------
