@@ -140,6 +140,21 @@ public class ResHelper : MonoBehaviour
     }
 
     /// <summary>
+    /// Deletes every file in the folder (a full path), which stays; a missing folder is left be.
+    /// </summary>
+    public void F_DelPathAllFile(string path)
+    {
+        if (!Directory.Exists(path))
+        {
+            return;
+        }
+        foreach (string file in Directory.GetFiles(path, "*", SearchOption.AllDirectories))
+        {
+            File.Delete(file);
+        }
+    }
+
+    /// <summary>
     /// Whether a level's pack has been read from since the last F_CleanAllLoadResPack.
     /// </summary>
     public bool F_IsHasMissionRes(string missionName)

@@ -164,6 +164,7 @@ public class LobbyTests : LobbyTest
 		Reply("friendSort", FriendSort);
 		EnterLobby();
 		Click("GoldGiftsFriendBox", "OnClickFriend");
+		Player.Frame();
 		Assert.NotNull(GameObject.Find("InviteFriend"));
 		Assert.Equal("Log in with Facebook to play with your friends!", GameObject.Find("FacebookLogin").GetComponentsInChildren<UILabel>().Single().text);
 		Assert.DoesNotContain("server: friendSort", Log);

@@ -367,6 +367,7 @@ public class WinsAndFeaturesTests : GameTest
 		EnterLevel();
 		Spin(6);
 		Click("GameConsole", "OnClickDouble");
+		Player.Frame();
 		DoubleGame_pre game = View<DoubleGame_pre>(EM_AlertStyle.DoubleGame);
 		Assert.Equal(81010, game.ResultLab.LabStrId);
 		Assert.Equal("Pick a card: double your win or lose it!", game.ResultLab.GetComponent<UILabel>().text);
