@@ -1,6 +1,7 @@
 // The start: does Unity's part for the game's scripts. It builds the first scene, registers the
 // scenes by name with their root objects, runs frames and reads typed commands, one a line:
-//   send <object> <message> [argument]   a click (what NGUI's UIButtonMessage does), then a frame
+//   send <object> <message>              a click (what NGUI's UIButtonMessage does), then a frame:
+//                                        only a click handler (no parameter, not a *_CallBack)
 //   wait <seconds>                       runs that many seconds of frames
 //   key escape                           the back key, for one frame
 //   screen                               prints the screen
@@ -22,9 +23,11 @@ public static class Host
 		Run(Console.In, Console.Out);
 	}
 
-	/// <summary>Registers the scenes and loads the first one, as the player does at its start.</summary>
+	/// <summary>Registers the scenes and loads the first one, as the player does at its start; SLOT_SERVER must be set.</summary>
 	public static void Start()
 	{
+		if (string.IsNullOrEmpty(Environment.GetEnvironmentVariable("SLOT_SERVER")))
+			throw new InvalidOperationException("SLOT_SERVER (host:port of the server stand-in) is not set: start the game with ./play");
 		Player.Reset();
 		ViewBase.m_ControlMgr = null;
 		Player.RegisterScene("Start", BuildFirstScene);
@@ -38,8 +41,8 @@ public static class Host
 
 	/// <summary>
 	/// The first scene: the ControlManager object with its managers, kept across scenes. The
-	/// version check goes to SLOT_SERVER (host:port) when it is set. PhoneHelper's object is named
-	/// "DataMgr", the name the billing object answers to.
+	/// version check goes to SLOT_SERVER (host:port), never to the address written in the code.
+	/// PhoneHelper's object is named "DataMgr", the name the billing object answers to.
 	/// </summary>
 	static void BuildFirstScene()
 	{
@@ -48,8 +51,7 @@ public static class Host
 		manager.IfChange = true;
 		manager.m_PhoneHelper.gameObject.name = "DataMgr";
 		string server = Environment.GetEnvironmentVariable("SLOT_SERVER");
-		if (!string.IsNullOrEmpty(server))
-			typeof(PhoneHelper).GetField("m_CheckVerAdd", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(manager.m_PhoneHelper, "http://" + server + "/slot/loading");
+		typeof(PhoneHelper).GetField("m_CheckVerAdd", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(manager.m_PhoneHelper, "http://" + server + "/slot/loading");
 		Transform alerts = manager.m_AlertMgr.transform;
 		manager.m_AlertMgr.m_AlertPrefabs = new[] { EM_AlertStyle.errInfo, EM_AlertStyle.Quit, EM_AlertStyle.NewVersionUpdate, EM_AlertStyle.ContactUs,
 				EM_AlertStyle.topRankInfo, EM_AlertStyle.OneJackPotBonus, EM_AlertStyle.ShopPayEnd }
@@ -325,7 +327,7 @@ public static class Host
 				view.EndTween2.enabled = false;
 				view.ShareObj.enabled = false;
 				view.PrefabIconAtlas = new UIAtlas[0];
-				Point(ref view.RankBoxPre, Prefab(view.transform, "RankBox", typeof(EndRankInfo_pre)));
+				Point(ref view.RankBoxPre, Prefab(view.transform, "RankBox", typeof(EndRankInfo_pre), row => ((EndRankInfo_pre)row).Mine.AddComponent<UISprite>().spriteName = "Mine"));
 			});
 		yield return Prefab(parent, EM_AlertStyle.PlayerLvUp.ToString(), typeof(PlayerLvUp_pre), c =>
 		{
@@ -383,7 +385,11 @@ public static class Host
 		return prefab;
 	}
 
-	/// <summary>The login scene: the view with its init and loading panels, and the login buttons' object.</summary>
+	/// <summary>
+	/// The login scene: the view with its init and loading panels (each with its art, the loading
+	/// animation the loading panel hides when done), and the login buttons' object with its
+	/// Facebook and guest buttons.
+	/// </summary>
 	static void BuildUserLogin()
 	{
 		var root = new GameObject("UserLogin");
@@ -392,10 +398,14 @@ public static class Host
 		UserLoginView loginView = view.AddComponent<UserLoginView>();
 		Point(ref loginView.InitPanel.ViewObj, view);
 		Point(ref loginView.LoadingPanel.ViewObj, view);
+		loginView.InitPanel.gameObject.AddComponent<UISprite>().spriteName = "InitPanel";
+		loginView.LoadingPanel.LoadingAnim.AddComponent<UISprite>().spriteName = "LoadingAnim";
 		loginView.LoadingPanel.gameObject.SetActive(false);
 		var login = new GameObject("UserLoginMgr");
 		login.transform.parent = root.transform;
 		Point(ref login.AddComponent<UserLoginMgr>().ViewObj, view);
+		Widget<UISprite>(login.transform, "FBLoginButton", "btnFacebookLogin");
+		Widget<UISprite>(login.transform, "GuestLoginButton", "btnGuestLogin");
 	}
 
 	/// <summary>
@@ -543,10 +553,11 @@ public static class Host
 					else output.WriteLine("unknown key");
 					break;
 				case "send":
-					if (words.Length < 3) { output.WriteLine("usage: send <object> <message> [argument]"); break; }
+					if (words.Length != 3) { output.WriteLine("usage: send <object> <message>"); break; }
 					GameObject target = GameObject.Find(words[1]);
 					if (target == null) { output.WriteLine("no active object " + words[1]); break; }
-					target.SendMessage(words[2], words.Length > 3 ? words[3] : null, SendMessageOptions.DontRequireReceiver);
+					if (!IsClick(target, words[2])) { output.WriteLine("not a click: " + words[2]); break; }
+					target.SendMessage(words[2], SendMessageOptions.DontRequireReceiver);
 					Player.Frame();
 					break;
 				case "screen":
@@ -558,6 +569,21 @@ public static class Host
 			PrintScreen(output);
 			if (Player.QuitRequested) return;
 		}
+	}
+
+	/// <summary>
+	/// A click reaches a handler that takes no argument, as NGUI's button message does; the
+	/// device's and the server's answers (*_CallBack) come only from them.
+	/// </summary>
+	static bool IsClick(GameObject target, string message)
+	{
+		return !message.EndsWith("_CallBack") && target.GetComponents<MonoBehaviour>().Any(view =>
+		{
+			for (Type type = view.GetType(); type != null; type = type.BaseType)
+				if (type.GetMethod(message, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly, null, Type.EmptyTypes, null) != null)
+					return true;
+			return false;
+		});
 	}
 
 	public static void PrintScreen(TextWriter output)

@@ -47,15 +47,6 @@ public class BagDB : DataBase
     private int m_DayNowSendGifts;
     private int m_SendingNum;
 
-    public override void F_InitData()
-    {
-        m_Bag.Clear();
-        m_GiftsMsg.Clear();
-        m_GiftsFriends.Clear();
-        m_DayMaxSendGifts = 0;
-        m_DayNowSendGifts = 0;
-    }
-
     #region bag
 
     public int V_BagInfoNum { get { return m_Bag.Count; } }
@@ -155,10 +146,10 @@ public class BagDB : DataBase
             BagBonus bonus = new BagBonus();
             bonus.Id = int.Parse(node.Attributes["id"].Value);
             bonus.Type = node.Attributes["type"] != null ? int.Parse(node.Attributes["type"].Value) : 0;
-            bonus.NumID = StrAttr(node, "num", string.Empty);
-            bonus.SendName = StrAttr(node, "name", string.Empty);
-            bonus.FBId = StrAttr(node, "fbid", "0");
-            bonus.Time = StrAttr(node, "time", string.Empty);
+            bonus.NumID = Attr(node, "num", string.Empty);
+            bonus.SendName = Attr(node, "name", string.Empty);
+            bonus.FBId = Attr(node, "fbid", "0");
+            bonus.Time = Attr(node, "time", string.Empty);
             m_Bag.Add(bonus);
         }
     }
@@ -241,9 +232,9 @@ public class BagDB : DataBase
         foreach (XmlNode node in send.SelectNodes("friend"))
         {
             GiftsFriendsMsg friend = new GiftsFriendsMsg();
-            friend.PlayerID = StrAttr(node, "id", string.Empty);
-            friend.PlayerFBID = StrAttr(node, "fbid", string.Empty);
-            friend.PlayerName = StrAttr(node, "name", string.Empty);
+            friend.PlayerID = Attr(node, "id", string.Empty);
+            friend.PlayerFBID = Attr(node, "fbid", string.Empty);
+            friend.PlayerName = Attr(node, "name", string.Empty);
             m_GiftsFriends.Add(friend);
         }
         return true;
@@ -333,10 +324,4 @@ public class BagDB : DataBase
     }
 
     #endregion
-
-    private static string StrAttr(XmlNode node, string name, string def)
-    {
-        XmlAttribute attr = node.Attributes[name];
-        return attr == null ? def : attr.Value;
-    }
 }

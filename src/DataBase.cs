@@ -1,3 +1,5 @@
+using System.Xml;
+
 /// <summary>
 /// Base of the game's data stores, which DBManager holds: each keeps what the server's replies
 /// say and reaches the managers through the shared ControlManager.
@@ -23,5 +25,21 @@ public class DataBase
 
     public virtual void F_ReSetData()
     {
+    }
+
+    /// <summary>A server reply as a document (an empty reply reads as an empty root).</summary>
+    protected static XmlDocument LoadXml(string xml)
+    {
+        XmlDocument doc = new XmlDocument();
+        doc.XmlResolver = null;
+        doc.LoadXml(string.IsNullOrEmpty(xml) ? "<root></root>" : xml);
+        return doc;
+    }
+
+    /// <summary>The attribute's value, or defaultValue when the node does not carry it.</summary>
+    protected static string Attr(XmlNode node, string name, string defaultValue = null)
+    {
+        XmlAttribute attr = node.Attributes[name];
+        return attr == null ? defaultValue : attr.Value;
     }
 }

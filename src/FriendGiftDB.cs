@@ -10,12 +10,6 @@ public class FriendGiftDB : DataBase
     private bool m_CanSend = false;
     private int m_GiftNum = 0;
 
-    public override void F_InitData()
-    {
-        m_CanSend = false;
-        m_GiftNum = 0;
-    }
-
     /// <summary>
     /// Tells the server whom the player invited on Facebook (action inviteFriend: fbIds, comma
     /// list). The reply &lt;root&gt;&lt;invite num="2" plg="101000"/&gt;&lt;/root&gt; (plg: balance with any invite
@@ -30,7 +24,7 @@ public class FriendGiftDB : DataBase
 
     private void Invite_CallBack(string xml)
     {
-        XmlNode node = Read(xml, "root/invite");
+        XmlNode node = LoadXml(xml).SelectSingleNode("root/invite");
         if (node == null)
         {
             m_ControlMgr.m_EventMgr.SendEvent(EM_GAMEEVENT.InviteSuccessNotOk, null, null);
@@ -58,7 +52,7 @@ public class FriendGiftDB : DataBase
 
     private void SendGift_CallBack(string xml)
     {
-        bool ok = Read(xml, "root/send") != null;
+        bool ok = LoadXml(xml).SelectSingleNode("root/send") != null;
         if (ok)
         {
             m_CanSend = false;
@@ -77,7 +71,7 @@ public class FriendGiftDB : DataBase
 
     private void GiftInfo_CallBack(string xml)
     {
-        XmlNode node = Read(xml, "root/giftinfo");
+        XmlNode node = LoadXml(xml).SelectSingleNode("root/giftinfo");
         if (node != null && node.Attributes["num"] != null)
         {
             m_GiftNum = int.Parse(node.Attributes["num"].Value);
@@ -96,19 +90,11 @@ public class FriendGiftDB : DataBase
 
     private void CanSend_CallBack(string xml)
     {
-        XmlNode node = Read(xml, "root/cansend");
+        XmlNode node = LoadXml(xml).SelectSingleNode("root/cansend");
         if (node != null && node.Attributes["value"] != null)
         {
             m_CanSend = node.Attributes["value"].Value == "1";
         }
         m_ControlMgr.m_EventMgr.SendEvent(EM_GAMEEVENT.CanSendInfoOk, m_CanSend, null);
-    }
-
-    private static XmlNode Read(string xml, string path)
-    {
-        XmlDocument doc = new XmlDocument();
-        doc.XmlResolver = null;
-        doc.LoadXml(xml);
-        return doc.SelectSingleNode(path);
     }
 }

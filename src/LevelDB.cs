@@ -45,14 +45,6 @@ public class LevelDB : DataBase
         public string m_Url777 = string.Empty;
     }
 
-    private class CardItem
-    {
-        public string Pid = string.Empty;
-        public string Price = string.Empty;
-        public int Days;
-        public long Daily;
-    }
-
     private const string HeadImgKey = "V_FBHeadImgAddress";
 
     private string m_UserId = "0";
@@ -100,11 +92,8 @@ public class LevelDB : DataBase
     /// <summary>The friends who play, in the server's order.</summary>
     private Dictionary<string, List<string>> m_FBFriend = new Dictionary<string, List<string>>();
 
-    private string m_FundPid = string.Empty;
-    private string m_FundPrice = string.Empty;
     private int m_FundState = 0;
-    private long m_FundCoins = 0;
-    private Dictionary<string, CardItem> m_Cards = new Dictionary<string, CardItem>();
+    private HashSet<string> m_Cards = new HashSet<string>();
 
     public override void F_InitData()
     {
@@ -362,26 +351,10 @@ public class LevelDB : DataBase
     /// </summary>
     public void FundInfo_CallBack(string xml, bool flag = false)
     {
-        XmlNode node = LoadXml(xml).DocumentElement;
-        string value = Attr(node, "pid");
-        if (value != null)
-        {
-            m_FundPid = value;
-        }
-        value = Attr(node, "price");
-        if (value != null)
-        {
-            m_FundPrice = value;
-        }
-        value = Attr(node, "state");
+        string value = Attr(LoadXml(xml).DocumentElement, "state");
         if (value != null)
         {
             m_FundState = int.Parse(value);
-        }
-        value = Attr(node, "coins");
-        if (value != null)
-        {
-            m_FundCoins = long.Parse(value);
         }
         if (flag)
         {
@@ -403,12 +376,7 @@ public class LevelDB : DataBase
         }
         foreach (XmlNode card in cards)
         {
-            CardItem item = new CardItem();
-            item.Pid = Attr(card, "pid") ?? string.Empty;
-            item.Price = Attr(card, "price") ?? string.Empty;
-            item.Days = int.Parse(Attr(card, "days") ?? "0");
-            item.Daily = long.Parse(Attr(card, "daily") ?? "0");
-            m_Cards[card.Attributes["id"].Value] = item;
+            m_Cards.Add(card.Attributes["id"].Value);
         }
         if (announce)
         {
@@ -840,21 +808,6 @@ public class LevelDB : DataBase
     #endregion
 
     #region Parsing
-    private static XmlDocument LoadXml(string xml)
-    {
-        XmlDocument doc = new XmlDocument();
-        doc.XmlResolver = null;
-        doc.LoadXml(xml);
-        return doc;
-    }
-
-    /// <summary>The attribute's value, or null when the node does not carry it.</summary>
-    private static string Attr(XmlNode node, string name)
-    {
-        XmlAttribute attr = node.Attributes[name];
-        return attr == null ? null : attr.Value;
-    }
-
     private static List<string> SplitList(string value)
     {
         List<string> list = new List<string>();

@@ -52,12 +52,6 @@ public class MissionDB : DataBase
     private List<MissionInfo> m_Missions = new List<MissionInfo>();
     private int m_WantEnterMission = -1;
 
-    public override void F_InitData()
-    {
-        m_Missions.Clear();
-        m_WantEnterMission = -1;
-    }
-
     /// <summary>
     /// Id of the level the player asked to enter, -1 for none.
     /// </summary>

@@ -39,14 +39,6 @@ public class RaceDB : DataBase
     private bool m_Showing = false;
     private bool m_GetRankBonus = false;
 
-    public override void F_InitData()
-    {
-        m_RaceEnds.Clear();
-        m_KnownIds.Clear();
-        m_Showing = false;
-        m_GetRankBonus = false;
-    }
-
     /// <summary>
     /// The race shown now (the first ended race), null when none has ended.
     /// </summary>
@@ -153,11 +145,5 @@ public class RaceDB : DataBase
         }
         m_GetRankBonus = false;
         m_Showing = false;
-    }
-
-    private static string Attr(XmlNode node, string name, string def)
-    {
-        XmlAttribute attr = node.Attributes[name];
-        return attr == null ? def : attr.Value;
     }
 }

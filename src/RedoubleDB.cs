@@ -9,13 +9,6 @@ public class RedoubleDB : DataBase
     private int m_GetScoreNumTemp = 0;
     private bool m_IsPlayedMiniGame = false;
 
-    public override void F_InitData()
-    {
-        m_PlayMiniGameGet = 0;
-        m_GetScoreNumTemp = 0;
-        m_IsPlayedMiniGame = false;
-    }
-
     /// <summary>
     /// Starts a mini game: nothing won in it yet, and it counts as played since the last spin.
     /// </summary>

@@ -400,7 +400,7 @@ public class SettingDB : DataBase
     /// </summary>
     private void RateUsResult_CallBack(string xml)
     {
-        XmlDocument doc = LoadDoc(xml);
+        XmlDocument doc = LoadXml(xml);
         XmlNode node = doc.SelectSingleNode("root/player");
         if (node != null)
         {
@@ -470,7 +470,7 @@ public class SettingDB : DataBase
     /// </summary>
     public void PreferentialInfo_CallBack(string xml)
     {
-        XmlNode section = LoadDoc(xml).SelectSingleNode("root/preferential");
+        XmlNode section = LoadXml(xml).SelectSingleNode("root/preferential");
         if (section == null)
         {
             return;
@@ -484,9 +484,9 @@ public class SettingDB : DataBase
             entry.Info = new ActivityInfo();
             entry.Info.Id = GetInt(node, "id", 0);
             entry.Info.CountTime = GetInt(node, "countTime", 0);
-            entry.Info.ActiveImgAdd = GetStr(node, "activeImgAdd", string.Empty);
-            entry.Info.GotoImgAdd = GetStr(node, "gotoImgAdd", string.Empty);
-            entry.Info.CloseImgAdd = GetStr(node, "closeImgAdd", string.Empty);
+            entry.Info.ActiveImgAdd = Attr(node, "activeImgAdd", string.Empty);
+            entry.Info.GotoImgAdd = Attr(node, "gotoImgAdd", string.Empty);
+            entry.Info.CloseImgAdd = Attr(node, "closeImgAdd", string.Empty);
             m_ActivityList.Add(entry);
         }
         Debuger.Log("PreferentialInfo:" + m_ActivityList.Count);
@@ -564,13 +564,13 @@ public class SettingDB : DataBase
     /// </summary>
     public void FirstPurch_CallBack(string xml)
     {
-        XmlNode node = LoadDoc(xml).SelectSingleNode("root/firstpurch");
+        XmlNode node = LoadXml(xml).SelectSingleNode("root/firstpurch");
         if (node != null)
         {
             m_FirstPurch = new string[]
             {
-                GetStr(node, "info", string.Empty), GetStr(node, "coins", "0"),
-                GetStr(node, "prices", string.Empty), GetStr(node, "done", "0")
+                Attr(node, "info", string.Empty), Attr(node, "coins", "0"),
+                Attr(node, "prices", string.Empty), Attr(node, "done", "0")
             };
             Debuger.Log("FirstPurch:" + m_FirstPurch[0] + " done " + m_FirstPurch[3]);
         }
@@ -588,7 +588,7 @@ public class SettingDB : DataBase
     /// </summary>
     public void NotEnoughCoinsInfo_CallBack(string xml)
     {
-        XmlNode section = LoadDoc(xml).SelectSingleNode("root/notenough");
+        XmlNode section = LoadXml(xml).SelectSingleNode("root/notenough");
         if (section == null)
         {
             m_NotEnoughCoinId = 0;
@@ -601,19 +601,19 @@ public class SettingDB : DataBase
         }
         m_NotEnoughCoinId = GetInt(section, "id", 0);
         m_IfShopFirst = GetInt(section, "ifShop", (int)EM_NotEnoughType.OnlyShop);
-        string ifAd = GetStr(section, "ifAd", "0");
+        string ifAd = Attr(section, "ifAd", "0");
         m_IfAd = ifAd == "1" || ifAd.ToLower() == "true";
-        m_ifRebate = GetStr(section, "ifRebate", string.Empty);
-        m_tipsTitle = GetStr(section, "tipsTitle", string.Empty);
-        m_tipsContent = GetStr(section, "tipsContent", string.Empty);
+        m_ifRebate = Attr(section, "ifRebate", string.Empty);
+        m_tipsTitle = Attr(section, "tipsTitle", string.Empty);
+        m_tipsContent = Attr(section, "tipsContent", string.Empty);
 
         NotEnoughCoinsInfo offer = new NotEnoughCoinsInfo();
         foreach (XmlNode node in section.SelectNodes("item"))
         {
-            offer.info.Add(GetStr(node, "info", string.Empty));
-            offer.points.Add(GetStr(node, "points", "0"));
-            offer.coins.Add(GetStr(node, "coins", "0"));
-            offer.prices.Add(GetStr(node, "prices", string.Empty));
+            offer.info.Add(Attr(node, "info", string.Empty));
+            offer.points.Add(Attr(node, "points", "0"));
+            offer.coins.Add(Attr(node, "coins", "0"));
+            offer.prices.Add(Attr(node, "prices", string.Empty));
         }
         m_NotEnoughCoins[m_NotEnoughCoinId] = offer;
         Debuger.Log("NotEnoughCoinsInfo:" + m_NotEnoughCoinId + " packs " + offer.info.Count);
@@ -669,7 +669,7 @@ public class SettingDB : DataBase
     /// </summary>
     public void newInfo_CallBack(string xml)
     {
-        XmlNode section = LoadDoc(xml).SelectSingleNode("root/news");
+        XmlNode section = LoadXml(xml).SelectSingleNode("root/news");
         if (section == null)
         {
             return;
@@ -677,7 +677,7 @@ public class SettingDB : DataBase
         m_NewsList.Clear();
         foreach (XmlNode node in section.SelectNodes("item"))
         {
-            m_NewsList.Add(new KeyValuePair<string, string>(GetStr(node, "title", string.Empty), GetStr(node, "content", string.Empty)));
+            m_NewsList.Add(new KeyValuePair<string, string>(Attr(node, "title", string.Empty), Attr(node, "content", string.Empty)));
         }
         Debuger.Log("newInfo:" + m_NewsList.Count);
     }
@@ -690,9 +690,9 @@ public class SettingDB : DataBase
     public void Propaganda_CallBack(string xml)
     {
         m_PropagandaList.Clear();
-        foreach (XmlNode node in LoadDoc(xml).SelectNodes("propagandas/propaganda"))
+        foreach (XmlNode node in LoadXml(xml).SelectNodes("propagandas/propaganda"))
         {
-            m_PropagandaList.Add(new string[] { GetStr(node, "id", "0"), GetStr(node, "type", "0"), GetStr(node, "imgAdd", string.Empty), GetStr(node, "coins", string.Empty) });
+            m_PropagandaList.Add(new string[] { Attr(node, "id", "0"), Attr(node, "type", "0"), Attr(node, "imgAdd", string.Empty), Attr(node, "coins", string.Empty) });
         }
         Debuger.Log("Propaganda:" + m_PropagandaList.Count);
     }
@@ -731,10 +731,10 @@ public class SettingDB : DataBase
     /// </summary>
     private void AllPlayerRankEff_CallBack(string xml)
     {
-        XmlNode node = LoadDoc(xml).SelectSingleNode("root/rank");
+        XmlNode node = LoadXml(xml).SelectSingleNode("root/rank");
         if (node != null)
         {
-            m_RankEff = GetStr(node, "eff", "0") == "1";
+            m_RankEff = Attr(node, "eff", "0") == "1";
         }
         m_ControlMgr.m_EventMgr.SendEvent(EM_GAMEEVENT.AddRankEff);
     }
@@ -743,23 +743,10 @@ public class SettingDB : DataBase
 
     #region Helpers
 
-    private static XmlDocument LoadDoc(string xml)
-    {
-        XmlDocument doc = new XmlDocument();
-        doc.XmlResolver = null;
-        doc.LoadXml(string.IsNullOrEmpty(xml) ? "<root></root>" : xml);
-        return doc;
-    }
-
-    private static string GetStr(XmlNode node, string name, string defaultValue)
-    {
-        return node.Attributes[name] != null ? node.Attributes[name].Value : defaultValue;
-    }
-
     private static int GetInt(XmlNode node, string name, int defaultValue)
     {
         int value;
-        return int.TryParse(GetStr(node, name, string.Empty), out value) ? value : defaultValue;
+        return int.TryParse(Attr(node, name, string.Empty), out value) ? value : defaultValue;
     }
 
     private static bool GetFlag(string key)

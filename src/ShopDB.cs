@@ -55,15 +55,6 @@ public class ShopDB : DataBase
     private int m_VipBonus = 1;
     private int m_RaceIndex;
 
-    public override void F_InitData()
-    {
-        m_ShopItems.Clear();
-        m_DiamItems.Clear();
-        m_PropItems.Clear();
-        m_IfShopProp = false;
-        m_GetGold = 0;
-    }
-
     #region shop info
 
     /// <summary>
@@ -100,8 +91,8 @@ public class ShopDB : DataBase
             return;
         }
         m_ShopInfoId = IntAttr(shop, "id", 0);
-        m_ShopDesc = StrAttr(shop, "desc");
-        m_ShopBGPic = StrAttr(shop, "bgPic");
+        m_ShopDesc = Attr(shop, "desc", string.Empty);
+        m_ShopBGPic = Attr(shop, "bgPic", string.Empty);
         m_ShopInfoExtra = IntAttr(shop, "extra", 0);
         if (shop.Attributes["buyEffect"] != null)
         {
@@ -111,11 +102,11 @@ public class ShopDB : DataBase
         foreach (XmlNode node in shop.SelectNodes("item"))
         {
             ShopItem item = new ShopItem();
-            item.Pid = StrAttr(node, "pid");
+            item.Pid = Attr(node, "pid", string.Empty);
             item.GoldNum = IntAttr(node, "goldNum", 0);
             item.freeBet = IntAttr(node, "freeBet", 0);
             item.GiveNum = IntAttr(node, "giveNum", item.GoldNum);
-            item.NeedMoney = StrAttr(node, "needMoney");
+            item.NeedMoney = Attr(node, "needMoney", string.Empty);
             item.AddVipExp = IntAttr(node, "addVipExp", 0);
             m_ShopItems.Add(item);
         }
@@ -133,9 +124,9 @@ public class ShopDB : DataBase
         foreach (XmlNode node in doc.SelectNodes("diams/diam"))
         {
             DiamItem item = new DiamItem();
-            item.DiamPid = StrAttr(node, "pid");
+            item.DiamPid = Attr(node, "pid", string.Empty);
             item.DiamNum = IntAttr(node, "num", 0);
-            item.DiamPrice = StrAttr(node, "price");
+            item.DiamPrice = Attr(node, "price", string.Empty);
             m_DiamItems.Add(item);
         }
     }
@@ -155,7 +146,7 @@ public class ShopDB : DataBase
             return;
         }
         PropItem item = new PropItem();
-        item.PropPid = StrAttr(node, "pid");
+        item.PropPid = Attr(node, "pid", string.Empty);
         item.PropId = IntAttr(node, "propId", 0);
         item.PropNum = IntAttr(node, "num", 0);
         item.PropDiam = IntAttr(node, "diam", 0);
@@ -451,15 +442,9 @@ public class ShopDB : DataBase
 
     #endregion
 
-    private static string StrAttr(XmlNode node, string name)
-    {
-        XmlAttribute attr = node.Attributes[name];
-        return attr == null ? string.Empty : attr.Value;
-    }
-
     private static int IntAttr(XmlNode node, string name, int def)
     {
-        XmlAttribute attr = node.Attributes[name];
-        return attr == null ? def : int.Parse(attr.Value);
+        string value = Attr(node, name);
+        return value == null ? def : int.Parse(value);
     }
 }

@@ -32,16 +32,17 @@ public class SlotsWinLineMgr : ViewBase, EventHandler
             return;
         }
         SlotsMachineDB slots = m_ControlMgr.m_DBMgr.m_slotsDB;
+        DBManager db = m_ControlMgr.m_DBMgr;
         for (int i = 0; i < slots.V_WinRuleNum; i++)
         {
             int lineId = slots.F_GetLineIdByIndex(i);
             string text = lineId == 0
-                ? "scatter: " + slots.F_GetWinIconNumByLine(i) + " x " + slots.F_GetWinIconIdByLine(i) + " at " + slots.F_GetLineIdListByIndex(i)
-                : "line " + lineId + ": " + slots.F_GetWinIconNumByLine(i) + " x " + slots.F_GetWinIconIdByLine(i);
+                ? string.Format(db.F_GetStrById(83101), slots.F_GetWinIconNumByLine(i), slots.F_GetWinIconIdByLine(i), slots.F_GetLineIdListByIndex(i))
+                : string.Format(db.F_GetStrById(83102), lineId, slots.F_GetWinIconNumByLine(i), slots.F_GetWinIconIdByLine(i));
             string bonus = slots.F_GetLineBonusByIndex(i);
             if (bonus != string.Empty && bonus != "0")
             {
-                text += " $" + bonus;
+                text += string.Format(db.F_GetStrById(83103), bonus);
             }
             GameObject line = new GameObject("WinLine" + i);
             line.transform.parent = transform;

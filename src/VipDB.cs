@@ -12,11 +12,6 @@ public class VipDB : DataBase
 
     private VipInfo m_VipInfo = new VipInfo();
 
-    public override void F_InitData()
-    {
-        m_VipInfo = new VipInfo();
-    }
-
     /// <summary>
     /// Never null: level 0 until the server says otherwise.
     /// </summary>

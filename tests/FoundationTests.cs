@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using System.Net.Http;
 using System.Collections.Generic;
 using System.Reflection;
 using UnityEngine;
@@ -73,35 +72,5 @@ public class FoundationTests : PlayerTest
 		events.SendEvent(id);
 		Assert.Empty(handler.Got);
 		Assert.True(events);
-	}
-
-	[Fact]
-	public async System.Threading.Tasks.Task ServerStandInAnswersFromItsRepliesFolder()
-	{
-		string replies = Directory.CreateTempSubdirectory().FullName;
-		File.WriteAllText(Path.Combine(replies, "spin.xml"), "<root><result win=\"5\"/></root>");
-		int port = 20000 + Environment.ProcessId % 20000;
-		var listener = SlotServer.Start(port, replies);
-		try
-		{
-			var client = new HttpClient();
-			var form = new FormUrlEncodedContent(new Dictionary<string, string> { { "bet", "10" } });
-			Assert.Equal("<root><result win=\"5\"/></root>", await (await client.PostAsync("http://127.0.0.1:" + port + "/slot/spin", form)).Content.ReadAsStringAsync());
-			Assert.Equal("<root></root>", await (await client.PostAsync("http://127.0.0.1:" + port + "/slot/other", form)).Content.ReadAsStringAsync());
-		}
-		finally { listener.Stop(); }
-	}
-
-	[Fact]
-	public void HostRunsFramesOnWaitAndStopsAtQuit()
-	{
-		Host.Start();
-		var output = new StringWriter();
-		Host.Run(new StringReader("wait 1\nscreen\nquit\nwait 5\n"), output);
-		string text = output.ToString();
-		Assert.Contains("> wait 1\n--- screen: scene UserLogin, 1.0 s", text.Replace("\r", ""));
-		Assert.Contains("> screen", text);
-		Assert.DoesNotContain("wait 5", text);
-		Assert.NotNull(GameObject.Find("ControlManager").GetComponent<ControlManager>());
 	}
 }

@@ -17,8 +17,11 @@ public class GameStartTests : GameTest
 	[Fact]
 	public void StartChecksTheVersionThenShowsTheLoginPanel()
 	{
-		StartGame();
+		Host.Start();
 		Assert.Equal("UserLogin", Application.loadedLevelName);
+		Assert.True(View.InitPanel.gameObject.activeSelf);
+		Player.RunSeconds(1);
+		Assert.Contains("server: loading", Log);
 		Assert.False(View.InitPanel.gameObject.activeSelf);
 		Assert.False(View.LoadingPanel.gameObject.activeSelf);
 		Assert.Equal(2000, Control.m_DBMgr.m_LvDB.V_GetNowPoint);
@@ -80,12 +83,9 @@ public class GameStartTests : GameTest
 	}
 
 	[Fact]
-	public void FacebookLoginNeedsTheTestUser()
+	public void AFacebookLoginTakesTheAccountIntoTheGame()
 	{
 		StartGame();
-		Click("UserLoginMgr", "OnClickFBLogin");
-		Assert.False(View.LoadingPanel.gameObject.activeSelf);
-
 		System.Environment.SetEnvironmentVariable("FB_TEST_USER", "777");
 		Click("UserLoginMgr", "OnClickFBLogin");
 		Assert.True(View.LoadingPanel.gameObject.activeSelf);

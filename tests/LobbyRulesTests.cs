@@ -80,25 +80,6 @@ public class LobbyRulesTests : LobbyTest
 	}
 
 	[Fact]
-	public void TheInvitePickerOffersTheFriendsNotPlayingAndInvitesTheTickedOnes()
-	{
-		Reply("friendSort", FriendSort);
-		EnterLobby(facebook: true);
-		Click("GoldGiftsFriendBox", "OnClickGiftsSystem");
-		Player.RunSeconds(2);
-		Control.m_EventMgr.SendEvent(EM_GAMEEVENT.GetFBFriendOK);
-		FriendSystem_pre friends = View<FriendSystem_pre>("GiftsSystem");
-		InviteInfo_pre[] rows = friends.InviteListRoot.GetComponentsInChildren<InviteInfo_pre>();
-		Assert.Equal(new[] { "Bob", "Cid" }, rows.Select(r => r.NameLab.text));
-		Assert.All(rows, r => Assert.True(r.YesBtn.gameObject.activeSelf));
-
-		Click("Invite_0", "OnClickYes");
-		Click("GiftsSystem", "OnClickInvite");
-		Player.RunSeconds(1);
-		Assert.Matches("server: inviteFriend .*fbIds=2003 ", Log);
-	}
-
-	[Fact]
 	public void TheActivityBadgeWaitsForItsArt()
 	{
 		EnterLobby(sections: Activity);

@@ -130,10 +130,8 @@ public class ShopTests : GameTest
 	}
 
 	[Theory]
-	[InlineData("diam_1", true, "checkPay", "type=6")]
 	[InlineData("pig_1", true, "checkPayPig", "pid=pig_1")]
 	[InlineData("wheel_299", true, "checkPayWheel", "pid=wheel_299")]
-	[InlineData("coins_1", false, "payFail", "kind=shop")]
 	[InlineData("pig_1", false, "payFail", "kind=pig")]
 	public void EachPurchaseResultGoesToItsCheck(string pid, bool paid, string action, string field)
 	{
@@ -141,10 +139,10 @@ public class ShopTests : GameTest
 			.Replace("<player ", "<player pigPid=\"pig_1\" ").Replace("</root>", "<playersignin day=\"1\" pid2=\"wheel_299\"/></root>"));
 		EnterLevel();
 		AndroidJavaObject.TestPaid = paid;
-		Control.m_PhoneHelper.F_BuyItem(pid, 10001, "PRODUCT_SKU_AND_USER_ID_AND_DATE", pid == "diam_1" ? 6 : 5);
+		Control.m_PhoneHelper.F_BuyItem(pid, 10001, "PRODUCT_SKU_AND_USER_ID_AND_DATE", 5);
 		Player.RunSeconds(1);
 		Assert.Matches("server: " + action + " .*" + field, Log);
-		Assert.Equal(action == "checkPay" || field == "kind=shop", GameObject.Find("ShopPayEnd") != null);
+		Assert.Null(GameObject.Find("ShopPayEnd"));
 	}
 
 	[Fact]

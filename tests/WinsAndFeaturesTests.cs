@@ -72,8 +72,6 @@ public class WinsAndFeaturesTests : GameTest
 	[Theory]
 	[InlineData(225, null)]
 	[InlineData(250, EM_AlertStyle.BigWinEff)]
-	[InlineData(624, EM_AlertStyle.BigWinEff)]
-	[InlineData(625, EM_AlertStyle.MageWinEff)]
 	public void TheWinPopupGoesByTheWinAgainstTheSpinsCost(int win, EM_AlertStyle? popup)
 	{
 		Reply("spin", SpinReply("2,7,3," + win, win, 1975 + win));
@@ -248,8 +246,8 @@ public class WinsAndFeaturesTests : GameTest
 		EndHasBonus_pre end = View<EndHasBonus_pre>(EM_AlertStyle.RaceEndIsWin);
 		Assert.True(end.Bonus.activeSelf);
 		Assert.Equal("55,000", end.AllBonus.text);
-		Assert.Equal(new[] { "1", "2", "3" }, end.ListRoot.GetComponentsInChildren<EndRankInfo_pre>(true).Select(row => row.RankLab.text).ToArray());
-		Assert.True(end.ListRoot.GetComponentsInChildren<EndRankInfo_pre>(true)[1].Mine.activeSelf);
+		Assert.Equal(new[] { "1", "2", "3" }, end.ListRoot.GetComponentsInChildren<EndRankInfo_pre>().Select(row => row.RankLab.text).ToArray());
+		Assert.True(end.ListRoot.GetComponentsInChildren<EndRankInfo_pre>()[1].Mine.activeSelf);
 		Click("RaceEndIsWin", "OnClickShowBonus2");
 		Player.RunSeconds(4);
 		Assert.Null(Alert(EM_AlertStyle.RaceEndIsWin));

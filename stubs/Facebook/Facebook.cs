@@ -12,7 +12,7 @@ namespace Facebook
 	public delegate void FacebookDelegate(FBResult result);
 	public delegate void InitDelegate();
 	public delegate void HideUnityDelegate(bool isUnityShown);
-	public enum HttpMethod { GET, POST, DELETE }
+	public enum HttpMethod { GET, POST }
 
 	namespace MiniJSON
 	{
@@ -38,8 +38,6 @@ namespace Facebook
 					default: return null;
 				}
 			}
-
-			public static string Serialize(object obj) { return JsonSerializer.Serialize(obj); }
 		}
 	}
 }

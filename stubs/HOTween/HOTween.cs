@@ -11,7 +11,7 @@ using UnityEngine;
 namespace Holoville.HOTween
 {
 	public enum EaseType { Linear = 3 }
-	public enum PathType { Linear, Curved }
+	public enum PathType { Curved }
 
 	public class Tweener
 	{
@@ -84,8 +84,7 @@ namespace Holoville.HOTween.Plugins
 	public class PlugVector3Path : ABSTweenPlugin
 	{
 		readonly Vector3[] m_Path;
-		readonly PathType m_Type;
-		public PlugVector3Path(Vector3[] p_path, PathType p_type) { m_Path = p_path; m_Type = p_type; }
+		public PlugVector3Path(Vector3[] p_path, PathType p_type) { m_Path = p_path; }
 
 		/// <summary>The point at t (0 to 1) along the path; Curved is a Catmull-Rom spline through the points.</summary>
 		internal Vector3 Evaluate(float t)
@@ -96,7 +95,6 @@ namespace Holoville.HOTween.Plugins
 			if (i < 0) i = 0;
 			float u = t * segments - i;
 			Vector3 p1 = m_Path[i], p2 = m_Path[i + 1];
-			if (m_Type == PathType.Linear) return Vector3.Lerp(p1, p2, u);
 			Vector3 p0 = i > 0 ? m_Path[i - 1] : p1, p3 = i + 2 < m_Path.Length ? m_Path[i + 2] : p2;
 			return 0.5f * (2 * p1 + (p2 - p0) * u + (2 * p0 - 5 * p1 + 4 * p2 - p3) * (u * u) + (3 * p1 - p0 - 3 * p2 + p3) * (u * u * u));
 		}

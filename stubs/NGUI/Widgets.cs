@@ -6,7 +6,6 @@ using UnityEngine;
 public class UIWidget : MonoBehaviour
 {
 	[SerializeField] Color mColor = Color.white;
-	public int depth;
 	public Color color { get { return mColor; } set { mColor = value; } }
 	public float alpha { get { return mColor.a; } set { mColor.a = value; } }
 	public virtual void MakePixelPerfect() { }

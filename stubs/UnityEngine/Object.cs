@@ -80,12 +80,11 @@ namespace UnityEngine
 		}
 		public T[] GetComponents<T>() where T : class { return m_Components.Where(c => !c.m_Destroyed).OfType<T>().ToArray(); }
 		public T GetComponentInChildren<T>() where T : class { return GetComponentsInChildren<T>().FirstOrDefault(); }
-		public T[] GetComponentsInChildren<T>() where T : class { return GetComponentsInChildren<T>(false); }
-		public T[] GetComponentsInChildren<T>(bool includeInactive) where T : class
+		public T[] GetComponentsInChildren<T>() where T : class
 		{
 			var list = new List<T>();
 			foreach (GameObject go in Player.Tree(this))
-				if (includeInactive || go.activeInHierarchy)
+				if (go.activeInHierarchy)
 					list.AddRange(go.m_Components.Where(c => !c.m_Destroyed).OfType<T>());
 			return list.ToArray();
 		}
@@ -101,12 +100,6 @@ namespace UnityEngine
 				received |= Player.Call(c, methodName, value);
 			if (!received && options == SendMessageOptions.RequireReceiver)
 				Debug.LogError("SendMessage " + methodName + " has no receiver!");
-		}
-
-		public void BroadcastMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
-		{
-			foreach (GameObject go in Player.Tree(this).ToArray())
-				go.SendMessage(methodName, value, SendMessageOptions.DontRequireReceiver);
 		}
 
 		/// <summary>Finds an active object by name, or by path ("a/b/c") from a root.</summary>
@@ -142,7 +135,6 @@ namespace UnityEngine
 		public Component GetComponent(Type type) { return gameObject.GetComponent(type); }
 		public T GetComponentInChildren<T>() where T : class { return gameObject.GetComponentInChildren<T>(); }
 		public T[] GetComponentsInChildren<T>() where T : class { return gameObject.GetComponentsInChildren<T>(); }
-		public T[] GetComponentsInChildren<T>(bool includeInactive) where T : class { return gameObject.GetComponentsInChildren<T>(includeInactive); }
 		public void SendMessage(string methodName) { gameObject.SendMessage(methodName); }
 		public void SendMessage(string methodName, object value) { gameObject.SendMessage(methodName, value); }
 		public void SendMessage(string methodName, SendMessageOptions options) { gameObject.SendMessage(methodName, options); }
@@ -173,16 +165,10 @@ namespace UnityEngine
 		{
 			return StartCoroutine((IEnumerator)Player.Find(GetType(), methodName).Invoke(this, value == null ? null : new[] { value }));
 		}
-		public void StopCoroutine(string methodName) { Player.StopCoroutines(this, methodName); }
-		public void StopAllCoroutines() { Player.StopCoroutines(this, null); }
-		public void Invoke(string methodName, float time) { Player.Invoke(this, methodName, time, -1); }
-		public void InvokeRepeating(string methodName, float time, float repeatRate) { Player.Invoke(this, methodName, time, repeatRate); }
-		public void CancelInvoke() { Player.CancelInvoke(this, null); }
-		public void CancelInvoke(string methodName) { Player.CancelInvoke(this, methodName); }
-		public bool IsInvoking(string methodName) { return Player.IsInvoking(this, methodName); }
+		public void Invoke(string methodName, float time) { Player.Invoke(this, methodName, time); }
 	}
 
-	public class Transform : Component, IEnumerable
+	public class Transform : Component
 	{
 		internal readonly List<Transform> m_Children = new List<Transform>();
 		Transform m_Parent;
@@ -220,7 +206,6 @@ namespace UnityEngine
 		public Transform root { get { return m_Parent == null ? this : m_Parent.root; } }
 		public int childCount { get { return m_Children.Count; } }
 		public Transform GetChild(int index) { return m_Children[index]; }
-		public IEnumerator GetEnumerator() { return m_Children.ToList().GetEnumerator(); }
 
 		/// <summary>Finds a child by name, or a descendant by path ("a/b").</summary>
 		public Transform Find(string path)
@@ -234,15 +219,12 @@ namespace UnityEngine
 			}
 			return t;
 		}
-		public Transform FindChild(string path) { return Find(path); }
 	}
 
 	public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }
 
 	[AttributeUsage(AttributeTargets.Field)]
 	public class SerializeField : Attribute { }
-	[AttributeUsage(AttributeTargets.Field)]
-	public class HideInInspector : Attribute { }
 	[AttributeUsage(AttributeTargets.Class)]
 	public class ExecuteInEditMode : Attribute { }
 	[AttributeUsage(AttributeTargets.Class)]

@@ -15,7 +15,7 @@ namespace UnityEngine
 	{
 		static readonly List<GameObject> s_Roots = new List<GameObject>();
 		static readonly List<Coroutine> s_Coroutines = new List<Coroutine>();
-		static readonly List<(MonoBehaviour owner, string name, float time, float repeat)> s_Invokes = new List<(MonoBehaviour, string, float, float)>();
+		static readonly List<(MonoBehaviour owner, string name, float time)> s_Invokes = new List<(MonoBehaviour, string, float)>();
 		static readonly List<Object> s_Destroys = new List<Object>();
 		static readonly Dictionary<string, Action> s_Scenes = new Dictionary<string, Action>();
 		static readonly List<string> s_SceneOrder = new List<string>();
@@ -60,7 +60,6 @@ namespace UnityEngine
 			{
 				if (inv.time > Time.time || !s_Invokes.Contains(inv)) continue;
 				s_Invokes.Remove(inv);
-				if (inv.repeat >= 0) s_Invokes.Add((inv.owner, inv.name, inv.time + inv.repeat, inv.repeat));
 				if (inv.owner) Call(inv.owner, inv.name, null);
 			}
 			foreach (Coroutine c in s_Coroutines.ToArray())
@@ -220,7 +219,7 @@ namespace UnityEngine
 					else
 					{
 						if (b.enabled && b.m_Awoken) Call(b, "OnDisable", null);
-						StopCoroutines(b, null);
+						StopCoroutines(b);
 					}
 				}
 			}
@@ -265,8 +264,7 @@ namespace UnityEngine
 			{
 				if (b.enabled && b.gameObject.activeInHierarchy) Call(b, "OnDisable", null);
 				Call(b, "OnDestroy", null);
-				StopCoroutines(b, null);
-				CancelInvoke(b, null);
+				StopCoroutines(b);
 			}
 			c.m_Destroyed = true;
 		}
@@ -281,7 +279,7 @@ namespace UnityEngine
 			go.m_IsAsset = true;
 		}
 
-		/// <summary>Instantiate: a deep copy of the object tree, its serialized fields copied and references inside the tree pointed at the copies.</summary>
+		/// <summary>Instantiate: a deep copy of the object tree, its serialized fields copied and references inside the tree pointed at the copies; a prefab inside the tree stays a prefab in the copy.</summary>
 		internal static Object Clone(Object original)
 		{
 			GameObject src = original as GameObject ?? ((Component)original).gameObject;
@@ -303,6 +301,7 @@ namespace UnityEngine
 		{
 			var go = new GameObject(src.name);
 			go.m_ActiveSelf = src.m_ActiveSelf;
+			go.m_IsAsset = parent != null && src.m_IsAsset;
 			if (parent != null) go.transform.parent = parent;
 			go.m_WasActive = go.activeInHierarchy;
 			map[src] = go;
@@ -396,16 +395,14 @@ namespace UnityEngine
 			c.done = true;
 		}
 
-		internal static void StopCoroutines(MonoBehaviour owner, string methodName)
+		static void StopCoroutines(MonoBehaviour owner)
 		{
 			foreach (Coroutine c in s_Coroutines)
-				if (c.owner == (object)owner && (methodName == null || c.stack.Last().GetType().Name.Contains("<" + methodName + ">")))
+				if (c.owner == (object)owner)
 					c.done = true;
 		}
 
-		internal static void Invoke(MonoBehaviour owner, string name, float time, float repeat) { s_Invokes.Add((owner, name, Time.time + time, repeat)); }
-		internal static void CancelInvoke(MonoBehaviour owner, string name) { s_Invokes.RemoveAll(i => i.owner == (object)owner && (name == null || i.name == name)); }
-		internal static bool IsInvoking(MonoBehaviour owner, string name) { return s_Invokes.Any(i => i.owner == (object)owner && i.name == name); }
+		internal static void Invoke(MonoBehaviour owner, string name, float time) { s_Invokes.Add((owner, name, Time.time + time)); }
 
 		/// <summary>Requests in flight are let finish before the next frame, as a fast network would (at most 30 s).</summary>
 		static void WaitRequests()

@@ -8,15 +8,12 @@ namespace UnityEngine
 	{
 		public float x, y, z;
 		public Vector3(float x, float y, float z) { this.x = x; this.y = y; this.z = z; }
-		public Vector3(float x, float y) : this(x, y, 0) { }
 		public static Vector3 zero { get { return new Vector3(0, 0, 0); } }
 		public static Vector3 one { get { return new Vector3(1, 1, 1); } }
 		public static Vector3 operator +(Vector3 a, Vector3 b) { return new Vector3(a.x + b.x, a.y + b.y, a.z + b.z); }
 		public static Vector3 operator -(Vector3 a, Vector3 b) { return new Vector3(a.x - b.x, a.y - b.y, a.z - b.z); }
-		public static Vector3 operator -(Vector3 a) { return new Vector3(-a.x, -a.y, -a.z); }
 		public static Vector3 operator *(Vector3 a, float d) { return new Vector3(a.x * d, a.y * d, a.z * d); }
 		public static Vector3 operator *(float d, Vector3 a) { return a * d; }
-		public static Vector3 operator /(Vector3 a, float d) { return new Vector3(a.x / d, a.y / d, a.z / d); }
 		public static bool operator ==(Vector3 a, Vector3 b) { return (a - b).magnitude < 1e-5f; }
 		public static bool operator !=(Vector3 a, Vector3 b) { return !(a == b); }
 		public override bool Equals(object o) { return o is Vector3 v && this == v; }
@@ -24,7 +21,6 @@ namespace UnityEngine
 		public float magnitude { get { return (float)Math.Sqrt(x * x + y * y + z * z); } }
 		public static Vector3 Scale(Vector3 a, Vector3 b) { return new Vector3(a.x * b.x, a.y * b.y, a.z * b.z); }
 		public static Vector3 Lerp(Vector3 a, Vector3 b, float t) { t = Mathf.Clamp01(t); return a + (b - a) * t; }
-		public override string ToString() { return string.Format("({0:F1}, {1:F1}, {2:F1})", x, y, z); }
 	}
 
 	public struct Color
@@ -55,9 +51,7 @@ namespace UnityEngine
 
 	public static class Random
 	{
-		static System.Random s_Random = new System.Random();
-		/// <summary>Seeds the generator (Unity's Random.seed).</summary>
-		public static int seed { set { s_Random = new System.Random(value); } }
+		static readonly System.Random s_Random = new System.Random();
 		public static float Range(float min, float max) { return min + (float)s_Random.NextDouble() * (max - min); }
 		public static int Range(int min, int max) { return max <= min ? min : s_Random.Next(min, max); }
 	}
@@ -66,10 +60,8 @@ namespace UnityEngine
 	{
 		public static float deltaTime { get { return 1f / 40; } }
 		public static float time { get; private set; }
-		public static int frameCount { get; private set; }
-		public static float realtimeSinceStartup { get { return time; } }
-		internal static void Advance() { time += deltaTime; frameCount++; }
-		internal static void Reset() { time = 0; frameCount = 0; }
+		internal static void Advance() { time += deltaTime; }
+		internal static void Reset() { time = 0; }
 	}
 
 	public static class Debug

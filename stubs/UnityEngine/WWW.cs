@@ -14,7 +14,7 @@ namespace UnityEngine
 		public void AddField(string fieldName, int i) { AddField(fieldName, i.ToString()); }
 	}
 
-	public class WWW : IDisposable
+	public class WWW
 	{
 		static readonly HttpClient s_Client = new HttpClient { Timeout = TimeSpan.FromSeconds(60) };
 		readonly Task m_Task;
@@ -49,7 +49,5 @@ namespace UnityEngine
 				error = e.InnerException?.Message ?? e.Message;
 			}
 		}
-
-		public void Dispose() { }
 	}
 }
