@@ -470,14 +470,18 @@ public static class Host
 	}
 
 	/// <summary>
-	/// The lobby a returning player lands in: its view with the propaganda boxes, the top bar with
-	/// the balance, gems and the friends, gifts, bag and pig buttons, and the activity badge.
+	/// The lobby a returning player lands in: its view with the propaganda boxes and the levels'
+	/// buttons, the top bar with the balance, gems and the friends, gifts, bag and pig buttons, and
+	/// the activity badge.
 	/// </summary>
 	static void BuildScence()
 	{
 		var root = new GameObject("Scence");
 		Child<ScenceView>(root, "ScenceView", view =>
-			Point(ref view.ActivityPanelPre, Prefab(view.transform, "ActivityPanel", typeof(ActivityPanel_pre), panel => ((ActivityPanel_pre)panel).MyLab.enabled = false)));
+		{
+			Point(ref view.ActivityPanelPre, Prefab(view.transform, "ActivityPanel", typeof(ActivityPanel_pre), panel => ((ActivityPanel_pre)panel).MyLab.enabled = false));
+			Point(ref view.MissionItemPre, Prefab(view.transform, "MissionItem", typeof(MissionItem_pre)));
+		});
 		Child<GoldGiftsFriendBox_pre>(root, "GoldGiftsFriendBox", bar =>
 		{
 			Under(bar.Father, bar.MoveGoldNum.gameObject, bar.EffPreAlpha.gameObject, bar.EffPreScale.gameObject);

@@ -188,6 +188,24 @@ public class MissionDB : DataBase
         m_ControlMgr.m_EventMgr.SendEvent(EM_GAMEEVENT.RaceInfoChange, sid, null);
     }
 
+    public int V_MissionNum
+    {
+        get { return m_Missions.Count; }
+    }
+
+    public MissionInfo F_GetMissionByIndex(int index)
+    {
+        return m_Missions[index];
+    }
+
+    /// <summary>
+    /// The level with this id; null when no level has it.
+    /// </summary>
+    public MissionInfo F_GetChapterInfoById(int id)
+    {
+        return FindById(id);
+    }
+
     private MissionInfo FindById(int id)
     {
         for (int i = 0; i < m_Missions.Count; i++)

@@ -4,8 +4,9 @@ using UnityEngine;
 
 /// <summary>
 /// A returning player in the lobby ("Scence"): a level-12 player with 2,000 coins and 8 gems, the
-/// pig and the diamond shop open, one propaganda box, and Facebook's test user 1001 with three
-/// friends (used only when the player logs in with Facebook).
+/// pig and the diamond shop open, two levels (the second's pack to download), one propaganda box,
+/// and Facebook's test user 1001 with three friends (used only when the player logs in with
+/// Facebook).
 /// </summary>
 public abstract class LobbyTest : GameTest
 {
@@ -42,7 +43,8 @@ public abstract class LobbyTest : GameTest
 		PlayerPrefs.SetInt("V_NewIfNoviceTips_000", 1);
 		Reply("loading", "<root><game version=\"1.2\" server=\"$SERVER\" fbapp=\"\" fbfans=\"\" desc=\"\"/>"
 			+ "<player level=\"12\" point=\"2000\" diam=\"8\" bag=\"2\"/><ctrls><ctrl id=\"9\" level=\"5\"/><ctrl id=\"11\" level=\"6\"/></ctrls>"
-			+ "<missions><mission id=\"1\" name=\"Mission1\" icon=\"1,2,3\" openRule=\"25\" lastUseBet=\"1\"/></missions>"
+			+ "<missions><mission id=\"1\" name=\"Mission1\" icon=\"1,2,3\" openRule=\"25\" lastUseBet=\"1\"/>"
+			+ "<mission id=\"2\" name=\"Mission2\" icon=\"4,5,6\" openRule=\"9\" downUrl=\"http://$SERVER/slot/Mission2.zip\"/></missions>"
 			+ "<propagandas><propaganda id=\"1\" type=\"4\" imgAdd=\"http://$SERVER/slot/first.png\" coins=\"500000\"/></propagandas>"
 			+ sections + "</root>");
 		StartGame();

@@ -1,10 +1,11 @@
 using System;
 using System.IO;
+using System.IO.Compression;
 using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>The lobby's jobs: top bar, daily bonus, friends and gifts, the login prompt, activity badges.</summary>
+/// <summary>The lobby's jobs: top bar, levels, daily bonus, friends and gifts, the login prompt, activity badges.</summary>
 public class LobbyTests : LobbyTest
 {
 	const string DayBonus = "<root><playersignin day=\"2\" dayBonus=\"500,1000,1500,2000,2500,3000,3500,4000,4500,5000,6000,7000,8000,9000,10000\""
@@ -37,6 +38,23 @@ public class LobbyTests : LobbyTest
 		Click("GoldGiftsFriendBox", "OnClickBuy");
 		Click("GoldGiftsFriendBox", "OnClickBuyDiam");
 		Assert.Equal(2, Log.Split("getEventTrack(click_shop").Length - 1);
+	}
+
+	[Fact]
+	public void ALevelsButtonGetsItsPackAndEntersThatLevel()
+	{
+		ZipFile.CreateFromDirectory(Path.Combine(AppContext.BaseDirectory, "Resources", "Mission1"), Path.Combine(Replies, "Mission2.zip"));
+		foreach (var (button, lines, icons) in new[] { ("Mission_1", "9 LINES", "4,5,6"), ("Mission_0", "25 LINES", "1,2,3") })
+		{
+			EnterLobby();
+			Assert.Equal("Mission2", View<MissionItem_pre>("Mission_1").NameLab.text);
+			Click(button, "OnClick");
+			Player.RunSeconds(1);
+			GameConsole_pre console = View<GameConsole_pre>("GameConsole");
+			Assert.Equal(lines, console.PlayLine.text);
+			Assert.All(console.Slots_5_3Pre.GetComponentsInChildren<UISprite>(), icon => Assert.Contains(icon.spriteName, icons.Split(',')));
+		}
+		Assert.Contains("server: Mission2.zip", Log);
 	}
 
 	[Fact]

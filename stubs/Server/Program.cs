@@ -4,6 +4,7 @@
 // action is answered by <action>.<n>.xml where there is one, so a run can script a series
 // (free spins counting down, say). $SERVER in a reply
 // stands for the stand-in's own address (127.0.0.1:port), so a reply can name it as the server.
+// A file named as the action itself (/slot/Mission2.zip, a level's pack, say) is served as it is.
 // Settings: SLOT_SERVER_PORT (default 18080), SLOT_SERVER_REPLIES (default: replies/ beside the program).
 using System;
 using System.Collections.Generic;
@@ -55,10 +56,12 @@ public static class SlotServer
 		counts[action] = count = counts.GetValueOrDefault(action) + 1;
 		string file = Path.Combine(replies, action + "." + count + ".xml");
 		if (!File.Exists(file)) file = Path.Combine(replies, action + ".xml");
+		bool asIs = !File.Exists(file);
+		if (asIs) file = Path.Combine(replies, action);
 		bool known = action.Length > 0 && !action.Contains("..") && File.Exists(file);
-		string reply = known ? File.ReadAllText(file).Replace("$SERVER", context.Request.Url.Authority) : "<root></root>";
-		byte[] body = Encoding.UTF8.GetBytes(reply);
-		context.Response.ContentType = "text/xml; charset=utf-8";
+		string reply = known ? (asIs ? null : File.ReadAllText(file).Replace("$SERVER", context.Request.Url.Authority)) : "<root></root>";
+		byte[] body = reply == null ? File.ReadAllBytes(file) : Encoding.UTF8.GetBytes(reply);
+		context.Response.ContentType = reply == null ? "application/octet-stream" : "text/xml; charset=utf-8";
 		context.Response.OutputStream.Write(body, 0, body.Length);
 		context.Response.Close();
 	}
