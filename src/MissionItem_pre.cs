@@ -19,11 +19,6 @@ public class MissionItem_pre : ViewBase
 
     void OnClick()
     {
-        // One level at a time: the ask stands until the level opens (GameView) or its pack fails.
-        if (m_ControlMgr.m_DBMgr.m_MissionDB.V_WantEnterMission != -1)
-        {
-            return;
-        }
         m_ControlMgr.m_DBMgr.m_MissionDB.V_WantEnterMission = m_Id;
         MissionDB.MissionInfo mission = m_ControlMgr.m_DBMgr.m_MissionDB.F_GetChapterInfoById(m_Id);
         m_ControlMgr.m_ResHelper.F_StartDownLoadResPack(mission.DownUrl, "ms/" + mission.name + ".assetbundle", mission.name, LoadResFinsh_CallBack);
