@@ -344,6 +344,8 @@ public static class Host
 			view.StakeLab.gameObject.AddComponent<UILabel>();
 			view.ResultLab.gameObject.AddComponent<UILabel>();
 		});
+		yield return Prefab(parent, EM_AlertStyle.NewFreeSpin.ToString(), typeof(NewFreeSpin_pre), c => ((NewFreeSpin_pre)c).BackImg.spriteName = "FreeSpinStart");
+		yield return Prefab(parent, EM_AlertStyle.FreeSpinEnd.ToString(), typeof(FreeSpinEnd_pre), c => ((FreeSpinEnd_pre)c).BackImg.spriteName = "FreeSpinEnd");
 	}
 
 	/// <summary>A tween of a prefab: its length, and the message it sends its receiver when done.</summary>
@@ -432,8 +434,12 @@ public static class Host
 					eff.SetActive(false);
 				}
 			});
+			GameObject scattarExtra = Prefab(console.transform, "ScattarExtra", typeof(ScattarExtra_pre));
 			foreach (Slots_5_3Pre reels in new[] { console.Slots_5_3Pre, console.Slots_5_4Pre, console.Slots_3_4_5Pre, console.Slots_3_3_3Pre })
+			{
 				Point(ref reels.NtoNWildPre, ntoNWild);
+				Point(ref reels.ScattarExtraPre, scattarExtra);
+			}
 			OneJackPotBar_pre bar = console.SlotsRewardMgr.OneJackPotBar;
 			bar.EffList = Objects(bar, "EffList", 3);
 			bar.MegaMinBet.SetActive(false);

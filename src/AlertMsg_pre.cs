@@ -4,8 +4,9 @@ using UnityEngine;
 /// The plain alert view, for the styles that have no view of their own (errInfo, Quit,
 /// NewVersionUpdate, ContactUs …): it shows its text from the string table and answers OK or
 /// Cancel. errInfo shows the text of the error id it is given; ShopPayEnd "true" (a purchase the
-/// server credited) the text of id 82000; the others the text of id 70000 + style. OK quits on
-/// Quit, opens the update on NewVersionUpdate and mails support on ContactUs.
+/// server credited) the text of id 82000; the others the text of id 70000 + style, OneJackPotBonus
+/// with the amount won it is given. OK quits on Quit, opens the update on NewVersionUpdate and
+/// mails support on ContactUs.
 /// </summary>
 public class AlertMsg_pre : ViewBase, AlertHandler, EventHandler
 {
@@ -22,6 +23,10 @@ public class AlertMsg_pre : ViewBase, AlertHandler, EventHandler
             strId = 82000;
         }
         m_Text.text = m_ControlMgr.m_DBMgr.F_GetStrById(strId);
+        if (m_Style == EM_AlertStyle.OneJackPotBonus)
+        {
+            m_Text.text = string.Format(m_Text.text, Parameter);
+        }
     }
 
     public void F_ClosedAlert()

@@ -197,6 +197,12 @@ public class LevelDB : DataBase
         get { return m_LvUpGetBonus; }
     }
 
+    /// <summary>Exp of a full level bar (the player's maxexp).</summary>
+    public long V_MaxExp
+    {
+        get { return m_MaxExp; }
+    }
+
     /// <summary>Levels (mission names) opened by the player's level whose packs may still need downloading.</summary>
     public List<string> V_NextOpenMission
     {

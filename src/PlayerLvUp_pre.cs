@@ -2,7 +2,8 @@ using UnityEngine;
 
 /// <summary>
 /// The level-up alert (PlayerLvUp, opened with the new level): its CountLevel shows the step from
-/// the old level to the new one, with the level's bonus and top bet and the level it opens next.
+/// the old level to the new one, with the new level's exp, its bonus and top bet and the level it
+/// opens next.
 /// Closing (its own button, or CountLevel's, which sends OnClick here) counts the bonus up on the
 /// balance (LevelUpAddCoinAinm) while it is still held back.
 /// </summary>
@@ -17,7 +18,7 @@ public class PlayerLvUp_pre : ViewBase, AlertHandler
         int level = int.Parse(Parameter);
         string next = lv.V_NextOpenMission.Count > 0 ? lv.V_NextOpenMission[0] : string.Empty;
         CountLevel.InitCountLevel(level - 1, level - 1, level, m_ControlMgr.m_DBMgr.m_slotsDB.V_NowMission.name, next,
-            string.Empty, lv.V_LvUpGetBonus.ToString("n0"), lv.V_MaxBet.ToString("n0"), true);
+            lv.V_MaxExp.ToString("n0"), lv.V_LvUpGetBonus.ToString("n0"), lv.V_MaxBet.ToString("n0"), true);
     }
 
     public void F_ClosedAlert()

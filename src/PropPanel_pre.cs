@@ -4,13 +4,24 @@ using UnityEngine;
 /// The in-game props (1001 wild, 1002 double coin): InitBox shows how many the player holds and
 /// opens their buttons between spins; StartSpin closes them while the reels turn. A prop's button
 /// sets it for the next spin and, until the player ticks them away, shows its tips (PropTips).
+/// A prop purchase's result (GetBuyPropResult) shows the new counts at once.
 /// </summary>
-public class PropPanel_pre : ViewBase
+public class PropPanel_pre : ViewBase, EventHandler
 {
     public UILabel WildNum;
     public UILabel DoubleNum;
     public BoxCollider WildBox;
     public BoxCollider DoubleBox;
+
+    void Start()
+    {
+        RegisterEventHandle(EM_GAMEEVENT.GetBuyPropResult, this);
+    }
+
+    public void HandleEventMsg(EM_GAMEEVENT EventId, object Parameter1, object Parameter2)
+    {
+        InitBox();
+    }
 
     public void InitBox()
     {

@@ -7,11 +7,13 @@ using UnityEngine;
 /// (MageWinEff from m_MegaWinTimes the spin's cost, BigWinEff from m_BigWinTimes), all icons the
 /// same (AllIconSame), a drop for the collect mission (DropCollectMis), a full diamond bar
 /// (DiamondBonus, whose coins are then counted up), the double jackpot's pick when one of its
-/// icons shows (DoubleJackPot), and a won jackpot (OneJackPotBonus, after which the bar empties);
-/// jackpot points the result collects first fly to the bar (OneJackPot, until DiamondPointEnd).
-/// A first place the spin took goes to the rank (AddRank 3 free spins, 4 five of a kind, 5 big
-/// win). Then it sends on the end of a free-spin run (EndFreeSpinStart, then EndFreeSpin 1), then
-/// CanSpin, so that GameConsole's buttons, auto spin and free spins go on. Entering the level it
+/// icons shows (DoubleJackPot), a won jackpot (OneJackPotBonus with its amount, after which the bar
+/// empties), the end of a free-spin run (FreeSpinEnd) and the free spins the spin granted
+/// (NewFreeSpin, with their number); jackpot points the result collects first fly to the bar
+/// (OneJackPot, until DiamondPointEnd). A first place the spin took goes to the rank (AddRank 3
+/// free spins, 4 five of a kind, 5 big win). Then it sends CanSpin, so that GameConsole's buttons,
+/// auto spin and free spins go on; after NewFreeSpin it does not, as the popup's start sends
+/// FreeSpin, which starts the first free spin. Entering the level it
 /// readies the jackpot bar of a level that has one, shows the level's special rule
 /// (SpecRuleShow) and sends CanSpin too, which unlocks the console.
 /// </summary>
@@ -120,7 +122,15 @@ public class SlotsRewardMgr : ViewBase, EventHandler
         if (slots.V_IfOneJackPotBonus)
         {
             slots.V_IfOneJackPotBonus = false;
-            AddAlert(EM_AlertStyle.OneJackPotBonus, string.Empty);
+            AddAlert(EM_AlertStyle.OneJackPotBonus, slots.V_OneJackPotBonusValue.ToString("n0"));
+        }
+        if (slots.V_FirstEndFreeSpin)
+        {
+            AddAlert(EM_AlertStyle.FreeSpinEnd, string.Empty);
+        }
+        if (slots.V_IsNewFreeSpin)
+        {
+            AddAlert(EM_AlertStyle.NewFreeSpin, slots.V_NewFreeSpin.ToString());
         }
     }
 
@@ -168,19 +178,13 @@ public class SlotsRewardMgr : ViewBase, EventHandler
             m_ControlMgr.m_AlertMgr.F_ShowAlert(m_ShownAlert, parameter, gameObject, "EndAlert");
             return;
         }
-        SlotsMachineDB slots = m_ControlMgr.m_DBMgr.m_slotsDB;
-        if (slots.V_FirstEndFreeSpin)
-        {
-            m_ControlMgr.m_EventMgr.SendEvent(EM_GAMEEVENT.EndFreeSpinStart, null, null);
-            m_ControlMgr.m_EventMgr.SendEvent(EM_GAMEEVENT.EndFreeSpin, 1, null);
-            slots.V_FirstEndFreeSpin = false;
-        }
         m_ControlMgr.m_EventMgr.SendEvent(EM_GAMEEVENT.CanSpin, null, null);
     }
 
     /// <summary>
     /// A popup closed: its coins are counted up (DiamondBonus) or the jackpot bar empties
-    /// (OneJackPotBonus), and the next popup, or the rest of the spin's end, follows.
+    /// (OneJackPotBonus), and the next popup, or the rest of the spin's end, follows; after
+    /// NewFreeSpin, the last, the free spins have started.
     /// </summary>
     void EndAlert()
     {
@@ -191,6 +195,10 @@ public class SlotsRewardMgr : ViewBase, EventHandler
         else if (m_ShownAlert == EM_AlertStyle.OneJackPotBonus)
         {
             m_ControlMgr.m_EventMgr.SendEvent(EM_GAMEEVENT.OneJackPot, 1, null);
+        }
+        else if (m_ShownAlert == EM_AlertStyle.NewFreeSpin)
+        {
+            return;
         }
         m_IfShow = true;
         m_ShowGo = m_ShowTime;

@@ -7,7 +7,9 @@ using UnityEngine;
 /// (slotsResultOk) they stop one after another on the icons SlotsMachineDB holds for each reel,
 /// and SpinEnd goes out when the last one stops. SpinStop stops them all at once. When the result
 /// moves wilds (NtoN wild) the wild animation (NtoNWildPre) plays over the reels first, and
-/// SpinEnd goes out when it reports its end (EndNtoNWild).
+/// SpinEnd goes out when it reports its end (EndNtoNWild). When the reels stop, each cell the
+/// result names for the scatter's extra (cells numbered reel by reel) gets a ScattarExtraPre with
+/// its number and the level's ScattarExtra sprite, until the next spin starts.
 /// </summary>
 public class Slots_5_3Pre : ViewBase, EventHandler
 {
@@ -16,6 +18,7 @@ public class Slots_5_3Pre : ViewBase, EventHandler
     public float m_ReelStopTime = 0.3f;
     public GameObject NtoNWildPre;
     public AudioClip NtoNWildSound;
+    public GameObject ScattarExtraPre;
 
     private List<List<UISprite>> m_Reels = new List<List<UISprite>>();
     private bool m_IfSpin;
@@ -24,6 +27,7 @@ public class Slots_5_3Pre : ViewBase, EventHandler
     private float m_SpinFrameGo;
     private float m_ReelStopGo;
     private GameObject m_NtoNWild;
+    private List<GameObject> m_ScattarExtras = new List<GameObject>();
 
     void Start()
     {
@@ -54,6 +58,11 @@ public class Slots_5_3Pre : ViewBase, EventHandler
         m_IfResult = false;
         m_StopReels = 0;
         m_ReelStopGo = 0;
+        foreach (GameObject extra in m_ScattarExtras)
+        {
+            Destroy(extra);
+        }
+        m_ScattarExtras.Clear();
     }
 
     public void HandleEventMsg(EM_GAMEEVENT EventId, object Parameter1, object Parameter2)
@@ -112,6 +121,7 @@ public class Slots_5_3Pre : ViewBase, EventHandler
         {
             m_IfSpin = false;
             SlotsMachineDB slots = m_ControlMgr.m_DBMgr.m_slotsDB;
+            ShowScattarExtra(slots);
             if (slots.V_IfNtoNWild)
             {
                 slots.V_IfNtoNWild = false;
@@ -144,6 +154,26 @@ public class Slots_5_3Pre : ViewBase, EventHandler
         Destroy(m_NtoNWild);
         m_NtoNWild = null;
         m_ControlMgr.m_EventMgr.SendEvent(EM_GAMEEVENT.SpinEnd, null, null);
+    }
+
+    private void ShowScattarExtra(SlotsMachineDB slots)
+    {
+        foreach (string pos in slots.V_ScattarExtraPos)
+        {
+            int cell = int.Parse(pos);
+            int row = 0;
+            while (cell >= m_Reels[row].Count)
+            {
+                cell -= m_Reels[row].Count;
+                row++;
+            }
+            GameObject extra = (GameObject)Instantiate(ScattarExtraPre);
+            extra.transform.parent = m_Reels[row][cell].transform;
+            extra.transform.localPosition = Vector3.zero;
+            extra.transform.localScale = new Vector3(1, 1, 1);
+            extra.GetComponent<ScattarExtra_pre>().InitScatarExtra(slots.V_ScattarExtra, slots.V_ScattarExtraNum[pos]);
+            m_ScattarExtras.Add(extra);
+        }
     }
 
     private void ShowReel(int row)

@@ -117,22 +117,30 @@ public class SlotMachineTests : GameTest
 	}
 
 	[Fact]
-	public void FreeSpinsRunByThemselvesAndEndWithTheirTotal()
+	public void FreeSpinsStartFromTheirPopupRunAndEndInThePopupOfTheirTotal()
 	{
-		Reply("spin.1", "<root><result icons=\"9,3,2,7,9,1,7,5,9,6,2,3,1,4,5\" line=\"0,9,0_4_8,50\" win=\"50\" special=\"\" plg=\"2025\" free=\"2\" newfree=\"2\"/></root>");
-		Reply("spin.2", "<root><result icons=\"7,3,2,7,4,1,7,5,2,6,2,3,1,4,5\" line=\"2,7,3,75\" win=\"75\" special=\"\" plg=\"2100\" free=\"1\" freerst=\"2,75\"/></root>");
-		Reply("spin.3", "<root><result icons=\"7,3,2,7,4,1,7,5,2,6,2,3,1,4,5\" line=\"2,7,3,75\" win=\"75\" special=\"\" plg=\"2175\" freerst=\"2,150\"/></root>");
+		string win = "<root><result icons=\"7,3,2,7,4,1,7,5,2,6,2,3,1,4,5\" line=\"2,7,3,75\" win=\"75\" special=\"\" ";
+		Reply("spin.1", "<root><result icons=\"9,3,2,7,9,1,7,5,9,6,2,3,1,4,5\" line=\"0,9,0_4_8,50\" win=\"50\" special=\"\" plg=\"2025\" free=\"3\" newfree=\"3\"/></root>");
+		Reply("spin.2", win + "plg=\"2100\" free=\"2\" freerst=\"3,75\"/></root>");
+		Reply("spin.3", win + "plg=\"2175\" free=\"1\" freerst=\"3,150\"/></root>");
+		Reply("spin.4", win + "plg=\"2250\" freerst=\"3,225\"/></root>");
 		EnterLevel();
-		Spin(3.6f);
-		Assert.Equal(new[] { "scatter: 3 x 9 at 0,4,8 $50" }, WinLines());
-		Assert.Equal(2, Slots.V_FreeSpinNum);
-		Assert.Equal("spinNot", Console.SpinBG.spriteName);
-		Player.RunSeconds(12);
-		Assert.Equal(3, SpinRequests);
-		Assert.Equal(0, Slots.V_FreeSpinNum);
-		Assert.Equal("150", GameObject.Find("FreeBonusAllLab").GetComponent<UILabel>().text);
-		Assert.Equal("spin", Console.SpinBG.spriteName);
+		Spin(4.5f);
+		Assert.Equal("3", GameObject.Find("NewFreeSpin").GetComponent<NewFreeSpin_pre>().FreeNumLab.text);
+		Assert.Equal("spinFree", Console.SpinBG.spriteName);
+		Player.RunSeconds(3);
+		Assert.Equal(1, SpinRequests);
+		Click("NewFreeSpin", "OnClickStart");
+		Player.RunSeconds(15);
+		Assert.Equal(4, SpinRequests);
+		Assert.Equal("225", GameObject.Find("FreeSpinEnd").GetComponent<FreeSpinEnd_pre>().CoinLab.text);
+		Assert.Equal("225", GameObject.Find("FreeBonusAllLab").GetComponent<UILabel>().text);
+		Assert.Equal("spinFree", Console.SpinBG.spriteName);
+		Click("FreeSpinEnd", "OnClickClose");
+		Player.RunSeconds(1);
+		Assert.Null(GameObject.Find("FreeSpinEnd"));
 		Assert.False(Slots.V_FirstEndFreeSpin);
+		Assert.Equal("spin", Console.SpinBG.spriteName);
 	}
 
 	[Fact]

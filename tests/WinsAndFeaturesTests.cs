@@ -198,7 +198,7 @@ public class WinsAndFeaturesTests : GameTest
 		Assert.Empty(Slots.V_OneJackPotPos);
 		Assert.Equal("spin", Console.SpinBG.spriteName);
 		Spin(5);
-		Assert.Equal("JACKPOT!", View<AlertMsg_pre>(EM_AlertStyle.OneJackPotBonus).m_Text.text);
+		Assert.Equal("JACKPOT! You won $600!", View<AlertMsg_pre>(EM_AlertStyle.OneJackPotBonus).m_Text.text);
 		Click("OneJackPotBonus", "OnClickOK");
 		Player.RunSeconds(1);
 		Assert.Equal("$0.00", bar.MajorValue.text);
