@@ -6,7 +6,7 @@ using UnityEngine;
 /// background and where its number, total and button stand ("x,y"). While it is open the spin
 /// button closes it too (FreeSpinShowSpin, FreeSpinClickSpinStart, and the console's
 /// FreeSpinClickSpin back). Closing ends the run: EndFreeSpin 1 closes the panel and the console's
-/// free-spin effects.
+/// free-spin effects, and GoldChangeSpec has the console show the last spin's win it held back.
 /// </summary>
 public class FreeSpinEnd_pre : ViewBase, AlertHandler, EventHandler
 {
@@ -50,6 +50,7 @@ public class FreeSpinEnd_pre : ViewBase, AlertHandler, EventHandler
         m_ControlMgr.m_EventMgr.SendEvent(EM_GAMEEVENT.FreeSpinShowSpin, false, null);
         m_ControlMgr.m_DBMgr.m_slotsDB.V_FirstEndFreeSpin = false;
         m_ControlMgr.m_EventMgr.SendEvent(EM_GAMEEVENT.EndFreeSpin, 1, null);
+        m_ControlMgr.m_EventMgr.SendEvent(EM_GAMEEVENT.GoldChangeSpec, null, null);
         m_ControlMgr.m_AlertMgr.F_SetAlertRetVal(EM_AlertRetVal.OK);
     }
 

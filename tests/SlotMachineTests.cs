@@ -137,10 +137,11 @@ public class SlotMachineTests : GameTest
 		Assert.Equal("225", GameObject.Find("FreeBonusAllLab").GetComponent<UILabel>().text);
 		Assert.Equal("spinFree", Console.SpinBG.spriteName);
 		Click("FreeSpinEnd", "OnClickClose");
-		Player.RunSeconds(1);
+		Player.RunSeconds(8);
 		Assert.Null(GameObject.Find("FreeSpinEnd"));
 		Assert.False(Slots.V_FirstEndFreeSpin);
 		Assert.Equal("spin", Console.SpinBG.spriteName);
+		Assert.Equal("$75", Console.WinNum.text);
 	}
 
 	[Fact]
