@@ -326,7 +326,7 @@ public class BagDB : DataBase
         }
         if (node.Attributes["plg"] != null)
         {
-            m_ControlMgr.m_DBMgr.m_LvDB.F_SetPlayerPoint(long.Parse(node.Attributes["plg"].Value));
+            m_ControlMgr.m_DBMgr.m_LvDB.F_CreditPlayerPoint(long.Parse(node.Attributes["plg"].Value));
         }
         int coins = node.Attributes["coins"] != null ? int.Parse(node.Attributes["coins"].Value) : 0;
         m_ControlMgr.m_EventMgr.SendEvent(EM_GAMEEVENT.AdVideoEndAddCoin, coins, null);

@@ -90,7 +90,7 @@ public class FBHelper : MonoBehaviour
         XmlNode like = doc.SelectSingleNode("root/like");
         if (like != null && like.Attributes["plg"] != null)
         {
-            ViewBase.m_ControlMgr.m_DBMgr.m_LvDB.F_SetPlayerPoint(long.Parse(like.Attributes["plg"].Value));
+            ViewBase.m_ControlMgr.m_DBMgr.m_LvDB.F_CreditPlayerPoint(long.Parse(like.Attributes["plg"].Value));
         }
     }
 }

@@ -508,6 +508,18 @@ public class LevelDB : DataBase
         m_Point += point;
     }
 
+    /// <summary>
+    /// Sets the balance a server reply credited (its plg): the difference joins the balance and
+    /// OnlyAddCoinAdmin (difference, true) counts it up, on the level's console as on the lobby's
+    /// top bar.
+    /// </summary>
+    public void F_CreditPlayerPoint(long point)
+    {
+        long coins = point - m_Point;
+        F_ChangePlayerPointOnly(coins);
+        m_ControlMgr.m_EventMgr.SendEvent(EM_GAMEEVENT.OnlyAddCoinAdmin, (int)coins, true);
+    }
+
     /// <summary>Adds diam (negative for a purchase) to the diamonds, then PlayerInfoChange.</summary>
     public void F_ChangePlayerDiam(int diam)
     {
@@ -563,14 +575,18 @@ public class LevelDB : DataBase
     }
 
     /// <summary>
-    /// Takes the biggest step whose cost on lineNum lines the coins cover (the lowest step when
-    /// none is), and returns it.
+    /// Keeps the bet in use while its cost on lineNum lines is covered by the coins; otherwise
+    /// takes the biggest step they cover (the lowest step when none is). Returns the bet.
     /// </summary>
     public float F_FindCanUseBet(int lineNum)
     {
         if (lineNum < 1)
         {
             lineNum = 1;
+        }
+        if ((double)m_UseBet * lineNum <= m_Point)
+        {
+            return m_UseBet;
         }
         float bet = V_MinBet;
         for (int i = 0; i < m_Bets.Count; i++)

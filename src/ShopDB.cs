@@ -404,7 +404,7 @@ public class ShopDB : DataBase
             }
             else
             {
-                lv.F_SetPlayerPoint(plg);
+                lv.F_CreditPlayerPoint(plg);
             }
         }
         if (pay.Attributes["diam"] != null)

@@ -275,7 +275,7 @@ public class Shop_pre : ViewBase ,AlertHandler,EventHandler
 		for(int i=0;i<m_DiamInfo.Count;++i)
 		{
 			DiamondValues[i].text=string.Format(m_ControlMgr.m_DBMgr.F_GetStrById(10236),m_DiamInfo[i].DiamNum);
-			DiamondPrice[i].text=string.Format(m_ControlMgr.m_DBMgr.F_GetStrById(10235),m_DiamInfo[i].DiamPrice);
+			DiamondPrice[i].text=m_DiamInfo[i].DiamPrice;
 		}
 		if(m_IfHasProp)
 		{

@@ -74,6 +74,19 @@ public class CoinsOfferTests : GameTest
 		Assert.Equal(2500, Control.m_DBMgr.m_LvDB.V_GetNowPoint);
 		Assert.Empty(Alerts());
 		Assert.False(video.SpeedUp.activeSelf);
+		Player.RunSeconds(2);
+		Assert.Equal("$2,500", GameObject.Find("GameConsole").GetComponent<GameConsole_pre>().GoldNum.text);
+	}
+
+	[Fact]
+	public void ClosingTheVideoOfferKeepsABetTheCoinsCover()
+	{
+		EnterLevel();
+		Click("GameConsole", "OnClickAdd");
+		Control.m_AlertMgr.F_ShowAlert(EM_AlertStyle.NotEnoughCoinsAd, "1");
+		Player.RunSeconds(0.1f);
+		Close("NotEnoughCoinsAd", "OnClickBack");
+		Assert.Equal(2, Control.m_DBMgr.m_slotsDB.V_SelMult);
 	}
 
 	[Fact]

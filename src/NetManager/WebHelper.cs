@@ -294,7 +294,7 @@ namespace NetManager
                     // val is the error's msg attribute. An empty or non-numeric msg throws. From
                     // checkErrXml that is caught and shown as a network error.
                     long point = long.Parse(val);
-                    m_ControlMgr.m_DBMgr.m_LvDB.F_SetPlayerPoint(point);
+                    m_ControlMgr.m_DBMgr.m_LvDB.F_CreditPlayerPoint(point);
                     // The ad path needs both the server flag and an available ad. Otherwise the
                     // shop opens first and CallBack_GoldNotEnough follows.
                     if (m_IfAd && m_ControlMgr.m_PhoneHelper.CheckAd(true))
