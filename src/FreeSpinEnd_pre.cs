@@ -27,9 +27,9 @@ public class FreeSpinEnd_pre : ViewBase, AlertHandler, EventHandler
         if (slots.V_FreeSpinEndBg != string.Empty)
         {
             BackImg.spriteName = slots.V_FreeSpinEndBg;
-            SetPos(FreeNumLab.transform, slots.V_FreeSpinEndPosNum);
-            SetPos(CoinLab.transform, slots.V_FreeSpinEndPosCoin);
-            SetPos(CloseBtn.transform, slots.V_FreeSpinEndPosButton);
+            NewFreeSpin_pre.SetPos(FreeNumLab.transform, slots.V_FreeSpinEndPosNum);
+            NewFreeSpin_pre.SetPos(CoinLab.transform, slots.V_FreeSpinEndPosCoin);
+            NewFreeSpin_pre.SetPos(CloseBtn.transform, slots.V_FreeSpinEndPosButton);
         }
         m_ControlMgr.m_EventMgr.SendEvent(EM_GAMEEVENT.EndFreeSpinStart, null, null);
         m_ControlMgr.m_EventMgr.SendEvent(EM_GAMEEVENT.FreeSpinShowSpin, true, null);
@@ -52,11 +52,5 @@ public class FreeSpinEnd_pre : ViewBase, AlertHandler, EventHandler
         m_ControlMgr.m_EventMgr.SendEvent(EM_GAMEEVENT.EndFreeSpin, 1, null);
         m_ControlMgr.m_EventMgr.SendEvent(EM_GAMEEVENT.GoldChangeSpec, null, null);
         m_ControlMgr.m_AlertMgr.F_SetAlertRetVal(EM_AlertRetVal.OK);
-    }
-
-    private static void SetPos(Transform part, string pos)
-    {
-        string[] xy = pos.Split(',');
-        part.localPosition = new Vector3(float.Parse(xy[0]), float.Parse(xy[1]), part.localPosition.z);
     }
 }

@@ -48,8 +48,8 @@ public class NewFreeSpin_pre : ViewBase, AlertHandler, EventHandler
         m_ControlMgr.m_EventMgr.SendEvent(EM_GAMEEVENT.FreeSpin, null, null);
     }
 
-    /// <summary>An empty position leaves the part where the prefab has it.</summary>
-    private static void SetPos(Transform part, string pos)
+    /// <summary>Puts a part at a settings position ("x,y"); an empty one leaves it where the prefab has it.</summary>
+    public static void SetPos(Transform part, string pos)
     {
         if (pos != string.Empty)
         {
