@@ -4,13 +4,16 @@ using UnityEngine;
 /// The plain alert view, for the styles that have no view of their own (errInfo, Quit,
 /// NewVersionUpdate, ContactUs …): it shows its text from the string table and answers OK or
 /// Cancel. errInfo shows the text of the error id it is given; ShopPayEnd "true" (a purchase the
-/// server credited) the text of id 82000; the others the text of id 70000 + style. OK quits on
-/// Quit, opens the update on NewVersionUpdate and mails support on ContactUs.
+/// server credited) the text of id 82000; the others the text of id 70000 + style; the server's
+/// maintenance text and button (99994) and release notes (NewVersionUpdate) instead, when the
+/// version check's reply carried them. OK quits on Quit, opens the update on NewVersionUpdate and
+/// mails support on ContactUs.
 /// </summary>
 public class AlertMsg_pre : ViewBase, AlertHandler, EventHandler
 {
     public EM_AlertStyle m_Style;
     public UILabel m_Text;
+    public UILabel m_BtnText;
 
     public void F_ShowAlert(string Parameter = "")
     {
@@ -22,6 +25,17 @@ public class AlertMsg_pre : ViewBase, AlertHandler, EventHandler
             strId = 82000;
         }
         m_Text.text = m_ControlMgr.m_DBMgr.F_GetStrById(strId);
+        // The server's own texts, when its reply carried them: a maintenance notice (99994) with
+        // its button, a new version's release notes.
+        if (strId == 99994 && m_ControlMgr.m_PhoneHelper.V_MaintainText != string.Empty)
+        {
+            m_Text.text = m_ControlMgr.m_PhoneHelper.V_MaintainText;
+            m_BtnText.text = m_ControlMgr.m_PhoneHelper.V_ManitainBtn;
+        }
+        if (m_Style == EM_AlertStyle.NewVersionUpdate && m_ControlMgr.m_PhoneHelper.m_UpdateMsg != string.Empty)
+        {
+            m_Text.text = m_ControlMgr.m_PhoneHelper.m_UpdateMsg;
+        }
     }
 
     public void F_ClosedAlert()

@@ -10,13 +10,21 @@ using NetManager;
 public class FBHelper : MonoBehaviour
 {
     /// <summary>
-    /// Logs in; only a login that succeeds calls back.
+    /// Logs in; a login that succeeds takes the Facebook account into the game, as the login
+    /// screen records it, and only then calls back.
     /// </summary>
     public void FB_CallFBLogin(RequestCallbackStringTable callBack)
     {
         FB.Login("public_profile,user_friends", result =>
         {
-            if (FB.IsLoggedIn && callBack != null)
+            if (!FB.IsLoggedIn)
+            {
+                return;
+            }
+            ViewBase.m_ControlMgr.m_DBMgr.m_SettingDB.F_FBUserLogin(true, FB.UserId);
+            ViewBase.m_ControlMgr.m_DBMgr.m_LvDB.V_FBAccount = FB.UserId;
+            ViewBase.m_ControlMgr.m_DBMgr.m_LvDB.V_IsFbLogin = true;
+            if (callBack != null)
             {
                 callBack(result.Text);
             }

@@ -221,6 +221,7 @@ public class GameView:ViewBase , EventHandler
 
 	private void Update()
 	{
+		F_CheckBackKey();
 
 		//--------------------------Jackpot------------
 		m_JackPotPassTime += Time.deltaTime;

@@ -1101,6 +1101,8 @@ public class PhoneHelper : ViewBase
         public void NewVersion_CallBack(string xml)
         {
             Debuger.Log((object)("检查版本号内容返回"+xml));
+            // A maintenance text is shown only for the reply that carried it.
+            m_maintainText = m_manitainBtn = string.Empty;
             try
             {
             XmlDocument xmlDoc2 = new XmlDocument();

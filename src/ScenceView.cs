@@ -41,6 +41,11 @@ public class ScenceView : ViewBase, EventHandler
         m_ControlMgr.m_DBMgr.m_LvDB.F_GetUserDayBonusNew2();
     }
 
+    void Update()
+    {
+        F_CheckBackKey();
+    }
+
     public void HandleEventMsg(EM_GAMEEVENT EventId, object Parameter1, object Parameter2)
     {
         if (EventId == EM_GAMEEVENT.CheckDayBonus)

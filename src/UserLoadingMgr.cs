@@ -235,8 +235,15 @@ public class UserLoadingMgr : ViewBase, EventHandler
 
     void CheckLoginStateLoading()
     {
-        // Starts the first fill stage right away, before any server data arrives.
+        // Starts the first fill stage right away, before any server data arrives: the player's
+        // data, and for a Facebook login its name and friends.
         m_IfStartMiddle = true;
+        LoadingAllBaseInfo();
+        m_IsFBLogin = m_ControlMgr.m_DBMgr.m_LvDB.V_IsFbLogin;
+        if (m_IsFBLogin)
+        {
+            GetFBUserInfo();
+        }
 
         if (m_ControlMgr.m_DBMgr.m_SettingDB.V_TestInfo == "0" && m_ControlMgr.m_DBMgr.m_SettingDB.V_TestSttep1D)
         {
@@ -288,6 +295,12 @@ public class UserLoadingMgr : ViewBase, EventHandler
         if (tick_XMLnode != null)
         {
             m_ControlMgr.m_DBMgr.m_LvDB.UserInfo_CallBack(tick_XMLnode.OuterXml);
+        }
+        else
+        {
+            // No account came back (a failed request answers an empty root): the alert asks again.
+            m_ControlMgr.m_AlertMgr.F_ShowAlert(EM_AlertStyle.errInfo, "99994", gameObject, "GetBaseInfoAgain");
+            return;
         }
 
         //玩家信息

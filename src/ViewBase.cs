@@ -19,6 +19,26 @@ public class ViewBase : MonoBehaviour
         }
     }
 
+    /// <summary>
+    /// The back key, read each frame by a scene's view as the login screen reads it: it closes the
+    /// open alert, and with no alert open it shows the quit prompt and logs the quit timing.
+    /// </summary>
+    public void F_CheckBackKey()
+    {
+        if (Input.GetKeyDown(KeyCode.Escape))
+        {
+            if (m_ControlMgr.m_AlertMgr.F_IsHasAlert())
+            {
+                m_ControlMgr.m_EventMgr.SendEvent(EM_GAMEEVENT.EscCloseAlert, null, null);
+            }
+            else
+            {
+                m_ControlMgr.m_AlertMgr.F_ShowAlert(EM_AlertStyle.Quit, string.Empty);
+                m_ControlMgr.m_PhoneHelper.GetTimingTrackQuit();
+            }
+        }
+    }
+
     public void RegisterEventHandle(EM_GAMEEVENT eventId, EventHandler handler)
     {
         safeUseDB();

@@ -51,8 +51,18 @@ public class GameStartTests : GameTest
 		Player.RunSeconds(2);
 		Assert.Equal("Game", Application.loadedLevelName);
 		Assert.Equal("Mission1", Control.m_DBMgr.m_slotsDB.V_NowMission.name);
-		Assert.Equal("0", Control.m_DBMgr.m_LvDB.V_UserId);
 		Assert.Equal(EM_AccoutStyle.Guest, Control.m_DBMgr.m_SettingDB.V_FBState);
+	}
+
+	[Fact]
+	public void TheLoadingInfosAccountGoesWithTheNextRequest()
+	{
+		Reply("getLoadingInfo", "<root><account id=\"4321\"/></root>");
+		EnterLevel();
+		Click("GameConsole", "OnClickSpin");
+		Click("GameConsole", "OnClickedSpinRelease");
+		Player.RunSeconds(2);
+		Assert.Matches("server: spin .* id=4321 ", Log);
 	}
 
 	[Fact]

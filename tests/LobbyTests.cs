@@ -178,6 +178,10 @@ public class LobbyTests : LobbyTest
 		Click("GoldGiftsFriendBox", "OnClickFriend");
 		Player.RunSeconds(1);
 		Assert.Equal(new[] { "Ann" }, Texts<FriendListBox_pre>("InviteFriend", box => box.NameLab));
+		Assert.Matches("server: friendSort .*aid=1001 ", Log);
+		Click("InviteFriend", "OnClickClose");
+		Click("GoldGiftsFriendBox", "OnClickGift");
+		Assert.NotNull(GameObject.Find("SendGift"));
 	}
 
 	[Fact]
