@@ -66,6 +66,7 @@ public class ScenceView : ViewBase, EventHandler
 
     void Update()
     {
+        F_CheckBackKey();
         m_ActivityPassTime += Time.deltaTime;
         if (m_ActivityPassTime >= m_ActivityReUpdate)
         {
