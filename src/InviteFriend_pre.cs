@@ -70,6 +70,7 @@ public class InviteFriend_pre : ViewBase , AlertHandler , EventHandler
         // Registered before the sort request so a FriendListSortOk raised during F_GetFBFriendSort
         // is not missed.
         RegisterEventHandle(EM_GAMEEVENT.FriendListSortOk,this);
+        RegisterEventHandle(EM_GAMEEVENT.EscCloseAlert,this);
         m_ControlMgr.m_DBMgr.m_LvDB.F_GetFBFriendSort();
         
         // When logged in, the non-login button background is shown, and the reverse when logged

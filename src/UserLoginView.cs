@@ -48,21 +48,7 @@ public class UserLoginView : ViewBase
 
     void Update()
     {
-        // Back key: the first press closes an open alert, and with no alert open it shows the quit
-        // prompt and logs the quit timing.
-        if (Input.GetKeyDown(KeyCode.Escape))
-        {
-            if (m_ControlMgr.m_AlertMgr.F_IsHasAlert())
-            {
-                m_ControlMgr.m_EventMgr.SendEvent(EM_GAMEEVENT.EscCloseAlert, null, null);
-            }
-            else
-            {
-                m_ControlMgr.m_AlertMgr.F_ShowAlert(EM_AlertStyle.Quit, string.Empty);
-
-                m_ControlMgr.m_PhoneHelper.GetTimingTrackQuit();
-            }
-        }
+        F_CheckBackKey();
     }
 
     /// <summary>

@@ -20,11 +20,12 @@ public class ViewBase : MonoBehaviour
     }
 
     /// <summary>
-    /// The back key, read each frame by a scene's view as the login screen reads it: it closes the
-    /// open alert, and with no alert open it shows the quit prompt and logs the quit timing.
+    /// The back key, read each frame by each scene's view (login, lobby, level).
     /// </summary>
     public void F_CheckBackKey()
     {
+        // Back key: the first press closes an open alert, and with no alert open it shows the quit
+        // prompt and logs the quit timing.
         if (Input.GetKeyDown(KeyCode.Escape))
         {
             if (m_ControlMgr.m_AlertMgr.F_IsHasAlert())
@@ -34,6 +35,7 @@ public class ViewBase : MonoBehaviour
             else
             {
                 m_ControlMgr.m_AlertMgr.F_ShowAlert(EM_AlertStyle.Quit, string.Empty);
+
                 m_ControlMgr.m_PhoneHelper.GetTimingTrackQuit();
             }
         }

@@ -39,7 +39,8 @@ public static class SlotServer
 			{
 				HttpListenerContext context;
 				try { context = listener.GetContext(); } catch (Exception) { return; }
-				Answer(context, replies, counts);
+				// A request still being answered when the listener closes is dropped with it.
+				try { Answer(context, replies, counts); } catch (Exception) when (!listener.IsListening) { return; }
 			}
 		}) { IsBackground = true }.Start();
 		return listener;
