@@ -54,6 +54,30 @@ public class AtlasManager : MonoBehaviour
         sprite.spriteName = imgName;
     }
 
+    /// <summary>
+    /// A friend's Facebook head on sprite: the one already in the atlas, else asked of Facebook
+    /// unless asked says it was; answers whether it has been asked.
+    /// </summary>
+    public bool F_ShowFBHead(UISprite sprite, string fbId, bool asked)
+    {
+        if (F_IsImgInResDic(fbId, "AllPngWH"))
+        {
+            F_ChangeImageAtlas(sprite, fbId, "AllPngWH", "FBHead");
+        }
+        else if (!asked)
+        {
+            FB.API(FaceBookHelper.GetPictureURL(fbId, 64, 64), Facebook.HttpMethod.GET, result =>
+            {
+                if (result.Error == null && sprite != null)
+                {
+                    F_ChangeImageFromTexture2d(sprite, result.Texture, fbId, "AllPngWH", "FBHead");
+                }
+            });
+            return true;
+        }
+        return asked;
+    }
+
     public void F_ChangeImageAtlasFromResPack(UISprite sprite, string imgName, Texture2D tex, string atlasName, string tag)
     {
         F_ChangeImageFromTexture2d(sprite, tex, imgName, atlasName, tag);

@@ -1,4 +1,3 @@
-using Facebook;
 using UnityEngine;
 
 /// <summary>
@@ -38,23 +37,7 @@ public class FriendInfo_pre : ViewBase
         {
             return;
         }
-        if (m_ControlMgr.m_AtlasMgr.F_IsImgInResDic(m_BagInfo.FBId, "AllPngWH"))
-        {
-            m_ControlMgr.m_AtlasMgr.F_ChangeImageAtlas(BagIcon, m_BagInfo.FBId, "AllPngWH", "FBHead");
-        }
-        else if (!m_IsDownLoadIcon)
-        {
-            m_IsDownLoadIcon = true;
-            FB.API(FaceBookHelper.GetPictureURL(m_BagInfo.FBId, 64, 64), HttpMethod.GET, Picture_Callback);
-        }
-    }
-
-    void Picture_Callback(FBResult result)
-    {
-        if (result.Error == null && BagIcon != null)
-        {
-            m_ControlMgr.m_AtlasMgr.F_ChangeImageFromTexture2d(BagIcon, result.Texture, m_BagInfo.FBId, "AllPngWH", "FBHead");
-        }
+        m_IsDownLoadIcon = m_ControlMgr.m_AtlasMgr.F_ShowFBHead(BagIcon, m_BagInfo.FBId, m_IsDownLoadIcon);
     }
 
     void OnClickYes()

@@ -1,4 +1,3 @@
-using Facebook;
 using UnityEngine;
 
 /// <summary>
@@ -32,23 +31,7 @@ public class InviteInfo_pre : ViewBase
 
     public void F_StartGetIcon()
     {
-        if (m_ControlMgr.m_AtlasMgr.F_IsImgInResDic(m_FBId, "AllPngWH"))
-        {
-            m_ControlMgr.m_AtlasMgr.F_ChangeImageAtlas(Icon, m_FBId, "AllPngWH", "FBHead");
-        }
-        else if (!m_IsDownLoadIcon)
-        {
-            m_IsDownLoadIcon = true;
-            FB.API(FaceBookHelper.GetPictureURL(m_FBId, 64, 64), HttpMethod.GET, Picture_Callback);
-        }
-    }
-
-    void Picture_Callback(FBResult result)
-    {
-        if (result.Error == null && Icon != null)
-        {
-            m_ControlMgr.m_AtlasMgr.F_ChangeImageFromTexture2d(Icon, result.Texture, m_FBId, "AllPngWH", "FBHead");
-        }
+        m_IsDownLoadIcon = m_ControlMgr.m_AtlasMgr.F_ShowFBHead(Icon, m_FBId, m_IsDownLoadIcon);
     }
 
     /// <summary>
