@@ -81,7 +81,6 @@ public static class Host
 			yield return Prefab(alerts, style.ToString(), typeof(AlertMsg_pre), view => ((AlertMsg_pre)view).m_Style = style);
 		yield return Alert<FriendSystem_pre>(manager, EM_AlertStyle.GiftsSystem, view =>
 		{
-			view.ifTest = false;
 			Point(ref view.InviteItemObj, Prefab(alerts, "InviteItem", typeof(InviteInfo_pre)));
 			Point(ref view.GiftsItemObj, Prefab(alerts, "GiftsItem", typeof(GiftsInfo_pre)));
 			Point(ref view.BagItemObj, Prefab(alerts, "FriendBagItem", typeof(FriendInfo_pre)));

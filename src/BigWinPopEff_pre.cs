@@ -106,7 +106,7 @@ public class BigWinPopEff_pre : ViewBase, AlertHandler, EventHandler
 		m_waitTime = new Timer ();
 		m_waitTime.Interval = m_delayTime;
 		m_waitTime.Elapsed += new ElapsedEventHandler (theout);
-		m_waitTime.AutoReset = true;
+		m_waitTime.AutoReset = false;
 		m_waitTime.Enabled = false;
 	}
 	/// <summary>

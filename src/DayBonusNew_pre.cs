@@ -352,7 +352,8 @@ public class DayBonusNew_pre : ViewBase, AlertHandler, EventHandler
             }
             else if ((int)Parameter1 == (int)GetBonus.EM_State.Fail)
             {
-                
+                SpinBox.enabled = true;
+                ArrawPre.SetActive(true);
             }
         }
         if (EventId == EM_GAMEEVENT.CheckPay)

@@ -326,7 +326,8 @@ public class EndHasBonus_pre : ViewBase,AlertHandler,EventHandler
         {
             case EM_GAMEEVENT.EscCloseAlert:
                 // Esc acts only while the wheel is hidden: from rank it goes back to bonus, from
-                // bonus it runs the same path as closing.
+                // bonus it runs the same path as closing; once closing has hidden both, it does
+                // nothing, so the coins are credited once.
                 if (m_IfBonus)
                 {
                     if (!Turntable.activeSelf)
@@ -336,7 +337,7 @@ public class EndHasBonus_pre : ViewBase,AlertHandler,EventHandler
                             Rank.SetActive(false);
                             Bonus.SetActive(true);
                         }
-                        else
+                        else if (Bonus.activeSelf)
                         {
                             OnClickShowBonus();
                         }

@@ -76,7 +76,7 @@ public class FriendSystem_pre : ViewBase, AlertHandler, EventHandler
     /// When true, the panel acts as if the player is logged in to the social network and has
     /// friends, bypassing both login and friend-count checks.
     /// </summary>
-    public bool ifTest = true;
+    public bool ifTest = false;
     /// <summary>
     /// Bag rows are stacked downward from this Y in steps of m_BagItemH, so row 3 sits at 150 -
     /// 3*100 = -150.

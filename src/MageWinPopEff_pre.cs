@@ -144,8 +144,8 @@ public class MageWinPopEff_pre : ViewBase , AlertHandler , EventHandler
         m_waitTime = new System.Timers.Timer();
         m_waitTime.Interval = m_delayTime;
         m_waitTime.Elapsed += new System.Timers.ElapsedEventHandler(theout);
-        // AutoReset keeps firing every 2000 ms; the flag just stays set.
-        m_waitTime.AutoReset = true;
+        // It fires once, 2000 ms after AnimEnd starts it, and then stops.
+        m_waitTime.AutoReset = false;
         m_waitTime.Enabled = false;
     }
 

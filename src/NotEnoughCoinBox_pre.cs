@@ -36,17 +36,17 @@ public class NotEnoughCoinBox_pre : ViewBase, AlertHandler, EventHandler
 		RegisterEventHandle(EM_GAMEEVENT.CheckPay, this);
 		RegisterEventHandle(EM_GAMEEVENT.EscCloseAlert, this);
 
-        // The record is dereferenced here before the null check below, so that check only guards
-        // the display call; the count sets how many product ids are joined further down.
+        // With no record for the offer (a reply without its packs) the plain shop view shows; the
+        // count sets how many product ids are joined further down.
         m_notEnoughInfo = m_ControlMgr.m_DBMgr.m_SettingDB.F_GetNotEnoughCoinsByIndex();
-        m_BtnCount = m_notEnoughInfo.info.Count;
        
         if (m_notEnoughInfo != null)
         {    
+            m_BtnCount = m_notEnoughInfo.info.Count;
             ShowNotEnoughCoinsInfo();
         }
 
-        if (m_IfFirstShop)
+        if (m_IfFirstShop && m_notEnoughInfo != null)
         {
             if(loadingAnim)
             {

@@ -2,6 +2,7 @@ using LitJson;
 using System.Collections.Generic;
 using System.Xml;
 using System;
+using System.Globalization;
 using System.Collections;
 using UnityEngine;
 using UnityEngine.Advertisements;
@@ -143,12 +144,12 @@ public class PhoneHelper : ViewBase
 
         m_PublicKey = ViewBase.m_ControlMgr.m_DBMgr.F_GetStrById(50008);
         
-        m_gameVer =float.Parse( ViewBase.m_ControlMgr.m_DBMgr.F_GetStrById(50009));
+        m_gameVer =float.Parse( ViewBase.m_ControlMgr.m_DBMgr.F_GetStrById(50009), CultureInfo.InvariantCulture);
 
         AndroidGoogleAnalyClass = ViewBase.m_ControlMgr.m_DBMgr.F_GetStrById(50011);
         AndroidGNewClass = ViewBase.m_ControlMgr.m_DBMgr.F_GetStrById(50015);
 
-        m_gameVerSetting =float.Parse( ViewBase.m_ControlMgr.m_DBMgr.F_GetStrById(50012));
+        m_gameVerSetting =float.Parse( ViewBase.m_ControlMgr.m_DBMgr.F_GetStrById(50012), CultureInfo.InvariantCulture);
 
        
         m_gamePlatform = ViewBase.m_ControlMgr.m_DBMgr.F_GetStrById(50013);
@@ -195,7 +196,7 @@ public class PhoneHelper : ViewBase
     {
         if (IfDebug)
         {
-            GoTime = GoTime + Time.deltaTime;
+            GoTime = GoTime - Time.deltaTime;
             if (GoTime <= 0)
             {
                 GoTime = 1f;
@@ -1078,7 +1079,7 @@ public class PhoneHelper : ViewBase
                 Hashtable postInfos = new Hashtable();
                 postInfos.Add("id",ViewBase.m_ControlMgr.m_DBMgr.m_SettingDB.V_UsedUserId);
                 postInfos.Add("uuid",ViewBase.m_ControlMgr.m_PhoneHelper.F_GetUUID());
-                postInfos.Add("v",m_gameVer);
+                postInfos.Add("v",m_gameVer.ToString(CultureInfo.InvariantCulture));
                 postInfos.Add("gameId",ViewBase.m_ControlMgr.m_PhoneHelper.V_GameId);
                 postInfos.Add("acc",ViewBase.m_ControlMgr.m_DBMgr.m_SettingDB.V_FBNickName);
                 postInfos.Add("accType",(int)ViewBase.m_ControlMgr.m_DBMgr.m_SettingDB.V_FBState);
@@ -1150,7 +1151,7 @@ public class PhoneHelper : ViewBase
                 else
                 {
                     float Ver = 0.0f;
-                    float.TryParse(rootNode2.Attributes["version"].Value, out Ver);
+                    float.TryParse(rootNode2.Attributes["version"].Value, NumberStyles.Float, CultureInfo.InvariantCulture, out Ver);
 
                     m_serverUrl = "http://" + rootNode2.Attributes["server"].Value + "/slot/";
                     if (rootNode2.Attributes["rate"] != null)

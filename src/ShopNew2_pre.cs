@@ -193,8 +193,8 @@ public class ShopNew2_pre : ViewBase, AlertHandler, EventHandler
 		if (m_ControlMgr.m_ResHelper.F_IsExitsFileInRes (m_BackImg)) {
 			ShowShopImg ();
 		} else {
-			string BackPath = Path.Combine (m_ControlMgr.m_DBMgr.V_ResPath, "shop");
-			// The whole "shop" folder is emptied before downloading, so images left from earlier
+			string BackPath = Path.Combine (m_ControlMgr.m_DBMgr.V_ResPath, "shopNew");
+			// The whole "shopNew" folder is emptied before downloading, so images left from earlier
 			// shop ids do not pile up.
 			m_ControlMgr.m_ResHelper.F_DelPathAllFile (BackPath);
 			m_ControlMgr.m_ResHelper.F_DownLoadFile (BackImg, m_BackImg, DownFinsh_CallBack);

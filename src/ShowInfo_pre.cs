@@ -58,6 +58,7 @@ public class ShowInfo_pre : MonoBehaviour
 		{
 			//隐藏
 			m_IfShowInfo = false;
+			m_showGo = 0;
 			SecondTween.Play(false);
 		}
 		else

@@ -63,7 +63,7 @@ public partial class SlotsMachineDB : DataBase
     public List<int> V_FreeSpinTurnReSult { get { return m_FreeSpinTurnReSult; } set { m_FreeSpinTurnReSult = value; } }
     public long V_DoubleGameValue { get { return m_DoubleGameValue; } set { m_DoubleGameValue = value; } }
     public bool V_DoubleGameResult { get { return m_DoubleGameResult; } set { m_DoubleGameResult = value; } }
-    public int V_FreeBet { get { return m_FreeBet; } set { m_FreeBet = 0; } }
+    public int V_FreeBet { get { return m_FreeBet; } set { m_FreeBet = value; } }
     //彩蛋界面的倍数
     public int V_Multiply { get { return m_Multiply; } }
     public Dictionary<int, int> V_ChangeIcon { get { return m_ChangeIconList; } }
@@ -724,8 +724,8 @@ public partial class SlotsMachineDB : DataBase
         int rowNum = F_GetRowNum(position);
 
         int reduceRange = 0;
-        // This sum starts at m_IconEachRow[1], not [0].
-        for (int i = 1; i <= rowNum; i++)
+        // The column's first position: the icons of the columns before it.
+        for (int i = 0; i < rowNum; i++)
         {
             reduceRange += m_IconEachRow[i];
         }

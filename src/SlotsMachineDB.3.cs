@@ -275,6 +275,9 @@ public partial class SlotsMachineDB : DataBase
                         m_winLine.Add(int.Parse(oneWinStr[0]));
                         m_winPoint.Add(int.Parse(oneWinStr[1]));
                         m_winNum.Add(int.Parse(oneWinStr[2]));
+                        // Other lines hold no positions: an empty entry keeps m_winLineList
+                        // aligned with m_winLine.
+                        m_winLineList.Add(string.Empty);
 
                         // For other lines a bonus is pushed only when it is present. From here
                         // m_winLineBonus can be shorter than m_winLine and can no longer be

@@ -604,7 +604,9 @@ public partial class SlotsMachineDB : DataBase
 							m_OneJackPotType = 0;
 						}
 						if (nodes [i].Attributes ["doubleJackPot"] != null) {
-							// Each comma-separated entry must parse as an int: "3,7" adds 3 and 7.
+							// Each comma-separated entry must parse as an int: "3,7" gives 3 and 7, in
+							// place of an earlier read's icons.
+							m_DoubleJackPotIconList.Clear ();
 							string[] strOne = nodes [i].Attributes ["doubleJackPot"].Value.Split (',');
 							for (int j = 0; j < strOne.Length; j++) {
 								m_DoubleJackPotIconList.Add (int.Parse(strOne[j]));

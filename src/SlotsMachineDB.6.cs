@@ -1235,10 +1235,11 @@ public partial class SlotsMachineDB : DataBase
     {
         int LongIdNow = F_GetExitsBigIconByRow(row);
         int ExtraNum = LongStart % m_IconEachRow[row];
-        ExtraNum = m_IconEachRow[row] - LongStart - 1;
-        // Only starts below n are written into the results. For these, cell i gets show[LongStart
-        // - i]: LongStart 2 writes show[2], show[1], show[0] into cells 0, 1, 2. The show list
-        // must hold at least LongStart+1 entries, and each entry must parse as an int.
+        ExtraNum = m_IconEachRow[row] - ExtraNum;
+        // A start below n covers the top: cell i gets show[LongStart - i], so LongStart 2 writes
+        // show[2], show[1], show[0] into cells 0, 1, 2. A start of 2n - k (k matches below the
+        // top) writes its k bottom cells: cell n - i gets show[i] for i = 1..k. Each entry must
+        // parse as an int.
         if (LongStart < m_IconEachRow[row])
         {
             for (int i = 0; i <= LongStart; i++)

@@ -547,7 +547,7 @@ public partial class SlotsMachineDB : DataBase
                 }
                 else
                 {
-                    m_selMult = m_NowMission.LastUseBet;
+                    m_selMult = savedBet;
                     m_ControlMgr.m_DBMgr.m_LvDB.F_SetPlayUseBet(m_selMult);
                 }
             }

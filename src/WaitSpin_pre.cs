@@ -8,6 +8,7 @@ public class WaitSpin_pre : MonoBehaviour
 	public void F_StopPlay()
 	{
 		Destroy(m_IconEff);
+		m_IconEff = null;
 	}
 
 	public void F_StartPlay()

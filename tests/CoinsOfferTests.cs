@@ -57,6 +57,18 @@ public class CoinsOfferTests : GameTest
 	}
 
 	[Fact]
+	public void TooFewCoinsWithoutTheOffersPacksShowThePlainShopView()
+	{
+		EnterLevel();
+		Reply("spin", "<root><error id=\"20001\" msg=\"10\"/></root>");
+		Spin();
+		Close("Shop", "OnClickClose");
+		NotEnoughCoinBox_pre box = GameObject.Find("NotEnoughCoinsInfo").GetComponent<NotEnoughCoinBox_pre>();
+		Assert.True(box.ShopView.activeSelf);
+		Assert.False(box.FirstShopView.activeSelf);
+	}
+
+	[Fact]
 	public void TheVideoButtonPlaysTheVideoAndTheServersReplyCreditsTheReward()
 	{
 		WithTheVideoOffer();

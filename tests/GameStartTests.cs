@@ -1,3 +1,4 @@
+using System.Globalization;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -25,6 +26,21 @@ public class GameStartTests : GameTest
 		Assert.False(View.InitPanel.gameObject.activeSelf);
 		Assert.False(View.LoadingPanel.gameObject.activeSelf);
 		Assert.Equal(2000, Control.m_DBMgr.m_LvDB.V_GetNowPoint);
+		Assert.False(Control.m_AlertMgr.F_IsHasAlert());
+	}
+
+	[Fact]
+	public void TheVersionCheckReadsDottedVersionsWhateverTheLocale()
+	{
+		Reply("loading", GoodLoading.Replace("version=\"1.2\"", "version=\"1.15\""));
+		CultureInfo culture = CultureInfo.CurrentCulture;
+		CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+		try
+		{
+			StartGame();
+		}
+		finally { CultureInfo.CurrentCulture = culture; }
+		Assert.Matches("server: loading .*v=1.2 ", Log);
 		Assert.False(Control.m_AlertMgr.F_IsHasAlert());
 	}
 

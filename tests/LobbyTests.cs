@@ -197,7 +197,9 @@ public class LobbyTests : LobbyTest
 		Player.RunSeconds(1);
 		Assert.Equal(new[] { "Ann" }, Texts<FriendListBox_pre>("InviteFriend", box => box.NameLab));
 		Assert.Matches("server: friendSort .*aid=1001 ", Log);
-		Click("InviteFriend", "OnClickClose");
+		Input.Press(KeyCode.Escape);
+		Player.Frame();
+		Assert.Null(GameObject.Find("InviteFriend"));
 		Click("GoldGiftsFriendBox", "OnClickGift");
 		Assert.NotNull(GameObject.Find("SendGift"));
 	}

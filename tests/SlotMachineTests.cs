@@ -43,6 +43,15 @@ public class SlotMachineTests : GameTest
 	}
 
 	[Fact]
+	public void TheLevelStartsOnItsSavedBet()
+	{
+		PlayerPrefs.SetString("V_MissionInfo", "1:5");
+		EnterLevel();
+		Assert.Equal("5", Console.Bet.text);
+		Assert.Equal("125", Console.TotalBet.text);
+	}
+
+	[Fact]
 	public void BetButtonsStepThroughTheLevelsBetsAndStopAtTheBounds()
 	{
 		EnterLevel();

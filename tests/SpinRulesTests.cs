@@ -44,6 +44,9 @@ public class SpinRulesTests : GameTest
 		Assert.Equal("75", Slots.F_GetLineBonusByIndex(1));
 		Assert.Equal("6", Slots.F_GetIconByIndex(5));
 
+		SpinReply("icons=\"1,2,3,4,5,6,7,8,9,10,1,2,3,4,5\" line=\"2,7,3,75|0,9,0_4_8\" win=\"75\"");
+		Assert.Equal("0,4,8", Slots.F_GetLineIdListByIndex(1));
+
 		SpinReply("icons=\"1,2,3,4,5,6,7,8,9,10,1,2,3,4,5\" line=\"\" win=\"0\" free=\"5\" newfree=\"5\"");
 		Assert.Equal(EM_RewardStyle.noReward, Slots.V_RewardStyle);
 		Assert.Equal(5, Slots.V_FreeSpinNum);

@@ -238,7 +238,7 @@ public class WinsAndFeaturesTests : GameTest
 	// ---- 5. bonus games ----------------------------------------------------------------------
 
 	[Fact]
-	public void AnEndedRaceShowsItsRankAndPaysItsBonus()
+	public void AnEndedRaceShowsItsRankAndPaysItsBonusOnce()
 	{
 		Reply("getRaceReward", "<root><raceend id=\"7\" rank=\"2\" reward=\"50000\" vipMore=\"5000\" mission=\"Mission1\" onlyRank=\"0\" rankNum=\"3\" plg=\"57000\"/></root>");
 		EnterLevel();
@@ -249,6 +249,8 @@ public class WinsAndFeaturesTests : GameTest
 		Assert.Equal(new[] { "1", "2", "3" }, end.ListRoot.GetComponentsInChildren<EndRankInfo_pre>().Select(row => row.RankLab.text).ToArray());
 		Assert.True(end.ListRoot.GetComponentsInChildren<EndRankInfo_pre>()[1].Mine.activeSelf);
 		Click("RaceEndIsWin", "OnClickShowBonus2");
+		Input.Press(KeyCode.Escape);
+		Player.Frame();
 		Player.RunSeconds(4);
 		Assert.Null(Alert(EM_AlertStyle.RaceEndIsWin));
 		Assert.Null(Control.m_DBMgr.m_RaceDB.V_GetRaceEndInfo);

@@ -83,7 +83,7 @@ namespace NetManager
 
         public void F_PostInfoToUrlGetResult(string url, string ActionName, Hashtable Parameter, RequestCallbackStringTable callBackFun,bool NetLostAlert)
         {
-            StartCoroutine(PostInfo(m_ServerAdd + ActionName, Parameter, callBackFun,NetLostAlert));
+            StartCoroutine(PostInfo(url + ActionName, Parameter, callBackFun,NetLostAlert));
         }
 
         /// <summary>
@@ -109,8 +109,8 @@ namespace NetManager
             long starttime = DateTime.Now.Ticks;
             WWW PostUrl = new WWW(url, par);
 
-            // Returns only once the WWW has finished, even when the timeout branch already ran the
-            // callback.
+            // Returns once the WWW has finished, or at once when the timeout branch ran the callback;
+            // then the WWW is not done and its reply is dropped.
             yield return StartCoroutine(IsNetTimeOut2(PostUrl, starttime, callBackFun,NetLostAlert));
             if (PostUrl.isDone)
             {
@@ -182,7 +182,7 @@ namespace NetManager
                     {
                         Url = Url + "&";
                     }
-                    Url = Url + de.Key.ToString() + "=" + de.Value.ToString();
+                    Url = Url + de.Key.ToString() + "=" + Uri.EscapeDataString(de.Value.ToString());
                 }
             }
             Debuger.Log(Url);
@@ -195,6 +195,10 @@ namespace NetManager
 
             long starttime = DateTime.Now.Ticks;
             yield return StartCoroutine(IsNetTimeOut(GetUrl, starttime, callBackFun));
+            if (!GetUrl.isDone)
+            {
+                yield break;
+            }
 
             if (GetUrl.error == null)
             {
@@ -345,15 +349,15 @@ namespace NetManager
         }
 
         /// <summary>
-        /// Polls every 0.5 s. Between 28 s and 50 s it reports the timeout once, sends the empty
-        /// root to the callback and stops polling.
+        /// Polls every 0.5 s. Between 28 s and 50 s, with the request still pending, it reports the
+        /// timeout once, sends the empty root to the callback and returns before the request ends.
         /// </summary>
         private IEnumerator IsNetTimeOut2(WWW NetRequest, long startTime, RequestCallbackStringTable callBackFun,bool NetLostAlert=true)
         {
             while (!(NetRequest.isDone))
             {
                 yield return new WaitForSeconds(0.5f);
-                if (DateTime.Now.Ticks - startTime >= m_TimeOutWait && DateTime.Now.Ticks - startTime < m_TimeOutReload)
+                if (!NetRequest.isDone && DateTime.Now.Ticks - startTime >= m_TimeOutWait && DateTime.Now.Ticks - startTime < m_TimeOutReload)
                 {
                     if (NetRequest.url == "http://203.0.113.10/slot/loading")
                     {
@@ -375,7 +379,7 @@ namespace NetManager
                     {
                         callBackFun("<root></root>");
                     }
-                    break;
+                    yield break;
                 }
                 // Only reached when the 28–50 s check did not fire first.
                 if (DateTime.Now.Ticks - startTime >= m_TimeOutReload)
@@ -395,7 +399,7 @@ namespace NetManager
             while (!(NetRequest.isDone))
             {
                 yield return new WaitForSeconds(0.5f);
-                if (DateTime.Now.Ticks - startTime >= m_TimeOutWait && DateTime.Now.Ticks - startTime < m_TimeOutReload)
+                if (!NetRequest.isDone && DateTime.Now.Ticks - startTime >= m_TimeOutWait && DateTime.Now.Ticks - startTime < m_TimeOutReload)
                 {
                     if(NetLostAlert)
                     {
@@ -406,7 +410,7 @@ namespace NetManager
                     {
                         callBackFun("<root></root>");
                     }
-                    break;
+                    yield break;
                 }
                 if (DateTime.Now.Ticks - startTime >= m_TimeOutReload)
                 {

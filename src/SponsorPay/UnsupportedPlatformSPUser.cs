@@ -12,8 +12,8 @@ namespace SponsorPay
 		protected override string GetJsonMessage(string key) 
 		{
 			SPUtils.printWarningMessage();
-			return "{\"success\":false,\"error\":\"Unsupported platform\":\"key\":"
-				+ key + "}";
+			return "{\"success\":false,\"error\":\"Unsupported platform\",\"key\":\""
+				+ key + "\"}";
 		}
 	}
 }
