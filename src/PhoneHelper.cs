@@ -984,7 +984,10 @@ public class PhoneHelper : ViewBase
                     }
                 }
 
-                ViewBase.m_ControlMgr.m_DBMgr.m_FriendGiftDB.F_SendFriendGift(msgToWho);
+                if (msgToWho != string.Empty)
+                {
+                    ViewBase.m_ControlMgr.m_DBMgr.m_FriendGiftDB.F_SendFriendGift(msgToWho);
+                }
             }
         }
         private  void Request_Send(string InfoTitle, string msg , string toWho)

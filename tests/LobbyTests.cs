@@ -157,6 +157,11 @@ public class LobbyTests : LobbyTest
 		Click("SendGift", "OnClickSend");
 		Player.RunSeconds(1);
 		Assert.Matches("server: sendFriendGift .*fbIds=2001,2002,2003 ", Log);
+
+		Environment.SetEnvironmentVariable("FB_TEST_FRIENDS", null);
+		Click("SendGift", "OnClickSend");
+		Player.RunSeconds(1);
+		Assert.Single(Log.Split('\n'), line => line.StartsWith("server: sendFriendGift "));
 	}
 
 	[Fact]
