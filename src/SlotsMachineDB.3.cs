@@ -519,16 +519,16 @@ public partial class SlotsMachineDB : DataBase
                     m_FreeEndAllNum = int.Parse(freeSpinEndResult[0]);
                     m_FreeEndWin = float.Parse(freeSpinEndResult[1]);
                     m_NowMission.FreeAll = m_FreeEndAllNum;
-                    int num1 = V_NewFreeSpin;
-                    int num2 = V_FreeSpinNum;
+                    int newFreeSpins = V_NewFreeSpin;
+                    int freeSpinsLeft = V_FreeSpinNum;
                     
                     // After a retrigger, the tally is shown as 0 while V_FreeSpinNum is still
                     // below V_NewFreeSpin; once the difference is zero or more the real running
-                    // win is shown. Example: num1 10 and num2 8 shows 0; num1 10 and num2 12 shows
-                    // the win.
+                    // win is shown. Example: newFreeSpins 10 and freeSpinsLeft 8 shows 0;
+                    // newFreeSpins 10 and freeSpinsLeft 12 shows the win.
                     if(m_IsNewFreeSpin2)
                     {
-                        int result = num2 - num1;
+                        int result = freeSpinsLeft - newFreeSpins;
 
                         if (result < 0)
                         {
