@@ -34,10 +34,10 @@ public partial class SlotsMachineDB : DataBase
         // position string kept as text. A non-numeric first or second field throws
         // FormatException. Each call appends one entry to all three lists, so the same index in
         // m_speLine, m_spePoint and m_spePos describes one special win.
-        string[] m_split = WinStr.Split(',');
-        m_speLine.Add(int.Parse(m_split[0]));
-        m_spePoint.Add(int.Parse(m_split[1]));
-        m_spePos.Add(m_split[2]);
+        string[] fields = WinStr.Split(',');
+        m_speLine.Add(int.Parse(fields[0]));
+        m_spePoint.Add(int.Parse(fields[1]));
+        m_spePos.Add(fields[2]);
     }
     #region JackPot
     /// <summary>
@@ -54,21 +54,21 @@ public partial class SlotsMachineDB : DataBase
 
         // Entries are comma-separated, each as key_go_all_value_minbet. An empty string still
         // yields one empty entry, which throws IndexOutOfRangeException at field 1.
-        string[] m_JackPotStr = jackPotMission.Split(',');
-        for (int i = 0; i < m_JackPotStr.Length; i++)
+        string[] entries = jackPotMission.Split(',');
+        for (int i = 0; i < entries.Length; i++)
         {
             JackPotData jackPotData = new JackPotData();
-            string[] m_JackPotSplit = m_JackPotStr[i].Split('_');
-            jackPotData.JackPotGo = int.Parse(m_JackPotSplit[1]);
-            jackPotData.JackPotAll = int.Parse(m_JackPotSplit[2]);
+            string[] fields = entries[i].Split('_');
+            jackPotData.JackPotGo = int.Parse(fields[1]);
+            jackPotData.JackPotAll = int.Parse(fields[2]);
             // float.Parse(string) follows the current culture, so the decimal separator the data
             // uses must match the device locale.
-            jackPotData.JackPotValue = float.Parse(m_JackPotSplit[3]);
+            jackPotData.JackPotValue = float.Parse(fields[3]);
             // Every entry overwrites the minimum bet, so the last entry's value wins.
-            m_JackPotMinBet = float.Parse(m_JackPotSplit[4]);
+            m_JackPotMinBet = float.Parse(fields[4]);
             // A repeated key throws ArgumentException, and the entries parsed before it stay in
             // the dictionary.
-            m_JackPotData.Add(int.Parse(m_JackPotSplit[0]), jackPotData);
+            m_JackPotData.Add(int.Parse(fields[0]), jackPotData);
         }
     }
 
@@ -157,28 +157,28 @@ public partial class SlotsMachineDB : DataBase
         m_DragonsShowBonus = 0f;
         // The data needs at least four '|' sections: entries, positions, show bonus, bonus, as in
         // "1_5_2_0.5|3,7|1.5|2". Fewer sections throw IndexOutOfRangeException.
-        string[] m_DragonsStr = DragonsMission.Split('|');
-        string[] m_DragonsSmallStr = m_DragonsStr[0].Split(',');
-        for (int i = 0; i < m_DragonsSmallStr.Length; i++)
+        string[] sections = DragonsMission.Split('|');
+        string[] items = sections[0].Split(',');
+        for (int i = 0; i < items.Length; i++)
         {
             DragonsData dragonData = new DragonsData();
-            string[] m_DragonsSmallSplit = m_DragonsSmallStr[i].Split('_');
+            string[] fields = items[i].Split('_');
             // Dragon fields run index_all_go_bet, which differs from the jackpot order key_go_all.
             // The index is both stored and used as the dictionary key, so a duplicate index
             // throws.
-            dragonData.DragonsIndex = int.Parse(m_DragonsSmallSplit[0]);
-            dragonData.DragonsAll = int.Parse(m_DragonsSmallSplit[1]);
-            dragonData.DragonsGo = int.Parse(m_DragonsSmallSplit[2]);
-            dragonData.DragonsBet = float.Parse(m_DragonsSmallSplit[3]);
-            m_DragonsData.Add(int.Parse(m_DragonsSmallSplit[0]), dragonData);
+            dragonData.DragonsIndex = int.Parse(fields[0]);
+            dragonData.DragonsAll = int.Parse(fields[1]);
+            dragonData.DragonsGo = int.Parse(fields[2]);
+            dragonData.DragonsBet = float.Parse(fields[3]);
+            m_DragonsData.Add(int.Parse(fields[0]), dragonData);
         }
         // An empty position section leaves the list empty and m_IsDragons false.
-        if (m_DragonsStr[1] != string.Empty)
+        if (sections[1] != string.Empty)
         {
-            m_DragonsSmallStr = m_DragonsStr[1].Split(',');
-            for (int i = 0; i < m_DragonsSmallStr.Length; i++)
+            items = sections[1].Split(',');
+            for (int i = 0; i < items.Length; i++)
             {
-                m_DragonsPosList.Add(int.Parse(m_DragonsSmallStr[i]));
+                m_DragonsPosList.Add(int.Parse(items[i]));
             }
             if (m_DragonsPosList.Count > 0)
             {
@@ -187,8 +187,8 @@ public partial class SlotsMachineDB : DataBase
         }
         // The show bonus and bonus are parsed only after the entries and positions. A bad value
         // here throws after the earlier collections were already filled.
-        m_DragonsShowBonus = float.Parse(m_DragonsStr[2]);
-        m_DragonsBonus = float.Parse(m_DragonsStr[3]);
+        m_DragonsShowBonus = float.Parse(sections[2]);
+        m_DragonsBonus = float.Parse(sections[3]);
     }
 
     public int F_GetDragonsCount()
@@ -504,15 +504,15 @@ public partial class SlotsMachineDB : DataBase
     {
         // Positions come back in ascending order in a new list, which is empty when the icon is
         // absent.
-        List<int> m_List = new List<int>();
+        List<int> positions = new List<int>();
         for (int i = 0; i < m_slotsIcon.Count; i++)
         {
             if (m_slotsIcon[i] == Result)
             {
-                m_List.Add(i);
+                positions.Add(i);
             }
         }
-        return m_List;
+        return positions;
     }
     /// <summary>
     /// 获取某个图标具体信息
