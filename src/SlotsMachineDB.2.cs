@@ -472,14 +472,14 @@ public partial class SlotsMachineDB : DataBase
         m_xmlDoc.XmlResolver = null;
         m_xmlDoc.LoadXml(xml);
 
-         XmlNode xll= m_xmlDoc.SelectSingleNode("root/result");
-         if (xll != null)
+         XmlNode resultNode= m_xmlDoc.SelectSingleNode("root/result");
+         if (resultNode != null)
          {
-             if (xll.Attributes["wm"] != null)
+             if (resultNode.Attributes["wm"] != null)
              {
                  // Only the exact text "true" counts as a win. A missing node or attribute counts
                  // as a loss.
-                 m_DoubleGameResult = xll.Attributes["wm"].Value == "true" ? true : false;
+                 m_DoubleGameResult = resultNode.Attributes["wm"].Value == "true" ? true : false;
              }
              else
              {
