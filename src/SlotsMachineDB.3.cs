@@ -148,7 +148,7 @@ public partial class SlotsMachineDB : DataBase
                     string[] propUse = propUseList[i].Split(':');
                     int propType = int.Parse(propUse[0]);
                     m_ControlMgr.m_DBMgr.m_LvDB.F_SetmPropNum(propType, -1);
-                    if (propType == 1001)
+                    if (propType == (int)EM_PropType.PropWild)
                     {
                         // A 1001 entry must have a ':' part, or propUse[1] throws
                         // IndexOutOfRangeException.
@@ -159,7 +159,7 @@ public partial class SlotsMachineDB : DataBase
                         }
                         m_IfWildProp = true;
                     }
-                    else if (propType == 1002)
+                    else if (propType == (int)EM_PropType.PropDoubleCoin)
                     {
                         m_UseDoubleCoinResult = int.Parse(propUse[1]);
                     }
