@@ -311,7 +311,7 @@ public partial class SlotsMachineDB : DataBase
                 if (spinEvent.Length >= 2)
                 {
                     string[] specInfo = spinEvent[0].Split(',');
-                    if(int.Parse(specInfo[1]) == 12)
+                    if(int.Parse(specInfo[1]) == (int)EM_SoltsIconInfo.icon_bonus)
                     {
                         SplitSpecWinStr(spinEvent[0]);
                         SplitSpecWinStr(spinEvent[1]);
@@ -1885,7 +1885,7 @@ public partial class SlotsMachineDB : DataBase
                                         // The free-spin-turn animation collects every cell with
                                         // icon 13 from the grid as parsed above, so this needs
                                         // "icons" to be present.
-                                        if (m_slotsIcon[j] == 13)
+                                        if (m_slotsIcon[j] == (int)EM_SoltsIconInfo.icon_scattee)
                                         {
                                             specList.Add(j);
                                         }

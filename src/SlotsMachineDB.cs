@@ -618,7 +618,7 @@ public partial class SlotsMachineDB : DataBase
             }
             else if (m_slotsIcon[position] != icon)
             {
-                m_slotsIcon[position] = 11;
+                m_slotsIcon[position] = (int)EM_SoltsIconInfo.icon_wild;
             }
         }
     }
@@ -836,21 +836,22 @@ public partial class SlotsMachineDB : DataBase
             {
                 candidates.Remove(excluded[i]);
             }
-            // Icons 13, 12 and 11 are taken out of the draw whenever HasSameIcon reports them.
-            bool has13 = HasSameIcon(13);
-            bool has12 = HasSameIcon(12);
-            bool has11 = HasSameIcon(11);
-            if (has13)
+            // The scatter, bonus and wild icons (13, 12 and 11) are taken out of the draw
+            // whenever HasSameIcon reports them.
+            bool hasScatter = HasSameIcon((int)EM_SoltsIconInfo.icon_scattee);
+            bool hasBonus = HasSameIcon((int)EM_SoltsIconInfo.icon_bonus);
+            bool hasWild = HasSameIcon((int)EM_SoltsIconInfo.icon_wild);
+            if (hasScatter)
             {
-                candidates.Remove(13);
+                candidates.Remove((int)EM_SoltsIconInfo.icon_scattee);
             }
-            if (has12)
+            if (hasBonus)
             {
-                candidates.Remove(12);
+                candidates.Remove((int)EM_SoltsIconInfo.icon_bonus);
             }
-            if (has11)
+            if (hasWild)
             {
-                candidates.Remove(11);
+                candidates.Remove((int)EM_SoltsIconInfo.icon_wild);
             }
             // If every icon has been excluded, the cell gets icon 1 and an error is logged, so the
             // fill never throws on an empty list.
