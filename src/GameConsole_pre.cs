@@ -1000,15 +1000,11 @@ public class GameConsole_pre : ViewBase,EventHandler
                 }
                 break;
             case EM_GAMEEVENT.DelayCoinsAdd:
-                double tempGoldChangeSpeed = 0;
                 // Spreads the whole change over 10 seconds. Example: 5,000 coins gives 500 a
                 // second.
-                tempGoldChangeSpeed = m_ChangeGoldNum / 10;
-                m_GoldChangeSpeed = tempGoldChangeSpeed;
+                m_GoldChangeSpeed = m_ChangeGoldNum / 10;
 
-                float tempWinChangeSpeed = 0;
-                tempWinChangeSpeed = m_NewWinNum / 10;
-                m_WinChangeSpeed = tempWinChangeSpeed;
+                m_WinChangeSpeed = m_NewWinNum / 10;
                 break;
 
             case EM_GAMEEVENT.DiamondBonus:
@@ -1474,7 +1470,6 @@ public class GameConsole_pre : ViewBase,EventHandler
     /// </summary>
     double ChangeGoldSpeedByValue(double ChangeNum)
     {
-        double tempResult = 0;
         float tempTime = 0;
         if (ChangeNum < 0)
         {
@@ -1494,8 +1489,7 @@ public class GameConsole_pre : ViewBase,EventHandler
             tempTime = m_ControlMgr.m_DBMgr.m_slotsDB.V_TinyWinTime;
         }
 
-        tempResult = ChangeNum / tempTime;
-        return tempResult;
+        return ChangeNum / tempTime;
     }
 
     /// <summary>
@@ -1530,15 +1524,12 @@ public class GameConsole_pre : ViewBase,EventHandler
     /// </summary>
     float ChangeGoldSpeedByValueFloat2(float ChangeNum)
     {
-        float tempResult = 0;
         if (ChangeNum < 0)
         {
             ChangeNum = -ChangeNum;
         }
 
-        tempResult = ChangeNum / 2;
-
-        return tempResult;
+        return ChangeNum / 2;
     }
 
     //第一次载入游戏用的
