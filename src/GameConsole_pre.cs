@@ -924,11 +924,11 @@ public class GameConsole_pre : ViewBase,EventHandler
                 // the race reward.
                 m_ControlMgr.m_DBMgr.m_RaceDB.V_GetRankBonus = false;
                 // Both fields are strings parsed as float, and the sum is cut to whole coins.
-                float tempNum = float.Parse(m_ControlMgr.m_DBMgr.m_RaceDB.V_GetRaceEndInfo.VipMore) + float.Parse(m_ControlMgr.m_DBMgr.m_RaceDB.V_GetRaceEndInfo.Reward);
-                StartGoldChange((int)tempNum);
-                m_GoldChangeSpeed = ChangeGoldSpeedByValueFloat2((int)tempNum);
+                float raceReward = float.Parse(m_ControlMgr.m_DBMgr.m_RaceDB.V_GetRaceEndInfo.VipMore) + float.Parse(m_ControlMgr.m_DBMgr.m_RaceDB.V_GetRaceEndInfo.Reward);
+                StartGoldChange((int)raceReward);
+                m_GoldChangeSpeed = ChangeGoldSpeedByValueFloat2((int)raceReward);
                 m_ifAddCoinAnimStart = true;
-                WinNumChange2(tempNum);
+                WinNumChange2(raceReward);
                 break;
 
             case EM_GAMEEVENT.OnlyAddCoinAdmin:
@@ -974,16 +974,16 @@ public class GameConsole_pre : ViewBase,EventHandler
                 EffPreScale.Reset();
                 EffPreScale.enabled = true;
 
-                float testFlotImgNum = (float)Parameter1;
+                float addedCoins = (float)Parameter1;
                 // Fractional amounts show two decimals and whole ones none. 12.5 shows "+12.50"
                 // and 12 shows "+12". The balance count below drops the fraction.
-                if (testFlotImgNum - (int)testFlotImgNum > 0)
+                if (addedCoins - (int)addedCoins > 0)
                 {
-                    MoveGoldNum.text = "+" + testFlotImgNum.ToString("n2");
+                    MoveGoldNum.text = "+" + addedCoins.ToString("n2");
                 }
                 else
                 {
-                    MoveGoldNum.text = "+" + testFlotImgNum.ToString("n0");
+                    MoveGoldNum.text = "+" + addedCoins.ToString("n0");
                 }
 
                 GoleNumFather.SetActive(true);
@@ -1546,9 +1546,9 @@ public class GameConsole_pre : ViewBase,EventHandler
             GoldNum.text = "$" + m_GoldNum.ToString("n0");
         }
 
-        float PlaycCost = m_ControlMgr.m_DBMgr.m_slotsDB.V_PlayCost - (int)m_ControlMgr.m_DBMgr.m_slotsDB.V_PlayCost;
+        float costFraction = m_ControlMgr.m_DBMgr.m_slotsDB.V_PlayCost - (int)m_ControlMgr.m_DBMgr.m_slotsDB.V_PlayCost;
 
-        if (PlaycCost > 0)
+        if (costFraction > 0)
         {
             TotalBet.text = m_ControlMgr.m_DBMgr.m_slotsDB.V_PlayCost.ToString("n2");
         }
@@ -1557,8 +1557,8 @@ public class GameConsole_pre : ViewBase,EventHandler
             TotalBet.text = m_ControlMgr.m_DBMgr.m_slotsDB.V_PlayCost.ToString("n0");
         }
 
-        float Mult = m_ControlMgr.m_DBMgr.m_slotsDB.V_SelMult - (int)m_ControlMgr.m_DBMgr.m_slotsDB.V_SelMult;
-        if (Mult > 0)
+        float multFraction = m_ControlMgr.m_DBMgr.m_slotsDB.V_SelMult - (int)m_ControlMgr.m_DBMgr.m_slotsDB.V_SelMult;
+        if (multFraction > 0)
         {
             Bet.text = m_ControlMgr.m_DBMgr.m_slotsDB.V_SelMult.ToString("n2");
         }
@@ -1584,9 +1584,9 @@ public class GameConsole_pre : ViewBase,EventHandler
             GoldNum.text = "$" + m_GoldNum.ToString("n0");
         }
 
-        float PlaycCost = m_ControlMgr.m_DBMgr.m_slotsDB.V_PlayCost - (int)m_ControlMgr.m_DBMgr.m_slotsDB.V_PlayCost;
+        float costFraction = m_ControlMgr.m_DBMgr.m_slotsDB.V_PlayCost - (int)m_ControlMgr.m_DBMgr.m_slotsDB.V_PlayCost;
 
-        if (PlaycCost > 0)
+        if (costFraction > 0)
         {
             TotalBet.text = m_ControlMgr.m_DBMgr.m_slotsDB.V_PlayCost.ToString("n2");
         }
@@ -1595,8 +1595,8 @@ public class GameConsole_pre : ViewBase,EventHandler
             TotalBet.text = m_ControlMgr.m_DBMgr.m_slotsDB.V_PlayCost.ToString("n0");
         }
 
-        float Mult = m_ControlMgr.m_DBMgr.m_slotsDB.V_SelMult - (int)m_ControlMgr.m_DBMgr.m_slotsDB.V_SelMult;
-        if (Mult > 0)
+        float multFraction = m_ControlMgr.m_DBMgr.m_slotsDB.V_SelMult - (int)m_ControlMgr.m_DBMgr.m_slotsDB.V_SelMult;
+        if (multFraction > 0)
         {
             Bet.text = m_ControlMgr.m_DBMgr.m_slotsDB.V_SelMult.ToString("n2");
         }
@@ -2328,10 +2328,10 @@ public class GameConsole_pre : ViewBase,EventHandler
                     m_ControlMgr.m_SoundMgr.F_PlayNewAudioClip(m_SpinAudioEff, false);
                 }
 
-                GameObject tempA = (GameObject)Instantiate(PropDoubleEff);
-                tempA.transform.parent = PropDoubleFather.transform;
-                tempA.transform.localPosition = Vector3.zero;
-                tempA.transform.localScale = new Vector3(1, 1, 1);
+                GameObject doubleEff = (GameObject)Instantiate(PropDoubleEff);
+                doubleEff.transform.parent = PropDoubleFather.transform;
+                doubleEff.transform.localPosition = Vector3.zero;
+                doubleEff.transform.localScale = new Vector3(1, 1, 1);
             }
 
             if (m_ControlMgr.m_DBMgr.m_slotsDB.V_Multiply > 1)
