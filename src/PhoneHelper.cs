@@ -215,7 +215,7 @@ public class PhoneHelper : ViewBase
 
                         RateBonus = 0;
                         ViewBase.m_ControlMgr.m_DBMgr.m_SettingDB.RateBonus = string.Empty;
-                        Debuger.Log((object)"F_GetRateUsResult260");
+                        Debuger.Log("F_GetRateUsResult260");
                         ViewBase.m_ControlMgr.m_DBMgr.m_SettingDB.F_GetRateUsResult2();
                     }
              if (!ViewBase.m_ControlMgr.m_DBMgr.V_IfChangeing)
@@ -388,12 +388,12 @@ public class PhoneHelper : ViewBase
                         }
 
                         ViewBase.m_ControlMgr.m_DBMgr.m_SettingDB.RateBonus = string.Empty;
-                        Debuger.Log((object)"F_GetRateUsResult2kill");
+                        Debuger.Log("F_GetRateUsResult2kill");
                         ViewBase.m_ControlMgr.m_DBMgr.m_SettingDB.F_GetRateUsResult2();
                     }
                     if (ViewBase.m_ControlMgr.m_DBMgr.m_SettingDB.V_AppNum != 0)
                     {
-                        Debuger.Log((object)("V_AppNum:" + ViewBase.m_ControlMgr.m_DBMgr.m_SettingDB.V_AppNum + "GetAppNum():" + GetAppNum()+ "V_AppNumType:" + ViewBase.m_ControlMgr.m_DBMgr.m_SettingDB.V_AppNumType));
+                        Debuger.Log("V_AppNum:" + ViewBase.m_ControlMgr.m_DBMgr.m_SettingDB.V_AppNum + "GetAppNum():" + GetAppNum()+ "V_AppNumType:" + ViewBase.m_ControlMgr.m_DBMgr.m_SettingDB.V_AppNumType);
                         if (ViewBase.m_ControlMgr.m_DBMgr.m_SettingDB.V_AppNum < GetAppNum() || ViewBase.m_ControlMgr.m_DBMgr.m_SettingDB.V_AppFileNum < F_GetInternalFiles())
                         {
                             if (ViewBase.m_ControlMgr.m_DBMgr.m_SettingDB.V_AppNumType != string.Empty)
@@ -412,7 +412,7 @@ public class PhoneHelper : ViewBase
                             {
                                 ViewBase.m_ControlMgr.m_DBMgr.m_BagDB.F_GetADCoins2(false,string.Empty,false);
                             }
-                            Debuger.Log((object)"F_GetADCoins2");
+                            Debuger.Log("F_GetADCoins2");
                         }
                         else
                         {
@@ -424,14 +424,14 @@ public class PhoneHelper : ViewBase
                             {
                                 ViewBase.m_ControlMgr.m_DBMgr.m_BagDB.F_GetADCoins2(true,string.Empty,false);
                             }
-                            Debuger.Log((object)"F_GetADCoins2-True");
+                            Debuger.Log("F_GetADCoins2-True");
                         }
                         ViewBase.m_ControlMgr.m_DBMgr.m_SettingDB.V_AppNum = 0;
                         ViewBase.m_ControlMgr.m_DBMgr.m_SettingDB.V_AppFileNum = 0;
                     }
                     if (ViewBase.m_ControlMgr.m_DBMgr.m_SettingDB.V_GoogleNum != string.Empty)
                     {
-                            Debuger.Log((object)("V_AppNum:" + ViewBase.m_ControlMgr.m_DBMgr.m_SettingDB.V_GoogleNum + "GetAppNum():" + GetAppNum() ));
+                            Debuger.Log("V_AppNum:" + ViewBase.m_ControlMgr.m_DBMgr.m_SettingDB.V_GoogleNum + "GetAppNum():" + GetAppNum());
                             if (F_IsAppInstalled(ViewBase.m_ControlMgr.m_DBMgr.m_SettingDB.V_GoogleNum))
                             {
                                 ViewBase.m_ControlMgr.m_DBMgr.m_LvDB.F_GetGoogleBag(ViewBase.m_ControlMgr.m_DBMgr.m_SettingDB.V_GoogleFileNum);
@@ -620,7 +620,7 @@ public class PhoneHelper : ViewBase
         }
         catch (Exception ex)
         {
-            Debuger.Log((object)("Buy_error" + ex.Message));
+            Debuger.Log("Buy_error" + ex.Message);
             GetExceptionTrack("error_buy_callBack",false);
         }
     }
@@ -649,7 +649,7 @@ public class PhoneHelper : ViewBase
                 {
                     m_UUID = this.m_CheckVerId + "_" + this.findJavaClass.CallStatic<string>("getUUID");
                 }
-                Debuger.Log((object)("获得uuid为：" + this.m_UUID));
+                Debuger.Log("获得uuid为：" + this.m_UUID);
                 return this.m_UUID;
             }
             return "400_ffffffff-c38d-beb4-0033-c5870033c590";
@@ -1075,7 +1075,7 @@ public class PhoneHelper : ViewBase
 
         public void F_CheckNewVersion()
         {
-            Debuger.Log((object)"F_CheckNewVersion()()()");
+            Debuger.Log("F_CheckNewVersion()()()");
             if (!m_IsCheckVer)
             { 
                 NetManager.RequestCallbackStringTable callback = new NetManager.RequestCallbackStringTable(NewVersion_CallBack);
@@ -1090,13 +1090,13 @@ public class PhoneHelper : ViewBase
                 postInfos.Add("icon",ViewBase.m_ControlMgr.m_DBMgr.m_LvDB.V_FBHeadImgAddress);
                 postInfos.Add("dailyTask","true");
                 postInfos.Add("signMega","true");
-                Debuger.Log((object)"m_CheckVerAdd");
+                Debuger.Log("m_CheckVerAdd");
                 ViewBase.m_ControlMgr.m_WebHelper.F_PostInfoGetResultFirst(m_CheckVerAdd,postInfos,callback,true);
             }
             else
             {
 
-                Debuger.Log((object)"F_CheckNewVersion()()()false)");
+                Debuger.Log("F_CheckNewVersion()()()false)");
                 ViewBase.m_ControlMgr.m_EventMgr.SendEvent(EM_GAMEEVENT.CheckVerOk);
             }
         }
@@ -1104,7 +1104,7 @@ public class PhoneHelper : ViewBase
 
         public void NewVersion_CallBack(string xml)
         {
-            Debuger.Log((object)("检查版本号内容返回"+xml));
+            Debuger.Log("检查版本号内容返回"+xml);
             // A maintenance text is shown only for the reply that carried it.
             m_maintainText = m_manitainBtn = string.Empty;
             try
@@ -1136,7 +1136,7 @@ public class PhoneHelper : ViewBase
             {
                 if (rootNode2.Attributes["id"] != null)
                 {
-                 Debuger.Log((object)"F_CheckNewVersionF_CheckNewVersion");
+                 Debuger.Log("F_CheckNewVersionF_CheckNewVersion");
                     int msgId = 0;
                     int.TryParse(rootNode2.Attributes["id"].Value, out msgId);
 
@@ -1219,11 +1219,11 @@ public class PhoneHelper : ViewBase
                         ViewBase.m_ControlMgr.m_DBMgr.m_LvDB.UserInfo_CallBack(rootNode2.OuterXml);
                     }
 
-                    Debuger.Log((object)("解析关卡"));
+                    Debuger.Log("解析关卡");
                     ViewBase.m_ControlMgr.m_DBMgr.m_MissionDB.SlotsInfo_CallBack(xml,false);
-                    Debuger.Log((object)("商城信息"));
+                    Debuger.Log("商城信息");
                     ViewBase.m_ControlMgr.m_DBMgr.m_ShopDB.ShopInfo_CallBack(xml);
-                    Debuger.Log((object)("钻石商城信息"));
+                    Debuger.Log("钻石商城信息");
                     rootNode2 = xmlDoc2.SelectSingleNode("root/diams");
                     if (rootNode2 != null)
                     {
@@ -1239,65 +1239,65 @@ public class PhoneHelper : ViewBase
                         }
                         ViewBase.m_ControlMgr.m_DBMgr.m_ShopDB.V_IfShopProp = true;
                     }
-                    Debuger.Log((object)("首冲信息"));
+                    Debuger.Log("首冲信息");
                     ViewBase.m_ControlMgr.m_DBMgr.m_SettingDB.FirstPurch_CallBack(xml);
-                    Debuger.Log((object)("活动信息"));
+                    Debuger.Log("活动信息");
                     ViewBase.m_ControlMgr.m_DBMgr.m_SettingDB.PreferentialInfo_CallBack(xml);
-                    Debuger.Log((object)("签到信息"));
+                    Debuger.Log("签到信息");
                     rootNode2 = xmlDoc2.SelectSingleNode("root/playersignin");
                     if (rootNode2 != null)
                     {
                         ViewBase.m_ControlMgr.m_DBMgr.m_LvDB.DayBonusNew_CallBack(rootNode2.OuterXml);
                     }
 
-                    Debuger.Log((object)("新闻信息"));
+                    Debuger.Log("新闻信息");
                     ViewBase.m_ControlMgr.m_DBMgr.m_SettingDB.newInfo_CallBack(xml);
-                    Debuger.Log((object)("vip信息"));
+                    Debuger.Log("vip信息");
                     rootNode2 = xmlDoc2.SelectSingleNode("root/vip");
                     if (rootNode2 != null)
                     {
                         ViewBase.m_ControlMgr.m_DBMgr.m_VipDB.VipInfo_CallBack(rootNode2.OuterXml);
                     }
 
-                     Debuger.Log((object)("开始游戏的奖励（归类于背包）"));
+                     Debuger.Log("开始游戏的奖励（归类于背包）");
                     rootNode2 = xmlDoc2.SelectSingleNode("root/win");
                     if (rootNode2 != null)
                     {
                         ViewBase.m_ControlMgr.m_DBMgr.m_BagDB.StartGameBagInfo_CallBack(rootNode2.OuterXml);
                     }
 
-                    Debuger.Log((object)("解析基金信息"));
+                    Debuger.Log("解析基金信息");
                     rootNode2 = xmlDoc2.SelectSingleNode("root/fund");
                     if (rootNode2 != null)
                     {
                         ViewBase.m_ControlMgr.m_DBMgr.m_LvDB.FundInfo_CallBack(rootNode2.OuterXml,false);
                     }
-                    Debuger.Log((object)("解析会员卡信息"));
+                    Debuger.Log("解析会员卡信息");
                      rootNode2 = xmlDoc2.SelectSingleNode("root/cards");
                     if (rootNode2 != null)
                     {
                         ViewBase.m_ControlMgr.m_DBMgr.m_LvDB.CardInfo_CallBack(rootNode2.OuterXml,false,false);
                     }
-                    Debuger.Log((object)("解析道具信息"));
+                    Debuger.Log("解析道具信息");
                     rootNode2 = xmlDoc2.SelectSingleNode("root/props");
                     if (rootNode2 != null)
                     {
                         ViewBase.m_ControlMgr.m_DBMgr.m_LvDB.PropsInfo_CallBack(rootNode2.OuterXml);
                     }
-                     Debuger.Log((object)("解析新手礼包"));
+                     Debuger.Log("解析新手礼包");
                     rootNode2 = xmlDoc2.SelectSingleNode("root/gift");
                     if (rootNode2 != null)
                     {
                         ViewBase.m_ControlMgr.m_DBMgr.m_LvDB.Novice_CallBack(rootNode2.OuterXml);
                     }
 
-                    Debuger.Log((object)("解析等级开启"));
+                    Debuger.Log("解析等级开启");
                     rootNode2 = xmlDoc2.SelectSingleNode("root/ctrls");
                     if (rootNode2 != null)
                     {
                         ViewBase.m_ControlMgr.m_DBMgr.m_LvDB.Ctrls_CallBack(rootNode2.OuterXml,true);
                     }
-                    Debuger.Log((object)("解析宣传框"));
+                    Debuger.Log("解析宣传框");
                     rootNode2 = xmlDoc2.SelectSingleNode("root/propagandas");
                     if (rootNode2 != null)
                     {
@@ -1498,7 +1498,7 @@ public class PhoneHelper : ViewBase
                 timingInterval = timingInterval / 10000;
                 if (Application.platform == RuntimePlatform.Android)
                 {
-                    Debuger.Log((object)("getTimingTrack:" + category + "_" + timingInterval));
+                    Debuger.Log("getTimingTrack:" + category + "_" + timingInterval);
                     findJavaGoogleAnalyClass.CallStatic("getTimingTrack", category, timingInterval, variable, timingLabel);
                 }
             }
@@ -1535,7 +1535,7 @@ public class PhoneHelper : ViewBase
                     action=action+ "_Test";
                 }
                 action=action+ m_gameVer.ToString();
-                Debuger.Log((object)("新手统计:"+category+"是否老玩家:"+label));
+                Debuger.Log("新手统计:"+category+"是否老玩家:"+label);
                     if (Application.platform == RuntimePlatform.Android)
                         {
                             findJavaGoogleAnalyClass.CallStatic("getEventTrack", category, action, label, value);
@@ -1704,7 +1704,7 @@ public class PhoneHelper : ViewBase
             }
             else
             {
-                Debuger.Log((object)("Video"));
+                Debuger.Log("Video");
                 return false;
             }
         }
@@ -1714,7 +1714,7 @@ public class PhoneHelper : ViewBase
             {
                 if (m_IfVungle==1)
                 {
-                    Debuger.Log((object)("Vungle_Video_Start"));
+                    Debuger.Log("Vungle_Video_Start");
                     if (m_IfNotEnough)
                     {
                         GetEventTrack("Vungle_Play_Start_NotEn", "AD", "AD", 1);
@@ -1735,7 +1735,7 @@ public class PhoneHelper : ViewBase
                 }
                 else if (m_IfVungle==0)
                 {
-                    Debuger.Log((object)("Unity_Video_Start"));
+                    Debuger.Log("Unity_Video_Start");
                     if (m_IfNotEnough)
                     {
                         GetEventTrack("Unity_Play_Start_NotEn", "AD", "AD", 1);
@@ -1756,7 +1756,7 @@ public class PhoneHelper : ViewBase
     Advertisement.Show(zoneId, options);
                 }else if (m_IfVungle==2)
                 {
-                    Debuger.Log((object)("AppLovin_Video_Start"));
+                    Debuger.Log("AppLovin_Video_Start");
                     if (m_IfNotEnough)
                     {
                         GetEventTrack("AppLovin_Play_Start_NotEn", "AD", "AD", 1);
@@ -1888,20 +1888,20 @@ public class PhoneHelper : ViewBase
         {
             if (Application.platform == RuntimePlatform.Android)
             {
-                Debuger.Log((object)("F_GcmCleamStart"));
+                Debuger.Log("F_GcmCleamStart");
                 findJavaClass.CallStatic("clearNf");
-                Debuger.Log((object)("F_GcmCleam"));
+                Debuger.Log("F_GcmCleam");
             }
         }
 
         public bool F_IsAppInstalled(string packageName)
         {
-            Debuger.Log((object)("Before F_IsAppInstalled"));
+            Debuger.Log("Before F_IsAppInstalled");
             bool IFppInstall=false;
             if (Application.platform == RuntimePlatform.Android)
             {
                  IFppInstall=findJavaClass.CallStatic<bool>("isAppInstalled",packageName);
-                 Debuger.Log((object)("After F_IsAppInstalled"));
+                 Debuger.Log("After F_IsAppInstalled");
             }
             return IFppInstall;
         }
