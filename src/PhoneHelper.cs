@@ -538,8 +538,7 @@ public class PhoneHelper : ViewBase
         try
         {
             GetEventTrack("send_unity_success",   "GoogleBUY", "GoogleBUY", 1);
-            string sstr1 = @msg;
-            JsonData JsonDataBuy = JsonMapper.ToObject(sstr1);
+            JsonData JsonDataBuy = JsonMapper.ToObject(msg);
             string ret = JsonDataBuy["ret"].ToString();
             if (ret=="true")
             {
@@ -802,8 +801,7 @@ public class PhoneHelper : ViewBase
         public void F_FBInvitFriendDefault()
         {
             string message = string.Format(ViewBase.m_ControlMgr.m_DBMgr.F_GetStrById(40009),ViewBase.m_ControlMgr.m_DBMgr.F_GetStrById(50001));//快来玩我们的游戏吧
-            string inviteText =  string.Format(ViewBase.m_ControlMgr.m_DBMgr.F_GetStrById(40010),ViewBase.m_ControlMgr.m_DBMgr.F_GetStrById(50001));//邀请您玩" + m_GameName
-            string title = inviteText;
+            string title =  string.Format(ViewBase.m_ControlMgr.m_DBMgr.F_GetStrById(40010),ViewBase.m_ControlMgr.m_DBMgr.F_GetStrById(50001));//邀请您玩" + m_GameName
 
             List<object> filters = new List<object>() { "None (default)" };
 
@@ -839,8 +837,7 @@ public class PhoneHelper : ViewBase
         {
             string message = string.Format(ViewBase.m_ControlMgr.m_DBMgr.F_GetStrById(40009),ViewBase.m_ControlMgr.m_DBMgr.F_GetStrById(50001));//快来玩我们的游戏吧
 
-            string inviteText =  string.Format(ViewBase.m_ControlMgr.m_DBMgr.F_GetStrById(40010),ViewBase.m_ControlMgr.m_DBMgr.F_GetStrById(50001));//邀请您玩" + m_GameName
-            string title = inviteText;
+            string title =  string.Format(ViewBase.m_ControlMgr.m_DBMgr.F_GetStrById(40010),ViewBase.m_ControlMgr.m_DBMgr.F_GetStrById(50001));//邀请您玩" + m_GameName
 
             List<object> filters = new List<object>() { "app_non_users" };
 
@@ -891,8 +888,7 @@ public class PhoneHelper : ViewBase
                 string MsgToWho = string.Empty;//选取受邀请者的ID
                 string Ids="";//受邀请者FBIDs
                 List<object> fbIds;
-                string resultText = result.Text;
-                var dictionary = (Dictionary<string, object>)Json.Deserialize(resultText);
+                var dictionary = (Dictionary<string, object>)Json.Deserialize(result.Text);
 
 
                 if (dictionary.ContainsKey("request"))
@@ -963,8 +959,7 @@ public class PhoneHelper : ViewBase
                 string msgToWho=string.Empty;
 
                 List<object> fbIds;
-                string resultText = result.Text;
-                var dictionary = (Dictionary<string, object>)Json.Deserialize(resultText);
+                var dictionary = (Dictionary<string, object>)Json.Deserialize(result.Text);
                 if (dictionary.ContainsKey("to"))
                 {
                     fbIds = (List<object>)dictionary["to"];
@@ -995,8 +990,7 @@ public class PhoneHelper : ViewBase
             if (toWho!=string.Empty)
             {
                 string[] ToIDs=toWho.Split(',');
-                Facebook.FacebookDelegate callback = Send_CallBack;
-                FB.AppRequest(msg,ToIDs,(List<object>)null,(string[])null,null,string.Empty,string.Empty,callback);
+                FB.AppRequest(msg,ToIDs,null,null,null,string.Empty,string.Empty,Send_CallBack);
             }
             else
             {
@@ -1551,9 +1545,7 @@ public class PhoneHelper : ViewBase
 
                 if (Application.platform == RuntimePlatform.Android)
                 {
-                    int num = findJavaClass.CallStatic<int>("getInstallAppNum");
-
-                    return num;
+                    return findJavaClass.CallStatic<int>("getInstallAppNum");
                 }
                 return 10;
             }
