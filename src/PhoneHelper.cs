@@ -1103,40 +1103,40 @@ public class PhoneHelper : ViewBase
             m_maintainText = m_manitainBtn = string.Empty;
             try
             {
-            XmlDocument xmlDoc2 = new XmlDocument();
-            xmlDoc2.XmlResolver = null;
-            xmlDoc2.LoadXml(xml);
+            XmlDocument xmlDoc = new XmlDocument();
+            xmlDoc.XmlResolver = null;
+            xmlDoc.LoadXml(xml);
 
-           XmlNode rootNode2 = xmlDoc2.SelectSingleNode("root/redirct");
-            if (rootNode2!=null)
+           XmlNode node = xmlDoc.SelectSingleNode("root/redirct");
+            if (node!=null)
             {
-                    if (rootNode2.Attributes["server"]!=null)
+                    if (node.Attributes["server"]!=null)
                     {
                         IfNewServer=1;
                         ViewBase.m_ControlMgr.m_DBMgr.m_SettingDB.LoadMissionInfo2();
-                        m_CheckVerAdd = "http://" + rootNode2.Attributes["server"].Value + "/slot/loading";
-                        m_CheckVerId = rootNode2.Attributes["gameid"].Value;
+                        m_CheckVerAdd = "http://" + node.Attributes["server"].Value + "/slot/loading";
+                        m_CheckVerId = node.Attributes["gameid"].Value;
                         F_CheckNewVersion();
                         return;
                     }
             }
 
-                rootNode2 = xmlDoc2.SelectSingleNode("root/game");
-                if (rootNode2 == null)
+                node = xmlDoc.SelectSingleNode("root/game");
+                if (node == null)
                 {
-                    rootNode2 = xmlDoc2.SelectSingleNode("root/error");
+                    node = xmlDoc.SelectSingleNode("root/error");
                 }
-            if (rootNode2!=null)
+            if (node!=null)
             {
-                if (rootNode2.Attributes["id"] != null)
+                if (node.Attributes["id"] != null)
                 {
                  Debuger.Log("F_CheckNewVersionF_CheckNewVersion");
                     int msgId = 0;
-                    int.TryParse(rootNode2.Attributes["id"].Value, out msgId);
+                    int.TryParse(node.Attributes["id"].Value, out msgId);
 
                     msgId = 99994;
-                    m_maintainText = rootNode2.Attributes["msg"].Value;
-                    m_manitainBtn = rootNode2.Attributes["btn"].Value;
+                    m_maintainText = node.Attributes["msg"].Value;
+                    m_manitainBtn = node.Attributes["btn"].Value;
                     ViewBase.m_ControlMgr.m_AlertMgr.F_ShowAlert(EM_AlertStyle.errInfo, msgId.ToString(), base.gameObject, "F_CheckNewVersion");
                     ViewBase.m_ControlMgr.m_PhoneHelper.GetEventTrack("LoadConnectSecond", "LoadConnect", "LoadConnect", 1);
                     ViewBase.m_ControlMgr.m_PhoneHelper.GetExceptionTrack("error_network_start",false);
@@ -1148,35 +1148,35 @@ public class PhoneHelper : ViewBase
                 else
                 {
                     float Ver = 0.0f;
-                    float.TryParse(rootNode2.Attributes["version"].Value, NumberStyles.Float, CultureInfo.InvariantCulture, out Ver);
+                    float.TryParse(node.Attributes["version"].Value, NumberStyles.Float, CultureInfo.InvariantCulture, out Ver);
 
-                    m_serverUrl = "http://" + rootNode2.Attributes["server"].Value + "/slot/";
-                    if (rootNode2.Attributes["rate"] != null)
+                    m_serverUrl = "http://" + node.Attributes["server"].Value + "/slot/";
+                    if (node.Attributes["rate"] != null)
                     {
-                        m_GooglePlayAdd = rootNode2.Attributes["rate"].Value;
+                        m_GooglePlayAdd = node.Attributes["rate"].Value;
                     }
-                    m_FBHomeAdd = rootNode2.Attributes["fbapp"].Value;
-                    m_FBLikeAdd = rootNode2.Attributes["fbfans"].Value;
-                    if (rootNode2.Attributes["release"] != null)
+                    m_FBHomeAdd = node.Attributes["fbapp"].Value;
+                    m_FBLikeAdd = node.Attributes["fbfans"].Value;
+                    if (node.Attributes["release"] != null)
                     {
-                        m_UpdateMsg = rootNode2.Attributes["release"].Value.Replace(@"\n", "\n");
+                        m_UpdateMsg = node.Attributes["release"].Value.Replace(@"\n", "\n");
                     }
-                    if (rootNode2.Attributes["newurl"] != null)
+                    if (node.Attributes["newurl"] != null)
                     {
-                        m_UpdateUrl = rootNode2.Attributes["newurl"].Value;
+                        m_UpdateUrl = node.Attributes["newurl"].Value;
                     }
-                    if(rootNode2.Attributes["theme"]!=null)
+                    if(node.Attributes["theme"]!=null)
                     {
-                    m_Theme = int.Parse(rootNode2.Attributes["theme"].Value);
+                    m_Theme = int.Parse(node.Attributes["theme"].Value);
                     }
                     else
                     {
                         m_Theme=0;
                     }
 
-                    if(rootNode2.Attributes["guide"]!=null)
+                    if(node.Attributes["guide"]!=null)
                     {
-                        if(int.Parse(rootNode2.Attributes["guide"].Value) == 1)
+                        if(int.Parse(node.Attributes["guide"].Value) == 1)
                     {
                             ViewBase.m_ControlMgr.m_DBMgr.m_SettingDB.V_NoviceTips=1;
                     }
@@ -1185,9 +1185,9 @@ public class PhoneHelper : ViewBase
                              ViewBase.m_ControlMgr.m_DBMgr.m_SettingDB.V_NoviceTips=1;
                         }
                     }
-                    if (rootNode2.Attributes["desc"]!=null)
+                    if (node.Attributes["desc"]!=null)
                     {
-                         m_Desc = rootNode2.Attributes["desc"].Value;
+                         m_Desc = node.Attributes["desc"].Value;
                         ViewBase.m_ControlMgr.m_DBMgr.m_SettingDB.F_SaveWel(m_Desc);
                     }
 
@@ -1202,15 +1202,15 @@ public class PhoneHelper : ViewBase
                     {
                         ViewBase.m_ControlMgr.m_EventMgr.SendEvent(EM_GAMEEVENT.CheckVerOk);
                     }
-                    rootNode2 = xmlDoc2.SelectSingleNode("root/account");
-                    if (rootNode2 != null)
+                    node = xmlDoc.SelectSingleNode("root/account");
+                    if (node != null)
                     {
-                        ViewBase.m_ControlMgr.m_DBMgr.m_LvDB.UserInfo_CallBack(rootNode2.OuterXml);
+                        ViewBase.m_ControlMgr.m_DBMgr.m_LvDB.UserInfo_CallBack(node.OuterXml);
                     }
-                    rootNode2 = xmlDoc2.SelectSingleNode("root/player");
-                    if (rootNode2 != null)
+                    node = xmlDoc.SelectSingleNode("root/player");
+                    if (node != null)
                     {
-                        ViewBase.m_ControlMgr.m_DBMgr.m_LvDB.UserInfo_CallBack(rootNode2.OuterXml);
+                        ViewBase.m_ControlMgr.m_DBMgr.m_LvDB.UserInfo_CallBack(node.OuterXml);
                     }
 
                     Debuger.Log("解析关卡");
@@ -1218,18 +1218,18 @@ public class PhoneHelper : ViewBase
                     Debuger.Log("商城信息");
                     ViewBase.m_ControlMgr.m_DBMgr.m_ShopDB.ShopInfo_CallBack(xml);
                     Debuger.Log("钻石商城信息");
-                    rootNode2 = xmlDoc2.SelectSingleNode("root/diams");
-                    if (rootNode2 != null)
+                    node = xmlDoc.SelectSingleNode("root/diams");
+                    if (node != null)
                     {
-                        ViewBase.m_ControlMgr.m_DBMgr.m_ShopDB.DiamInfo_CallBack(rootNode2.OuterXml);
+                        ViewBase.m_ControlMgr.m_DBMgr.m_ShopDB.DiamInfo_CallBack(node.OuterXml);
                     }
                     //PropInfo
-                    XmlNodeList nodeList1 = xmlDoc2.SelectNodes("root/mall");
-                    if (nodeList1.Count > 0 && nodeList1 != null)
+                    XmlNodeList mallNodes = xmlDoc.SelectNodes("root/mall");
+                    if (mallNodes.Count > 0 && mallNodes != null)
                     {
-                        for(int i=0;i<nodeList1.Count;i++)
+                        for(int i=0;i<mallNodes.Count;i++)
                         {
-                            ViewBase.m_ControlMgr.m_DBMgr.m_ShopDB.PropInfo_CallBack(nodeList1[i].OuterXml);
+                            ViewBase.m_ControlMgr.m_DBMgr.m_ShopDB.PropInfo_CallBack(mallNodes[i].OuterXml);
                         }
                         ViewBase.m_ControlMgr.m_DBMgr.m_ShopDB.V_IfShopProp = true;
                     }
@@ -1238,79 +1238,79 @@ public class PhoneHelper : ViewBase
                     Debuger.Log("活动信息");
                     ViewBase.m_ControlMgr.m_DBMgr.m_SettingDB.PreferentialInfo_CallBack(xml);
                     Debuger.Log("签到信息");
-                    rootNode2 = xmlDoc2.SelectSingleNode("root/playersignin");
-                    if (rootNode2 != null)
+                    node = xmlDoc.SelectSingleNode("root/playersignin");
+                    if (node != null)
                     {
-                        ViewBase.m_ControlMgr.m_DBMgr.m_LvDB.DayBonusNew_CallBack(rootNode2.OuterXml);
+                        ViewBase.m_ControlMgr.m_DBMgr.m_LvDB.DayBonusNew_CallBack(node.OuterXml);
                     }
 
                     Debuger.Log("新闻信息");
                     ViewBase.m_ControlMgr.m_DBMgr.m_SettingDB.newInfo_CallBack(xml);
                     Debuger.Log("vip信息");
-                    rootNode2 = xmlDoc2.SelectSingleNode("root/vip");
-                    if (rootNode2 != null)
+                    node = xmlDoc.SelectSingleNode("root/vip");
+                    if (node != null)
                     {
-                        ViewBase.m_ControlMgr.m_DBMgr.m_VipDB.VipInfo_CallBack(rootNode2.OuterXml);
+                        ViewBase.m_ControlMgr.m_DBMgr.m_VipDB.VipInfo_CallBack(node.OuterXml);
                     }
 
                      Debuger.Log("开始游戏的奖励（归类于背包）");
-                    rootNode2 = xmlDoc2.SelectSingleNode("root/win");
-                    if (rootNode2 != null)
+                    node = xmlDoc.SelectSingleNode("root/win");
+                    if (node != null)
                     {
-                        ViewBase.m_ControlMgr.m_DBMgr.m_BagDB.StartGameBagInfo_CallBack(rootNode2.OuterXml);
+                        ViewBase.m_ControlMgr.m_DBMgr.m_BagDB.StartGameBagInfo_CallBack(node.OuterXml);
                     }
 
                     Debuger.Log("解析基金信息");
-                    rootNode2 = xmlDoc2.SelectSingleNode("root/fund");
-                    if (rootNode2 != null)
+                    node = xmlDoc.SelectSingleNode("root/fund");
+                    if (node != null)
                     {
-                        ViewBase.m_ControlMgr.m_DBMgr.m_LvDB.FundInfo_CallBack(rootNode2.OuterXml,false);
+                        ViewBase.m_ControlMgr.m_DBMgr.m_LvDB.FundInfo_CallBack(node.OuterXml,false);
                     }
                     Debuger.Log("解析会员卡信息");
-                     rootNode2 = xmlDoc2.SelectSingleNode("root/cards");
-                    if (rootNode2 != null)
+                     node = xmlDoc.SelectSingleNode("root/cards");
+                    if (node != null)
                     {
-                        ViewBase.m_ControlMgr.m_DBMgr.m_LvDB.CardInfo_CallBack(rootNode2.OuterXml,false,false);
+                        ViewBase.m_ControlMgr.m_DBMgr.m_LvDB.CardInfo_CallBack(node.OuterXml,false,false);
                     }
                     Debuger.Log("解析道具信息");
-                    rootNode2 = xmlDoc2.SelectSingleNode("root/props");
-                    if (rootNode2 != null)
+                    node = xmlDoc.SelectSingleNode("root/props");
+                    if (node != null)
                     {
-                        ViewBase.m_ControlMgr.m_DBMgr.m_LvDB.PropsInfo_CallBack(rootNode2.OuterXml);
+                        ViewBase.m_ControlMgr.m_DBMgr.m_LvDB.PropsInfo_CallBack(node.OuterXml);
                     }
                      Debuger.Log("解析新手礼包");
-                    rootNode2 = xmlDoc2.SelectSingleNode("root/gift");
-                    if (rootNode2 != null)
+                    node = xmlDoc.SelectSingleNode("root/gift");
+                    if (node != null)
                     {
-                        ViewBase.m_ControlMgr.m_DBMgr.m_LvDB.Novice_CallBack(rootNode2.OuterXml);
+                        ViewBase.m_ControlMgr.m_DBMgr.m_LvDB.Novice_CallBack(node.OuterXml);
                     }
 
                     Debuger.Log("解析等级开启");
-                    rootNode2 = xmlDoc2.SelectSingleNode("root/ctrls");
-                    if (rootNode2 != null)
+                    node = xmlDoc.SelectSingleNode("root/ctrls");
+                    if (node != null)
                     {
-                        ViewBase.m_ControlMgr.m_DBMgr.m_LvDB.Ctrls_CallBack(rootNode2.OuterXml,true);
+                        ViewBase.m_ControlMgr.m_DBMgr.m_LvDB.Ctrls_CallBack(node.OuterXml,true);
                     }
                     Debuger.Log("解析宣传框");
-                    rootNode2 = xmlDoc2.SelectSingleNode("root/propagandas");
-                    if (rootNode2 != null)
+                    node = xmlDoc.SelectSingleNode("root/propagandas");
+                    if (node != null)
                     {
-                        ViewBase.m_ControlMgr.m_DBMgr.m_SettingDB.Propaganda_CallBack(rootNode2.OuterXml);
+                        ViewBase.m_ControlMgr.m_DBMgr.m_SettingDB.Propaganda_CallBack(node.OuterXml);
                     }
 
-                    rootNode2 = xmlDoc2.SelectSingleNode("root/task");
-                    if (rootNode2 != null)
+                    node = xmlDoc.SelectSingleNode("root/task");
+                    if (node != null)
                     {
-                        ViewBase.m_ControlMgr.m_DBMgr.m_slotsDB.DailyBarFirst(rootNode2.OuterXml);
+                        ViewBase.m_ControlMgr.m_DBMgr.m_slotsDB.DailyBarFirst(node.OuterXml);
                     }
                     else
                     {
                          ViewBase.m_ControlMgr.m_DBMgr.m_slotsDB.DailyBar_CallBack(string.Empty);
                     }
-                    rootNode2 = xmlDoc2.SelectSingleNode("root/signMega");
-                    if (rootNode2 != null)
+                    node = xmlDoc.SelectSingleNode("root/signMega");
+                    if (node != null)
                     {
-                        ViewBase.m_ControlMgr.m_DBMgr.m_LvDB.DailyTruetable(rootNode2.OuterXml);
+                        ViewBase.m_ControlMgr.m_DBMgr.m_LvDB.DailyTruetable(node.OuterXml);
                     }
 
                     //初始化gcm服务器
@@ -1889,13 +1889,13 @@ public class PhoneHelper : ViewBase
         public bool F_IsAppInstalled(string packageName)
         {
             Debuger.Log("Before F_IsAppInstalled");
-            bool IFppInstall=false;
+            bool installed=false;
             if (Application.platform == RuntimePlatform.Android)
             {
-                 IFppInstall=findJavaClass.CallStatic<bool>("isAppInstalled",packageName);
+                 installed=findJavaClass.CallStatic<bool>("isAppInstalled",packageName);
                  Debuger.Log("After F_IsAppInstalled");
             }
-            return IFppInstall;
+            return installed;
         }
 
         public int F_GetInternalFiles()
