@@ -79,7 +79,7 @@ public class PhoneHelper : ViewBase
     private string m_maintainText = string.Empty;
     private string m_manitainBtn = string.Empty;
     private bool m_enableTestMode = false;
-    private int m_IfVungle = 1;
+    private int m_VideoAdNetwork = 1;
     [SerializeField]
     private string m_NowPidId = string.Empty;
     
@@ -1551,15 +1551,15 @@ public class PhoneHelper : ViewBase
             }
             public void InitUnity(string getid ,string zon)
             {
-                    m_IfVungle = 0;
+                    m_VideoAdNetwork = 0;
             }
             public void InitVungle(string getid)
             {
-                m_IfVungle = 1;
+                m_VideoAdNetwork = 1;
             }
             public void InitApplovin()
             {
-                    m_IfVungle = 2;
+                    m_VideoAdNetwork = 2;
             }
 
         public bool CheckAd(bool IfNotEnough)
@@ -1568,7 +1568,7 @@ public class PhoneHelper : ViewBase
             {
                       m_IfNotEnough=IfNotEnough;
                 bool IfVideo=false;
-                if (m_IfVungle==1)
+                if (m_VideoAdNetwork==1)
                 {
                     IfVideo=findJavaClass.CallStatic<bool>("getVungleIsAdPlayable");
                     if (IfVideo)
@@ -1609,7 +1609,7 @@ public class PhoneHelper : ViewBase
                         }
                     }
                 }
-                else if (m_IfVungle==0)
+                else if (m_VideoAdNetwork==0)
                 {
                     IfVideo=Advertisement.IsReady(zoneId);
                     if (IfVideo)
@@ -1650,7 +1650,7 @@ public class PhoneHelper : ViewBase
                         }
                     }
                 }
-                else if (m_IfVungle==2)
+                else if (m_VideoAdNetwork==2)
                 {
                     if (IfVideo)
                     {
@@ -1704,7 +1704,7 @@ public class PhoneHelper : ViewBase
         {
             if (Application.platform == RuntimePlatform.Android)
             {
-                if (m_IfVungle==1)
+                if (m_VideoAdNetwork==1)
                 {
                     Debuger.Log("Vungle_Video_Start");
                     if (m_IfNotEnough)
@@ -1725,7 +1725,7 @@ public class PhoneHelper : ViewBase
                     }
                     findJavaClass.CallStatic("getVunglePlayAd");
                 }
-                else if (m_IfVungle==0)
+                else if (m_VideoAdNetwork==0)
                 {
                     Debuger.Log("Unity_Video_Start");
                     if (m_IfNotEnough)
@@ -1746,7 +1746,7 @@ public class PhoneHelper : ViewBase
                     }
                      var options = new ShowOptions { resultCallback = HandleShowResult };
     Advertisement.Show(zoneId, options);
-                }else if (m_IfVungle==2)
+                }else if (m_VideoAdNetwork==2)
                 {
                     Debuger.Log("AppLovin_Video_Start");
                     if (m_IfNotEnough)
