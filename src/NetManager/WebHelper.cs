@@ -145,14 +145,14 @@ namespace NetManager
                         m_ControlMgr.m_PhoneHelper.GetEventTrack(PostUrl.error,"Error","LoadErr",1);  
                         if (NetLostAlert)
                         {
-                            HandleErrInfo(99994, string.Empty);
+                            HandleErrInfo((int)EM_ErrType.NetConnectAgain, string.Empty);
                         }
                     }
                     else
                     {
                         if(NetLostAlert)
                         {
-                            HandleErrInfo(99999, string.Empty);
+                            HandleErrInfo((int)EM_ErrType.NetConnectLost, string.Empty);
                         }
                     }
 
@@ -207,7 +207,7 @@ namespace NetManager
             else
             {
                 Debuger.LogError("请求发生网络错误，url为：" + url + "\n错误信息为：" + GetUrl.error);
-                HandleErrInfo(99999, string.Empty);
+                HandleErrInfo((int)EM_ErrType.NetConnectLost, string.Empty);
                 if (callBackFun != null)
                 {
                     callBackFun("<root></root>");
@@ -244,7 +244,7 @@ namespace NetManager
 
                         // Refreshes the not-enough-coins settings before HandleErrInfo runs,
                         // because its coin branch reads m_IfAd and m_notEnoughId.
-                        if(id == 20001)
+                        if(id == (int)EM_ErrType.MontyNotEnought)
                         {
                             m_ControlMgr.m_DBMgr.m_SettingDB.NotEnoughCoinsInfo_CallBack(xml);
                             m_notEnoughId = m_ControlMgr.m_DBMgr.m_SettingDB.V_NotEnoughCoinId;
@@ -264,7 +264,7 @@ namespace NetManager
                     {
                         if(NetLostAlert)
                         {
-                            HandleErrInfo(99994, string.Empty);
+                            HandleErrInfo((int)EM_ErrType.NetConnectAgain, string.Empty);
                         }
                        
                     }
@@ -272,7 +272,7 @@ namespace NetManager
                     {
                         if(NetLostAlert)
                         {
-                            HandleErrInfo(99999, string.Empty);
+                            HandleErrInfo((int)EM_ErrType.NetConnectLost, string.Empty);
                         }
                     }
                     // Tracks the raw reply only for the loading request, where a bad reply blocks
@@ -365,14 +365,14 @@ namespace NetManager
                             + "_" + NetRequest.progress.ToString("n2"), "TimeOut", "LoadErr", 1);
                         if(NetLostAlert)
                         {
-                            HandleErrInfo(99994, string.Empty);
+                            HandleErrInfo((int)EM_ErrType.NetConnectAgain, string.Empty);
                         }
                     }
                     else
                     {
                         if (NetLostAlert)
                         {
-                            HandleErrInfo(99999, string.Empty);
+                            HandleErrInfo((int)EM_ErrType.NetConnectLost, string.Empty);
                         }
                     }
                     if (callBackFun != null)
@@ -403,7 +403,7 @@ namespace NetManager
                 {
                     if(NetLostAlert)
                     {
-                        HandleErrInfo(99999, string.Empty);
+                        HandleErrInfo((int)EM_ErrType.NetConnectLost, string.Empty);
                     }
                     Debug.LogError("网络超时"+ NetRequest.url);
                     if (callBackFun != null)
