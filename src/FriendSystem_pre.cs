@@ -205,7 +205,7 @@ public class FriendSystem_pre : ViewBase, AlertHandler, EventHandler
         }
         else  //查看未绑定fb背包
         {
-            m_BagListType = 0;
+            m_BagListType = (int)EM_BagPanelType.NoFbBag;
             NoFBPanel.SetActive(true);
             FBPanel.SetActive(false);
             m_ControlMgr.m_DBMgr.m_BagDB.F_GetALLGift();
@@ -288,15 +288,15 @@ public class FriendSystem_pre : ViewBase, AlertHandler, EventHandler
               break;
             case EM_GAMEEVENT.bagListNotOK:             //背包无物品
               WaitAnim.SetActive(false);
-              if (m_BagListType == 0)
+              if (m_BagListType == (int)EM_BagPanelType.NoFbBag)
               {
                   NoBagNoticeNoFb.SetActive(true);
               }
-              else if (m_BagListType == 1)
+              else if (m_BagListType == (int)EM_BagPanelType.HasFbNoFriendBag)
               {
                   NoBagNoticeNoFriend.SetActive(true);
               }
-              else if (m_BagListType == 2)
+              else if (m_BagListType == (int)EM_BagPanelType.HasFbHasFriendBag)
               {
                   NoBagNotice.SetActive(true);
               }
@@ -339,14 +339,14 @@ public class FriendSystem_pre : ViewBase, AlertHandler, EventHandler
       // layout 1. The bag is requested in both cases.
       if (m_ControlMgr.m_DBMgr.m_LvDB.V_FBFriendSortNum > 0 || ifTest)  //有没有fb 绑定fb，并且有没有本地好友，选择背包
       {
-          m_BagListType = 2;
+          m_BagListType = (int)EM_BagPanelType.HasFbHasFriendBag;
           NoFriendPanel.SetActive(false);
           FriendListPanel.SetActive(true);
           m_ControlMgr.m_DBMgr.m_BagDB.F_GetSendGiftsBtn();
       }
       else  //绑定fb，没有朋友，选择背包
       {
-          m_BagListType = 1;
+          m_BagListType = (int)EM_BagPanelType.HasFbNoFriendBag;
           NoFriendPanel.SetActive(true);
           FriendListPanel.SetActive(false);
       }
