@@ -357,12 +357,12 @@ public class FriendSystem_pre : ViewBase, AlertHandler, EventHandler
     public void GetBouns(int bagID,int Single)
     {
         CleanAllObjAndRes();
-        Transform[] a =m_BagListRoot.GetComponentsInChildren<Transform>();
+        Transform[] children =m_BagListRoot.GetComponentsInChildren<Transform>();
         // Starts at 1 because GetComponentsInChildren includes the root's own Transform at index
         // 0, and the root must survive.
-        for (int i = 1; i < a.Length; i ++ )
+        for (int i = 1; i < children.Length; i ++ )
         {
-            Destroy(a[i].gameObject);
+            Destroy(children[i].gameObject);
         }
         m_ControlMgr.m_DBMgr.m_BagDB.F_GetGiftById(bagID, Single);
         WaitAnim.SetActive(true);
@@ -395,14 +395,14 @@ public class FriendSystem_pre : ViewBase, AlertHandler, EventHandler
 
     private void CreateOneBag(int index)
     {
-        GameObject obj = (GameObject)Instantiate(BagItemObj);
-        obj.name = "bag_" + index;
-        obj.transform.parent = m_BagListRoot.transform;
-        obj.transform.localScale = new Vector3(1, 1, 1);
+        GameObject row = (GameObject)Instantiate(BagItemObj);
+        row.name = "bag_" + index;
+        row.transform.parent = m_BagListRoot.transform;
+        row.transform.localScale = new Vector3(1, 1, 1);
 
         // Z of -1 places each row in front of the list root's layer.
-        obj.transform.localPosition = new Vector3(0, m_BagListStartY - (m_BagItemH * index), -1);
-        FriendInfo_pre info = obj.GetComponent<FriendInfo_pre>();
+        row.transform.localPosition = new Vector3(0, m_BagListStartY - (m_BagItemH * index), -1);
+        FriendInfo_pre info = row.GetComponent<FriendInfo_pre>();
         if (info != null)
         {
             // The row gets this view so its claim click can call back into GetBouns.
@@ -520,14 +520,14 @@ public class FriendSystem_pre : ViewBase, AlertHandler, EventHandler
         float startX = m_InviteColIndex * m_InviteItemW + m_InviteListStartX; //计算开始X坐标
         float startY = m_InviteListStartY - m_InviteRowIndex * m_InviteItemH; //计算开始Y坐标
 
-        GameObject obj = (GameObject)Instantiate(InviteItemObj);
-        obj.name = "Invite_" + m_Inviteindex;
-        obj.transform.parent = InviteListRoot;
-        obj.transform.localPosition = new Vector3(startX, startY, -1);
-        obj.transform.localScale = new Vector3(1, 1, 1);
+        GameObject cell = (GameObject)Instantiate(InviteItemObj);
+        cell.name = "Invite_" + m_Inviteindex;
+        cell.transform.parent = InviteListRoot;
+        cell.transform.localPosition = new Vector3(startX, startY, -1);
+        cell.transform.localScale = new Vector3(1, 1, 1);
 
 
-        InviteInfo_pre info = obj.GetComponent<InviteInfo_pre>();
+        InviteInfo_pre info = cell.GetComponent<InviteInfo_pre>();
         if (info != null)
         {
             info.F_initInviteInfo(key,name,  name, parent);
@@ -608,8 +608,8 @@ public class FriendSystem_pre : ViewBase, AlertHandler, EventHandler
 
         //显示fb用户
         //****************************************
-        int index = m_ControlMgr.m_DBMgr.m_BagDB.V_GiftsFriendsMsgNum;
-        for (int i = 0; i < index; i++)
+        int friendCount = m_ControlMgr.m_DBMgr.m_BagDB.V_GiftsFriendsMsgNum;
+        for (int i = 0; i < friendCount; i++)
         {
             m_giftFriendMsg = m_ControlMgr.m_DBMgr.m_BagDB.F_GetGiftsFriendByIndex(i);
             m_FBIDGiftsList.Add(m_giftFriendMsg.PlayerID);
@@ -657,14 +657,14 @@ public class FriendSystem_pre : ViewBase, AlertHandler, EventHandler
         float startX = m_GiftsColIndex * m_GiftsItemW + m_GiftsListStartX;    //计算开始X坐标
         float startY = m_GiftsListStartY - m_GiftsRowIndex * m_GiftsItemH;    //计算开始Y坐标
 
-        GameObject obj = (GameObject)Instantiate(GiftsItemObj);
-        obj.name = "Invite_" + m_Giftsindex;
-        obj.transform.parent = GiftsListRoot;
-        obj.transform.localPosition = new Vector3(startX, startY, -1);
-        obj.transform.localScale = new Vector3(1, 1, 1);
+        GameObject cell = (GameObject)Instantiate(GiftsItemObj);
+        cell.name = "Invite_" + m_Giftsindex;
+        cell.transform.parent = GiftsListRoot;
+        cell.transform.localPosition = new Vector3(startX, startY, -1);
+        cell.transform.localScale = new Vector3(1, 1, 1);
 
 
-        GiftsInfo_pre info = obj.GetComponent<GiftsInfo_pre>();
+        GiftsInfo_pre info = cell.GetComponent<GiftsInfo_pre>();
         if (info != null)
         {
             // The gift list keeps player IDs, not social-network IDs, so the server request in
@@ -852,9 +852,9 @@ public class FriendSystem_pre : ViewBase, AlertHandler, EventHandler
     /// </summary>
     private void OnClickInviteSelectAll()
     {
-        bool a = InviteSelectAll.enabled;
+        bool allSelected = InviteSelectAll.enabled;
         //如果目前是被选中状态，将停止全选
-        if (a)         //取消全选
+        if (allSelected)         //取消全选
         {
             InviteSelectAll.enabled = false;
             foreach (InviteInfo_pre info in m_inviteInfoScr)
@@ -888,9 +888,9 @@ public class FriendSystem_pre : ViewBase, AlertHandler, EventHandler
             InvitePanel.SetActive(false);
             // Only the ticked IDs are sent; the lists are then cleared, so a repeat tap does
             // nothing until the list is rebuilt.
-            string[] arr = m_FBIDRealInviteList.ToArray();
-            Debug.LogError("发送到facebook的:" + arr);
-            m_ControlMgr.m_PhoneHelper.F_FBInvitFriend(arr);
+            string[] ids = m_FBIDRealInviteList.ToArray();
+            Debug.LogError("发送到facebook的:" + ids);
+            m_ControlMgr.m_PhoneHelper.F_FBInvitFriend(ids);
             CleanAllInviteScr();
         }
     }
@@ -933,9 +933,9 @@ public class FriendSystem_pre : ViewBase, AlertHandler, EventHandler
         default:
           break;
       }
-      bool a = GiftsSelectAll.enabled;
+      bool allSelected = GiftsSelectAll.enabled;
       //如果目前是被选中状态，将停止全选
-      if (a)         //取消全选
+      if (allSelected)         //取消全选
       {
         GiftsSelectAll.enabled = false;
         foreach (GiftsInfo_pre info in m_GiftsInfoScr)
@@ -983,16 +983,16 @@ public class FriendSystem_pre : ViewBase, AlertHandler, EventHandler
         WaitAnim.SetActive(true);
         // IDs are joined with commas and no trailing comma, e.g. "a,b,c", into the single string
         // that F_SendGiftsFriend takes.
-        string arr = string.Empty;
+        string ids = string.Empty;
         for (int i = 0; i < m_FBIDRealGiftsList.Count;i++)
         {
-          arr += m_FBIDRealGiftsList[i];
+          ids += m_FBIDRealGiftsList[i];
           if (i < m_FBIDRealGiftsList.Count - 1)
           {
-            arr += ",";
+            ids += ",";
           }
         }
-        m_ControlMgr.m_DBMgr.m_BagDB.F_SendGiftsFriend(arr, m_giftID);
+        m_ControlMgr.m_DBMgr.m_BagDB.F_SendGiftsFriend(ids, m_giftID);
         // The gift rows are destroyed at once; SendGiftsFriendOK or SendGiftsFriendNotOK picks the
         // next panel.
         CleanAllGiftsScr();
