@@ -459,7 +459,7 @@ public class EndHasBonus_pre : ViewBase,AlertHandler,EventHandler
         // VipMore and Reward are numeric strings; a non-number throws. A zero VIP bonus offers
         // becoming VIP when that control is enabled.
         float vipNum = float.Parse(m_ControlMgr.m_DBMgr.m_RaceDB.V_GetRaceEndInfo.VipMore);
-        if (vipNum == 0 && m_ControlMgr.m_DBMgr.m_LvDB.F_CtrlsInfo(3))
+        if (vipNum == 0 && m_ControlMgr.m_DBMgr.m_LvDB.F_CtrlsInfo((int)EM_CtrlsType.Vip))
         {
             BecomeVip.SetActive(true);
         }

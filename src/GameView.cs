@@ -129,7 +129,7 @@ public class GameView:ViewBase , EventHandler
 	void Start ()
 	{
 		RegisterEventHandle (EM_GAMEEVENT.ActiveOk,this);
-		if (m_ControlMgr.m_DBMgr.m_LvDB.F_CtrlsInfo (8)) {
+		if (m_ControlMgr.m_DBMgr.m_LvDB.F_CtrlsInfo ((int)EM_CtrlsType.Prop)) {
 			if(m_ControlMgr.m_DBMgr.m_LvDB.F_GetmPropNum(1001)>0
 			   ||m_ControlMgr.m_DBMgr.m_LvDB.F_GetmPropNum(1002)>0)
 			{
@@ -272,7 +272,7 @@ public class GameView:ViewBase , EventHandler
 	}
 	public void HandleEventMsg(EM_GAMEEVENT EventId, object Parameter1, object Parameter2){
 		if (EventId == EM_GAMEEVENT.ActiveOk) {
-			if (m_ControlMgr.m_DBMgr.m_LvDB.F_CtrlsInfo (8)) {
+			if (m_ControlMgr.m_DBMgr.m_LvDB.F_CtrlsInfo ((int)EM_CtrlsType.Prop)) {
 				if(m_ControlMgr.m_DBMgr.m_LvDB.F_GetmPropNum(1001)>0
 				   ||m_ControlMgr.m_DBMgr.m_LvDB.F_GetmPropNum(1002)>0)
 				{

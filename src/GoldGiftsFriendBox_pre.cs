@@ -64,7 +64,7 @@ public class GoldGiftsFriendBox_pre : ViewBase, EventHandler
         OnChangeEnd();
         OnChangeGensEnd();
         ChangeBagNum();
-        if (m_ControlMgr.m_DBMgr.m_LvDB.F_CtrlsInfo(11))
+        if (m_ControlMgr.m_DBMgr.m_LvDB.F_CtrlsInfo((int)EM_CtrlsType.DiamShop))
         {
             if (m_ControlMgr.m_DBMgr.m_LvDB.V_GetNowDaim >= 5)
             {
@@ -72,7 +72,7 @@ public class GoldGiftsFriendBox_pre : ViewBase, EventHandler
             }
         }
 
-        if (m_ControlMgr.m_DBMgr.m_LvDB.F_CtrlsInfo(9))
+        if (m_ControlMgr.m_DBMgr.m_LvDB.F_CtrlsInfo((int)EM_CtrlsType.Pig))
         {
             if (DiamObj.activeSelf)
             {
@@ -83,7 +83,7 @@ public class GoldGiftsFriendBox_pre : ViewBase, EventHandler
             PigObj.SetActive(true);
         }
 
-        if (m_ControlMgr.m_DBMgr.m_LvDB.F_CtrlsInfo(3))
+        if (m_ControlMgr.m_DBMgr.m_LvDB.F_CtrlsInfo((int)EM_CtrlsType.Vip))
         {
             VipObj.SetActive(true);
             Vip2XObj.SetActive(true);

@@ -167,14 +167,14 @@ public class Shop_pre : ViewBase ,AlertHandler,EventHandler
             
 			// Control 11 unlocks the gem tab and control 12 the potion tabs; when locked, the lock
 			// sprites show and the tab click shows the required level instead.
-			m_IfHasDiam = m_ControlMgr.m_DBMgr.m_LvDB.F_CtrlsInfo (11);
+			m_IfHasDiam = m_ControlMgr.m_DBMgr.m_LvDB.F_CtrlsInfo ((int)EM_CtrlsType.DiamShop);
 			if(!m_IfHasDiam)
 			{
 				DiamSprite.enabled=true;
 			}
 			// m_IfHasProp must be set before InitShopValue, which loads potion prices only when it
 			// is true.
-			m_IfHasProp=m_ControlMgr.m_DBMgr.m_LvDB.F_CtrlsInfo(12);
+			m_IfHasProp=m_ControlMgr.m_DBMgr.m_LvDB.F_CtrlsInfo((int)EM_CtrlsType.PropShop);
 			if(!m_IfHasProp)
 			{
 				// Moves the wild label 18 units right and resizes it to 35 so it fits beside the
@@ -330,7 +330,7 @@ public class Shop_pre : ViewBase ,AlertHandler,EventHandler
 		if(!m_IfHasDiam)
 		{
 			NotShopObj.SetActive(true);
-			NotShopLab.text=string.Format(m_ControlMgr.m_DBMgr.F_GetStrById(10265),m_ControlMgr.m_DBMgr.m_LvDB.F_CtrlsLevelInfo(11));
+			NotShopLab.text=string.Format(m_ControlMgr.m_DBMgr.F_GetStrById(10265),m_ControlMgr.m_DBMgr.m_LvDB.F_CtrlsLevelInfo((int)EM_CtrlsType.DiamShop));
 			NotShopLab2.text=string.Format(m_ControlMgr.m_DBMgr.F_GetStrById(10264),m_ControlMgr.m_DBMgr.m_LvDB.V_Level);
 			return ;
 		}
@@ -343,7 +343,7 @@ public class Shop_pre : ViewBase ,AlertHandler,EventHandler
 		if(!m_IfHasProp)
 		{
 			NotShopObj.SetActive(true);
-			NotShopLab.text=string.Format(m_ControlMgr.m_DBMgr.F_GetStrById(10265),m_ControlMgr.m_DBMgr.m_LvDB.F_CtrlsLevelInfo(12));
+			NotShopLab.text=string.Format(m_ControlMgr.m_DBMgr.F_GetStrById(10265),m_ControlMgr.m_DBMgr.m_LvDB.F_CtrlsLevelInfo((int)EM_CtrlsType.PropShop));
 			NotShopLab2.text=string.Format(m_ControlMgr.m_DBMgr.F_GetStrById(10264),m_ControlMgr.m_DBMgr.m_LvDB.V_Level);
 			return ;
 		}
@@ -356,7 +356,7 @@ public class Shop_pre : ViewBase ,AlertHandler,EventHandler
 		if(!m_IfHasProp)
 		{
 			NotShopObj.SetActive(true);
-			NotShopLab.text=string.Format(m_ControlMgr.m_DBMgr.F_GetStrById(10265),m_ControlMgr.m_DBMgr.m_LvDB.F_CtrlsLevelInfo(12));
+			NotShopLab.text=string.Format(m_ControlMgr.m_DBMgr.F_GetStrById(10265),m_ControlMgr.m_DBMgr.m_LvDB.F_CtrlsLevelInfo((int)EM_CtrlsType.PropShop));
 			NotShopLab2.text=string.Format(m_ControlMgr.m_DBMgr.F_GetStrById(10264),m_ControlMgr.m_DBMgr.m_LvDB.V_Level);
 			return ;
 		}
