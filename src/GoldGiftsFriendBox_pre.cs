@@ -115,7 +115,7 @@ public class GoldGiftsFriendBox_pre : ViewBase, EventHandler
         }
         else if (EventId == EM_GAMEEVENT.ActiveOk)
         {
-            int m_Rate = m_ControlMgr.m_DBMgr.m_SettingDB.F_GetActiveEff(11);
+            int m_Rate = m_ControlMgr.m_DBMgr.m_SettingDB.F_GetActiveEff((int)EM_ActiveType.DoubleGift);
             if (m_Rate != -1)
             {
                 LabX2.text = string.Format(m_ControlMgr.m_DBMgr.F_GetStrById(10146), m_Rate.ToString("n0"));
