@@ -279,18 +279,18 @@ public class GameView:ViewBase , EventHandler
 					PropObj.SetActive(true);
 				}			}
 			int t;
-			t = m_ControlMgr.m_DBMgr.m_SettingDB.F_GetActiveEff(1);
+			t = m_ControlMgr.m_DBMgr.m_SettingDB.F_GetActiveEff((int)EM_ActiveType.Exp);
 			// -1 means no active effect for that id; the label keeps its previous text.
 			if(t!=-1)
 			{
 				ExpLabX2.text = string.Format(m_ControlMgr.m_DBMgr.F_GetStrById(10144),t.ToString("n0"));
 			}
-			t = m_ControlMgr.m_DBMgr.m_SettingDB.F_GetActiveEff(13);
+			t = m_ControlMgr.m_DBMgr.m_SettingDB.F_GetActiveEff((int)EM_ActiveType.WinDouble);
 			if(t!=-1)
 			{
 				WinLabX2.text =string.Format(m_ControlMgr.m_DBMgr.F_GetStrById(10147),t.ToString("n0"));
 			}
-			t = m_ControlMgr.m_DBMgr.m_SettingDB.F_GetActiveEff(14);
+			t = m_ControlMgr.m_DBMgr.m_SettingDB.F_GetActiveEff((int)EM_ActiveType.RaceDouble);
 			if(t!=-1)
 			{
 				

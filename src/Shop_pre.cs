@@ -258,9 +258,9 @@ public class Shop_pre : ViewBase ,AlertHandler,EventHandler
 		if (m_IsEnough) {
 
 		} else {
-			if(m_ControlMgr.m_DBMgr.m_SettingDB.F_IsDouble(3))
+			if(m_ControlMgr.m_DBMgr.m_SettingDB.F_IsDouble((int)EM_ActiveType.TimePurchase))
 			{
-				m_ControlMgr.m_AlertMgr.F_ShowAlert (EM_AlertStyle.ActiveInfo, m_ControlMgr.m_DBMgr.m_SettingDB.F_GetDoubleIndex(3));
+				m_ControlMgr.m_AlertMgr.F_ShowAlert (EM_AlertStyle.ActiveInfo, m_ControlMgr.m_DBMgr.m_SettingDB.F_GetDoubleIndex((int)EM_ActiveType.TimePurchase));
 			}
 		}
 		m_ControlMgr.m_AlertMgr.F_SetAlertRetVal (EM_AlertRetVal.Cancel, string.Empty, string.Empty);
