@@ -130,8 +130,8 @@ public class GameView:ViewBase , EventHandler
 	{
 		RegisterEventHandle (EM_GAMEEVENT.ActiveOk,this);
 		if (m_ControlMgr.m_DBMgr.m_LvDB.F_CtrlsInfo ((int)EM_CtrlsType.Prop)) {
-			if(m_ControlMgr.m_DBMgr.m_LvDB.F_GetmPropNum(1001)>0
-			   ||m_ControlMgr.m_DBMgr.m_LvDB.F_GetmPropNum(1002)>0)
+			if(m_ControlMgr.m_DBMgr.m_LvDB.F_GetmPropNum((int)EM_PropType.PropWild)>0
+			   ||m_ControlMgr.m_DBMgr.m_LvDB.F_GetmPropNum((int)EM_PropType.PropDoubleCoin)>0)
 			{
 				PropObj.SetActive(true);
 			}
@@ -273,8 +273,8 @@ public class GameView:ViewBase , EventHandler
 	public void HandleEventMsg(EM_GAMEEVENT EventId, object Parameter1, object Parameter2){
 		if (EventId == EM_GAMEEVENT.ActiveOk) {
 			if (m_ControlMgr.m_DBMgr.m_LvDB.F_CtrlsInfo ((int)EM_CtrlsType.Prop)) {
-				if(m_ControlMgr.m_DBMgr.m_LvDB.F_GetmPropNum(1001)>0
-				   ||m_ControlMgr.m_DBMgr.m_LvDB.F_GetmPropNum(1002)>0)
+				if(m_ControlMgr.m_DBMgr.m_LvDB.F_GetmPropNum((int)EM_PropType.PropWild)>0
+				   ||m_ControlMgr.m_DBMgr.m_LvDB.F_GetmPropNum((int)EM_PropType.PropDoubleCoin)>0)
 				{
 					PropObj.SetActive(true);
 				}			}

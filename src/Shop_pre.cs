@@ -279,9 +279,9 @@ public class Shop_pre : ViewBase ,AlertHandler,EventHandler
 		}
 		if(m_IfHasProp)
 		{
-			m_PropItem1001=m_ControlMgr.m_DBMgr.m_ShopDB.F_GetPropItemByIndex(1001);
+			m_PropItem1001=m_ControlMgr.m_DBMgr.m_ShopDB.F_GetPropItemByIndex((int)EM_PropType.PropWild);
 
-			m_PropItem1002=m_ControlMgr.m_DBMgr.m_ShopDB.F_GetPropItemByIndex(1002);
+			m_PropItem1002=m_ControlMgr.m_DBMgr.m_ShopDB.F_GetPropItemByIndex((int)EM_PropType.PropDoubleCoin);
 
 			// Items 1001 fill the wild tab and 1002 the double tab; each list must not be longer
 			// than its label arrays.
