@@ -115,10 +115,10 @@ public class GoldGiftsFriendBox_pre : ViewBase, EventHandler
         }
         else if (EventId == EM_GAMEEVENT.ActiveOk)
         {
-            int m_Rate = m_ControlMgr.m_DBMgr.m_SettingDB.F_GetActiveEff((int)EM_ActiveType.DoubleGift);
-            if (m_Rate != -1)
+            int rate = m_ControlMgr.m_DBMgr.m_SettingDB.F_GetActiveEff((int)EM_ActiveType.DoubleGift);
+            if (rate != -1)
             {
-                LabX2.text = string.Format(m_ControlMgr.m_DBMgr.F_GetStrById(10146), m_Rate.ToString("n0"));
+                LabX2.text = string.Format(m_ControlMgr.m_DBMgr.F_GetStrById(10146), rate.ToString("n0"));
             }
         }
     }
@@ -385,7 +385,7 @@ public class GoldGiftsFriendBox_pre : ViewBase, EventHandler
     /// </summary>
     private double ChangeGoldSpeedByValue(double ChangeNum)
     {
-        double m_ChangeNumReturn = 0;
+        double speed = 0;
         if (ChangeNum < 0)
         {
             ChangeNum = -ChangeNum;
@@ -395,84 +395,84 @@ public class GoldGiftsFriendBox_pre : ViewBase, EventHandler
         {
             if (ChangeNum > 5)
             {
-                m_ChangeNumReturn = 3;
+                speed = 3;
             }
             else
             {
-                m_ChangeNumReturn = ChangeNum / 4;
+                speed = ChangeNum / 4;
             }
         }
         else if (ChangeNum < 100)
         {
             if (ChangeNum > 50)
             {
-                m_ChangeNumReturn = 30;
+                speed = 30;
             }
             else
             {
-                m_ChangeNumReturn = ChangeNum / 4;
+                speed = ChangeNum / 4;
             }
         }
         else if (ChangeNum < 1000)
         {
             if (ChangeNum > 500)
             {
-                m_ChangeNumReturn = 300;
+                speed = 300;
             }
             else
             {
-                m_ChangeNumReturn = ChangeNum / 4;
+                speed = ChangeNum / 4;
             }
         }
         else if (ChangeNum < 10000)
         {
             if (ChangeNum > 5000)
             {
-                m_ChangeNumReturn = 3000;
+                speed = 3000;
             }
             else
             {
-                m_ChangeNumReturn = ChangeNum / 4;
+                speed = ChangeNum / 4;
             }
         }
         else if (ChangeNum < 100000)
         {
             if (ChangeNum > 50000)
             {
-                m_ChangeNumReturn = 30000;
+                speed = 30000;
             }
             else
             {
-                m_ChangeNumReturn = ChangeNum / 4;
+                speed = ChangeNum / 4;
             }
         }
         else if (ChangeNum < 1000000)
         {
             if (ChangeNum > 500000)
             {
-                m_ChangeNumReturn = 300000;
+                speed = 300000;
             }
             else
             {
-                m_ChangeNumReturn = ChangeNum / 4;
+                speed = ChangeNum / 4;
             }
         }
         else if (ChangeNum < 10000000)
         {
             if (ChangeNum > 5000000)
             {
-                m_ChangeNumReturn = 3000000;
+                speed = 3000000;
             }
             else
             {
-                m_ChangeNumReturn = ChangeNum / 4;
+                speed = ChangeNum / 4;
             }
         }
         else
         {
-            m_ChangeNumReturn = 60000000;
+            speed = 60000000;
         }
-        return m_ChangeNumReturn;
+        return speed;
     }
 
 }
