@@ -213,7 +213,7 @@ public class DayBonusNew_pre : ViewBase, AlertHandler, EventHandler
     {
 
         int i = 0;
-        float m_TempVipValue = 0;
+        float vipValue = 0;
         this.m_VipWheel = m_ControlMgr.m_DBMgr.m_LvDB.V_VipWheel;
         this.m_VipWheel2 = m_ControlMgr.m_DBMgr.m_LvDB.V_VipWheel2;
         // This relies on dictionary key order matching the order of the Effs highlights. A
@@ -221,23 +221,23 @@ public class DayBonusNew_pre : ViewBase, AlertHandler, EventHandler
         // levels above it.
         foreach (string str in m_VipWheel2.Keys)
         {
-            List<int> tem = m_VipWheel2[str];
-            if (tem.Count == 1)
+            List<int> levelRange = m_VipWheel2[str];
+            if (levelRange.Count == 1)
             {
                 // Effs must hold at least as many entries as m_VipWheel2 has keys.
-                if (m_ControlMgr.m_DBMgr.m_VipDB.V_VipInfo.Lv <= tem[0] && i == 0)
+                if (m_ControlMgr.m_DBMgr.m_VipDB.V_VipInfo.Lv <= levelRange[0] && i == 0)
                 {
                     Effs[i].SetActive(true);
 
                 }
-                else if (m_ControlMgr.m_DBMgr.m_VipDB.V_VipInfo.Lv > tem[0] && i == 5)
+                else if (m_ControlMgr.m_DBMgr.m_VipDB.V_VipInfo.Lv > levelRange[0] && i == 5)
                 {
                     Effs[i].SetActive(true);
                 }
             }
-            if (tem.Count == 2)
+            if (levelRange.Count == 2)
             {
-                if (m_ControlMgr.m_DBMgr.m_VipDB.V_VipInfo.Lv >= tem[0] && m_ControlMgr.m_DBMgr.m_VipDB.V_VipInfo.Lv <= tem[1])
+                if (m_ControlMgr.m_DBMgr.m_VipDB.V_VipInfo.Lv >= levelRange[0] && m_ControlMgr.m_DBMgr.m_VipDB.V_VipInfo.Lv <= levelRange[1])
                 {
                     Effs[i].SetActive(true);
 
@@ -252,15 +252,15 @@ public class DayBonusNew_pre : ViewBase, AlertHandler, EventHandler
         foreach (string str in m_VipWheel.Keys)
         {
             VipNameList[i].text = str;
-            m_TempVipValue = float.Parse(m_VipWheel[str]);
+            vipValue = float.Parse(m_VipWheel[str]);
             // Whole multipliers are shown without decimals, for example X2 instead of X2.00.
-            if ((m_TempVipValue - (int)m_TempVipValue) > 0)
+            if ((vipValue - (int)vipValue) > 0)
             {
-                VipValueList[i].text = ("X" + m_TempVipValue.ToString("n2"));
+                VipValueList[i].text = ("X" + vipValue.ToString("n2"));
             }
             else
             {
-                VipValueList[i].text = ("X" + m_TempVipValue.ToString("n0"));
+                VipValueList[i].text = ("X" + vipValue.ToString("n0"));
             }
             i++;
 
@@ -300,7 +300,7 @@ public class DayBonusNew_pre : ViewBase, AlertHandler, EventHandler
             {
              
                 
-                int count = 0;
+                int slotIndex = 0;
                 m_PlayerDayBonus = m_ControlMgr.m_DBMgr.m_LvDB.V_PlayerDayPayBonus;
                 this.m_BonusTurnTable = m_PlayerDayBonus.Bonus;
                 this.m_VipTurnTable = m_PlayerDayBonus.VipBonus;
@@ -308,21 +308,21 @@ public class DayBonusNew_pre : ViewBase, AlertHandler, EventHandler
                 // Spin.
                 if (m_IfStart)
                 {
-                    // If Bonus matches no entry, count stays 0 and the wheel stops on the first
+                    // If Bonus matches no entry, slotIndex stays 0 and the wheel stops on the first
                     // slot.
                     for (int i = 0; i < m_PlayerDayBonus.dayBonus.Count; i++)
                     {
                         if (m_PlayerDayBonus.dayBonus[i] == m_PlayerDayBonus.Bonus.ToString())
                         {
-                            count = i;
+                            slotIndex = i;
                             break;
                         }
                     }
 
                     // Each prize slot is 24 degrees apart, so the wheel has 15 slots; adding 360
-                    // minus count*24 lands slot count under the pointer. With count 3 it adds 288.
+                    // minus slotIndex*24 lands that slot under the pointer. With slotIndex 3 it adds 288.
                     // The angle accumulates across spins and is never reset here.
-                    m_dRotateAngle += (360 - (count * 24));
+                    m_dRotateAngle += (360 - (slotIndex * 24));
                     m_IfStartRotation = true;
                     // The offset is the curve value at time 0, so the rotation starts from exactly
                     // 0 degrees.
@@ -377,7 +377,7 @@ public class DayBonusNew_pre : ViewBase, AlertHandler, EventHandler
 
                 SpinBox2B.enabled = false;
                 ArrawPre2.SetActive(false);
-                int count = 0;
+                int slotIndex = 0;
                 if (m_IfStart2)
                 {
                     for (int i = 0; i < m_PlayerDayBonus.dayBonus2.Count; i++)
@@ -386,12 +386,12 @@ public class DayBonusNew_pre : ViewBase, AlertHandler, EventHandler
                         // must be plain integers without separators.
                         if (m_PlayerDayBonus.dayBonus2[i] == BonusNum.ToString())
                         {
-                            count = i;
+                            slotIndex = i;
                             break;
                         }
                     }
 
-                    m_dRotateAngle2 += (360 - (count * 24));
+                    m_dRotateAngle2 += (360 - (slotIndex * 24));
                     m_IfStartRotation2 = true;
                     m_dCurveOffset2 = Mathf.Atan(-m_dCurveMid2 / m_dCurveParam2);
                     m_dCurveScale2 = m_dRotateAngle2 / (Mathf.Atan((m_dwRotateTime2 - m_dCurveMid2) / m_dCurveParam2) - m_dCurveOffset2);
