@@ -206,11 +206,11 @@ public class Shop_pre : ViewBase ,AlertHandler,EventHandler
 				TextAsset textAsset=(TextAsset)Resources.Load("Config/FirstShop", typeof(TextAsset));
 				// Config/FirstShop is a comma-separated list of product ids, in the same order as
 				// the six FirstItem slots; m_SelIndex is 1-based into it.
-				string []azp=textAsset.text.Split(',');
+				string []firstShopPids=textAsset.text.Split(',');
 				m_ItemPid.Clear();
-				for(int i=0;i<azp.Length;i++)
+				for(int i=0;i<firstShopPids.Length;i++)
 				{
-					m_ItemPid.Add(azp[i]);
+					m_ItemPid.Add(firstShopPids[i]);
 				}
 				for(int i=0;i<m_ItemPid.Count;i++)
 				{
@@ -613,9 +613,8 @@ public class Shop_pre : ViewBase ,AlertHandler,EventHandler
 	void ShowShopImg()
 	{
 
-		Texture2D t=null;
-		t=m_ControlMgr.m_ResHelper.F_LoadImgFromResFile(m_BackImg);
-		m_ControlMgr.m_AtlasMgr.F_ChangeImageAtlasFromResPack(ShopBackImg,m_BackImg,t,"AllPngWH","shop");
+		Texture2D backTexture=m_ControlMgr.m_ResHelper.F_LoadImgFromResFile(m_BackImg);
+		m_ControlMgr.m_AtlasMgr.F_ChangeImageAtlasFromResPack(ShopBackImg,m_BackImg,backTexture,"AllPngWH","shop");
 		if(null!=ShopBackImg)
 		{
 			// Fixed size and position for the downloaded backdrop, applied after the atlas swap.
