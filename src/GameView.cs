@@ -163,8 +163,8 @@ public class GameView:ViewBase , EventHandler
 	{
 		// Throws if the callback text is not an integer. Only 0 continues to the next queued
 		// level; other values end the chain.
-		int RightNum = int.Parse(xml);
-		switch (RightNum)
+		int result = int.Parse(xml);
+		switch (result)
 		{
 			case 0:
 				DownLoadNextLevel();
@@ -278,23 +278,22 @@ public class GameView:ViewBase , EventHandler
 				{
 					PropObj.SetActive(true);
 				}			}
-			int t;
-			t = m_ControlMgr.m_DBMgr.m_SettingDB.F_GetActiveEff((int)EM_ActiveType.Exp);
+			int rate = m_ControlMgr.m_DBMgr.m_SettingDB.F_GetActiveEff((int)EM_ActiveType.Exp);
 			// -1 means no active effect for that id; the label keeps its previous text.
-			if(t!=-1)
+			if(rate!=-1)
 			{
-				ExpLabX2.text = string.Format(m_ControlMgr.m_DBMgr.F_GetStrById(10144),t.ToString("n0"));
+				ExpLabX2.text = string.Format(m_ControlMgr.m_DBMgr.F_GetStrById(10144),rate.ToString("n0"));
 			}
-			t = m_ControlMgr.m_DBMgr.m_SettingDB.F_GetActiveEff((int)EM_ActiveType.WinDouble);
-			if(t!=-1)
+			rate = m_ControlMgr.m_DBMgr.m_SettingDB.F_GetActiveEff((int)EM_ActiveType.WinDouble);
+			if(rate!=-1)
 			{
-				WinLabX2.text =string.Format(m_ControlMgr.m_DBMgr.F_GetStrById(10147),t.ToString("n0"));
+				WinLabX2.text =string.Format(m_ControlMgr.m_DBMgr.F_GetStrById(10147),rate.ToString("n0"));
 			}
-			t = m_ControlMgr.m_DBMgr.m_SettingDB.F_GetActiveEff((int)EM_ActiveType.RaceDouble);
-			if(t!=-1)
+			rate = m_ControlMgr.m_DBMgr.m_SettingDB.F_GetActiveEff((int)EM_ActiveType.RaceDouble);
+			if(rate!=-1)
 			{
 				
-				RaceLabX2.text =  string.Format(m_ControlMgr.m_DBMgr.F_GetStrById(10148),t.ToString("n0"));
+				RaceLabX2.text =  string.Format(m_ControlMgr.m_DBMgr.F_GetStrById(10148),rate.ToString("n0"));
 			}
 			//资源拉取
 			m_ActivityNum = m_ControlMgr.m_DBMgr.m_SettingDB.V_ActivityInfoNum;
@@ -384,19 +383,19 @@ public class GameView:ViewBase , EventHandler
 	{
 		if(m_ControlMgr.m_DBMgr.m_slotsDB.F_IsExitsSlotsType(EM_SlotsGameStyle.combinedIcon))
 		{
-			string tempSame2x2=m_ControlMgr.m_DBMgr.m_slotsDB.V_CombBlockInfo.Same2x2;
+			string blockTexName=m_ControlMgr.m_DBMgr.m_slotsDB.V_CombBlockInfo.Same2x2;
 			// An empty name means this block size has no art, and the sprite is left as it was.
-			if(tempSame2x2!=string.Empty)
+			if(blockTexName!=string.Empty)
 			{
 				ChangeImg.atlas = Round2x2Atlas;
-				Change = m_ControlMgr.m_ResHelper.F_GetTextureInResPack (packName,  tempSame2x2);
+				Change = m_ControlMgr.m_ResHelper.F_GetTextureInResPack (packName,  blockTexName);
 				m_ControlMgr.m_AtlasMgr.F_ChangeImageTexture (ChangeImg, Change);
 			}
-			tempSame2x2=m_ControlMgr.m_DBMgr.m_slotsDB.V_CombBlockInfo.Same3x3;
-			if(tempSame2x2!=string.Empty)
+			blockTexName=m_ControlMgr.m_DBMgr.m_slotsDB.V_CombBlockInfo.Same3x3;
+			if(blockTexName!=string.Empty)
 			{
 				ChangeImg.atlas = Round3x3Atlas;
-				Change = m_ControlMgr.m_ResHelper.F_GetTextureInResPack (packName,  tempSame2x2);
+				Change = m_ControlMgr.m_ResHelper.F_GetTextureInResPack (packName,  blockTexName);
 				m_ControlMgr.m_AtlasMgr.F_ChangeImageTexture (ChangeImg, Change);
 			}
 		}
