@@ -56,11 +56,11 @@ public class ControlManager : MonoBehaviour {
                 if (m_IfAdFirst)
                 {
                     m_IfAdFirst = false;
-                    m_EventMgr.SendEvent(EM_GAMEEVENT.MoneyNotEnoughAd, 7);
+                    m_EventMgr.SendEvent(EM_GAMEEVENT.MoneyNotEnoughAd, (int)EM_ADVideoType.FirstNoOffersNo);
                 }
                 else
                 {
-                    m_EventMgr.SendEvent(EM_GAMEEVENT.MoneyNotEnoughAd, 2);
+                    m_EventMgr.SendEvent(EM_GAMEEVENT.MoneyNotEnoughAd, (int)EM_ADVideoType.NoDisplayOffers);
                 }
                    
             }
@@ -136,7 +136,7 @@ public class ControlManager : MonoBehaviour {
                     m_IfStartAd = false;
                     m_AdTimeGo = 0.0f;
                     Debug.LogError("请求播放视频正确：");
-                    m_EventMgr.SendEvent(EM_GAMEEVENT.MoneyNotEnoughAd, 6);
+                    m_EventMgr.SendEvent(EM_GAMEEVENT.MoneyNotEnoughAd, (int)EM_ADVideoType.FirstNoOffersYes);
                     
                 }
                 else
@@ -146,7 +146,7 @@ public class ControlManager : MonoBehaviour {
                     m_IfStartAd = false;
                     m_AdTimeGo = 0.0f;
                     Debug.LogError("请求播放视频正确：");
-                    m_EventMgr.SendEvent(EM_GAMEEVENT.MoneyNotEnoughAd, 1);
+                    m_EventMgr.SendEvent(EM_GAMEEVENT.MoneyNotEnoughAd, (int)EM_ADVideoType.DisplayOffers);
                     StartBrandEngage();
                 }
             }
@@ -156,7 +156,7 @@ public class ControlManager : MonoBehaviour {
             Debuger.Log("no offers available：");
             // m_AdTimeGo is not reset here; the next StartAd or StartAdFirst resets it.
             m_IfStartAd = false;
-            m_EventMgr.SendEvent(EM_GAMEEVENT.MoneyNotEnoughAd, 7);
+            m_EventMgr.SendEvent(EM_GAMEEVENT.MoneyNotEnoughAd, (int)EM_ADVideoType.FirstNoOffersNo);
         }
 
 
@@ -168,15 +168,15 @@ public class ControlManager : MonoBehaviour {
         m_IfStartAd = false;
         m_AdTimeGo = 0.0f;
         Debug.LogError("请求播放视频错误：" + message);
-        m_EventMgr.SendEvent(EM_GAMEEVENT.MoneyNotEnoughAd, 4);
+        m_EventMgr.SendEvent(EM_GAMEEVENT.MoneyNotEnoughAd, (int)EM_ADVideoType.DisplayFaild);
     }
 
 	public void OnMBEResultReceived(string message) {
 		// Any result other than "CLOSE_FINISHED" is reported as an error (4).
 		if (message == "CLOSE_FINISHED") {
-		    m_EventMgr.SendEvent(EM_GAMEEVENT.MoneyNotEnoughAd, 3);
+		    m_EventMgr.SendEvent(EM_GAMEEVENT.MoneyNotEnoughAd, (int)EM_ADVideoType.DisplaySuccess);
 		} else {
-		    m_EventMgr.SendEvent(EM_GAMEEVENT.MoneyNotEnoughAd, 4);
+		    m_EventMgr.SendEvent(EM_GAMEEVENT.MoneyNotEnoughAd, (int)EM_ADVideoType.DisplayFaild);
 		}
 	}
 }

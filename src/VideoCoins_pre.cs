@@ -28,7 +28,7 @@ public class VideoCoins_pre : ViewBase, EventHandler
         {
 			// Parameter1 6 shows the ad-coin button and 1 hides it. Other values leave it
 			// unchanged.
-			if((int)Parameter1 == 6)
+			if((int)Parameter1 == (int)EM_ADVideoType.FirstNoOffersYes)
 			{
 				// A non-empty tips title picks the alternate background sprite.
 				if(m_ControlMgr.m_DBMgr.m_LvDB.V_tipsTitle != string.Empty)
@@ -43,7 +43,7 @@ public class VideoCoins_pre : ViewBase, EventHandler
 				LabVideo.text = string.Format(m_ControlMgr.m_DBMgr.F_GetStrById(10065),m_ControlMgr.m_DBMgr.m_LvDB.V_AdCoins);
                 SpeedUp.SetActive(true);
 			}
-			else if((int)Parameter1 == 1)
+			else if((int)Parameter1 == (int)EM_ADVideoType.DisplayOffers)
             {
                 SpeedUp.SetActive(false);
 			}
