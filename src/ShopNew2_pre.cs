@@ -132,8 +132,8 @@ public class ShopNew2_pre : ViewBase, AlertHandler, EventHandler
 		} else {
 			// Only when F_ShowAlert got "0" does closing the shop show the extra alert, and only
 			// if setting 3 passes F_IsDouble.
-			if (m_ControlMgr.m_DBMgr.m_SettingDB.F_IsDouble (3)) {
-				m_ControlMgr.m_AlertMgr.F_ShowAlert (EM_AlertStyle.ActiveInfo, m_ControlMgr.m_DBMgr.m_SettingDB.F_GetDoubleIndex (3), null, string.Empty, true);				
+			if (m_ControlMgr.m_DBMgr.m_SettingDB.F_IsDouble ((int)EM_ActiveType.TimePurchase)) {
+				m_ControlMgr.m_AlertMgr.F_ShowAlert (EM_AlertStyle.ActiveInfo, m_ControlMgr.m_DBMgr.m_SettingDB.F_GetDoubleIndex ((int)EM_ActiveType.TimePurchase), null, string.Empty, true);				
 			}
 		}
 		m_ControlMgr.m_AlertMgr.F_SetAlertRetVal (EM_AlertRetVal.Cancel, string.Empty, string.Empty);

@@ -28,7 +28,7 @@ public class TruBo_pre : ViewBase, EventHandler
 		RegisterEventHandle(EM_GAMEEVENT.ActiveOk, this);
 
 		// Activity slot 8 drives this badge. ActiveOk reloads it when activity data refreshes.
-		m_LimitInfo = m_ControlMgr.m_DBMgr.m_SettingDB.F_GetDouble(8);
+		m_LimitInfo = m_ControlMgr.m_DBMgr.m_SettingDB.F_GetDouble((int)EM_ActiveType.DoubleClaim);
 	}
 	
 	void Update () 
@@ -96,7 +96,7 @@ public class TruBo_pre : ViewBase, EventHandler
     {
 		if (EventId == EM_GAMEEVENT.ActiveOk)
         {
-			m_LimitInfo = m_ControlMgr.m_DBMgr.m_SettingDB.F_GetDouble(8);
+			m_LimitInfo = m_ControlMgr.m_DBMgr.m_SettingDB.F_GetDouble((int)EM_ActiveType.DoubleClaim);
 		}
 	}
 	
@@ -146,7 +146,7 @@ public class TruBo_pre : ViewBase, EventHandler
 	void OnClick()
 	{
 		m_ControlMgr.m_AlertMgr.F_ShowAlert(EM_AlertStyle.ActiveInfo, 
-		                                    m_ControlMgr.m_DBMgr.m_SettingDB.F_GetDoubleIndex(8), 
+		                                    m_ControlMgr.m_DBMgr.m_SettingDB.F_GetDoubleIndex((int)EM_ActiveType.DoubleClaim), 
 		                                    null, string.Empty, true);
 	}
 }

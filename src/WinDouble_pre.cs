@@ -25,7 +25,7 @@ public class WinDouble_pre : ViewBase, EventHandler
 
 		// Activity slot 13 drives this badge. Unlike TruBo_pre, ActiveOk shows it right away, but
 		// the collider turns on only once the back image exists.
-		m_LimitInfo = m_ControlMgr.m_DBMgr.m_SettingDB.F_GetDouble(13);
+		m_LimitInfo = m_ControlMgr.m_DBMgr.m_SettingDB.F_GetDouble((int)EM_ActiveType.WinDouble);
 	}
 	
 	void Update () 
@@ -88,7 +88,7 @@ public class WinDouble_pre : ViewBase, EventHandler
     {
 		if (EventId == EM_GAMEEVENT.ActiveOk)
         {
-			m_LimitInfo = m_ControlMgr.m_DBMgr.m_SettingDB.F_GetDouble(13);
+			m_LimitInfo = m_ControlMgr.m_DBMgr.m_SettingDB.F_GetDouble((int)EM_ActiveType.WinDouble);
 
 			// The badge is shown right away only for an activity with time left. Update hides it
 			// again at zero.
@@ -148,7 +148,7 @@ public class WinDouble_pre : ViewBase, EventHandler
 	void OnClick()
 	{
 		m_ControlMgr.m_AlertMgr.F_ShowAlert(EM_AlertStyle.ActiveInfo, 
-		                                    m_ControlMgr.m_DBMgr.m_SettingDB.F_GetDoubleIndex(13), 
+		                                    m_ControlMgr.m_DBMgr.m_SettingDB.F_GetDoubleIndex((int)EM_ActiveType.WinDouble), 
 		                                    null, string.Empty, true);
 	}
 }
