@@ -34,11 +34,11 @@ public class CheckBag_pre : ViewBase, AlertHandler, EventHandler
     {      
         CleanAllObjAndRes();
 
-        Transform[] Arry = BagRoot.GetComponentsInChildren<Transform>();
+        Transform[] children = BagRoot.GetComponentsInChildren<Transform>();
         // Start at 1 because GetComponentsInChildren includes BagRoot itself at index 0;
         // destroying it would remove the list root.
-        for (int i=1;i<Arry.Length; i++)
-            Destroy(Arry[i].gameObject);
+        for (int i=1;i<children.Length; i++)
+            Destroy(children[i].gameObject);
         m_ControlMgr.m_DBMgr.m_BagDB.F_GetGiftById(BagOnlyID, 0);
 
         // Stays visible until BagListSortOK arrives and hides both indicators.
