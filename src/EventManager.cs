@@ -96,13 +96,13 @@ public class EventManager : MonoBehaviour
             return false;
         }
 
-        foreach (KeyValuePair<int, List<EventHandler>> time in m_EventList)
+        foreach (KeyValuePair<int, List<EventHandler>> entry in m_EventList)
         {
-            for (int i = 0; i < time.Value.Count; ++i)
+            for (int i = 0; i < entry.Value.Count; ++i)
             {
-                if (time.Value[i] == obj)
+                if (entry.Value[i] == obj)
                 {
-                    time.Value.Remove(time.Value[i]);   
+                    entry.Value.Remove(entry.Value[i]);   
                 }
 
             }
@@ -134,11 +134,11 @@ public class EventManager : MonoBehaviour
     /// Matches by reference equality and returns -1 when absent; the caller must ensure the key
     /// exists.
     /// </summary>
-    private int FindSameObj(int evId, EventHandler s)
+    private int FindSameObj(int evId, EventHandler handler)
     {
         for (int i = 0; i < m_EventList[evId].Count; ++i)
         {
-            if (m_EventList[evId][i] == s)
+            if (m_EventList[evId][i] == handler)
             {
                 return i;   
             }
@@ -149,9 +149,9 @@ public class EventManager : MonoBehaviour
 
     void CleanAllHandle()
     {
-        foreach (KeyValuePair<int, List<EventHandler>> time in m_EventList)
+        foreach (KeyValuePair<int, List<EventHandler>> entry in m_EventList)
         {
-            time.Value.Clear();
+            entry.Value.Clear();
         }
 
         m_EventList.Clear();
