@@ -87,9 +87,9 @@ public class OneJackPotPoint_pre : ViewBase
     void TweenFinish()
     {
         int jackpotnum = 0;
-        foreach (int value in m_ControlMgr.m_DBMgr.m_slotsDB.V_OneJackPotPos.Keys)
+        foreach (int pos in m_ControlMgr.m_DBMgr.m_slotsDB.V_OneJackPotPos.Keys)
         {
-            jackpotnum += m_ControlMgr.m_DBMgr.m_slotsDB.V_OneJackPotPos[value];
+            jackpotnum += m_ControlMgr.m_DBMgr.m_slotsDB.V_OneJackPotPos[pos];
         }
         EffLab.text = "+" + jackpotnum.ToString();
     }
