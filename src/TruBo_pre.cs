@@ -104,14 +104,14 @@ public class TruBo_pre : ViewBase, EventHandler
 	{
 		// Whole days are folded into hours so long countdowns keep the HH:MM:SS form, e.g. 90000 s
 		// shows as "25:00:00".
-		TimeSpan source = new TimeSpan(0, 0, m_LimitInfo.CountTime);
-		if (source.Days > 0)
+		TimeSpan remaining = new TimeSpan(0, 0, m_LimitInfo.CountTime);
+		if (remaining.Days > 0)
 		{
-			CoolDown.text = string.Format("{0:00}:{1:00}:{2:00}", source.Days * 24 + source.Hours, source.Minutes, source.Seconds);
+			CoolDown.text = string.Format("{0:00}:{1:00}:{2:00}", remaining.Days * 24 + remaining.Hours, remaining.Minutes, remaining.Seconds);
 		}
 		else
 		{
-			CoolDown.text = string.Format("{0:00}:{1:00}:{2:00}", source.Hours, source.Minutes, source.Seconds);
+			CoolDown.text = string.Format("{0:00}:{1:00}:{2:00}", remaining.Hours, remaining.Minutes, remaining.Seconds);
 		}
 	}
 	

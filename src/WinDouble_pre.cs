@@ -101,15 +101,15 @@ public class WinDouble_pre : ViewBase, EventHandler
 	
 	private void SetInfoStr()
 	{
-		TimeSpan source = new TimeSpan(0, 0, m_LimitInfo.CountTime);
+		TimeSpan remaining = new TimeSpan(0, 0, m_LimitInfo.CountTime);
 		// Whole days are folded into hours, e.g. 90061 s shows as "25:01:01".
-		if (source.Days > 0)
+		if (remaining.Days > 0)
 		{
-			CoolDown.text = string.Format("{0:00}:{1:00}:{2:00}", source.Days * 24 + source.Hours, source.Minutes, source.Seconds);
+			CoolDown.text = string.Format("{0:00}:{1:00}:{2:00}", remaining.Days * 24 + remaining.Hours, remaining.Minutes, remaining.Seconds);
 		}
 		else
 		{
-			CoolDown.text = string.Format("{0:00}:{1:00}:{2:00}", source.Hours, source.Minutes, source.Seconds);
+			CoolDown.text = string.Format("{0:00}:{1:00}:{2:00}", remaining.Hours, remaining.Minutes, remaining.Seconds);
 		}
 	}
 	
