@@ -10,10 +10,10 @@ class Solution
     static void Main(string[] args)
     {
         int n = Convert.ToInt32(Console.ReadLine());
-        string[] arr = new string[n];
-        for (int arr_i = 0; arr_i < n; arr_i++)
+        string[] rows = new string[n];
+        for (int i = 0; i < n; i++)
         {
-            arr[arr_i] = Console.ReadLine();
+            rows[i] = Console.ReadLine();
         }
         // The grid is flattened row by row, so cell (i, j) sits at index i*n + j. For example,
         // with n=4, row 1 col 2 is index 6.
@@ -24,11 +24,11 @@ class Solution
             {
                 // Each row string must hold at least n characters, each a digit. Otherwise
                 // Substring or int.Parse throws.
-                depth.Add(int.Parse(arr[i].Substring(j, 1)));
+                depth.Add(int.Parse(rows[i].Substring(j, 1)));
             }
         }
         int index = 0;
-        List<int> hislist = new List<int>();
+        List<int> cavities = new List<int>();
         for (int i = 0; i < n; i++)
         {
             for (int j = 0; j < n; j++)
@@ -36,9 +36,9 @@ class Solution
                 // Border cells are never marked. A cell is marked only if all four neighbours are
                 // strictly shallower and neither its upper nor its left neighbour is already
                 // marked, so two marked cells are never vertically or horizontally adjacent.
-                if (index / n > 0 && index / n < n - 1 && index % n > 0 && index % n < n - 1 && !hislist.Contains(index - n) && !hislist.Contains(index - 1) && depth[index - n] < depth[index] && depth[index - 1] < depth[index] && depth[index + 1] < depth[index] && depth[index + n] < depth[index])
+                if (index / n > 0 && index / n < n - 1 && index % n > 0 && index % n < n - 1 && !cavities.Contains(index - n) && !cavities.Contains(index - 1) && depth[index - n] < depth[index] && depth[index - 1] < depth[index] && depth[index + 1] < depth[index] && depth[index + n] < depth[index])
                 {
-                    hislist.Add(index);
+                    cavities.Add(index);
                 }
                 index++;
             }
@@ -50,7 +50,7 @@ class Solution
         {
             for (int j = 0; j < n; j++)
             {
-                if (hislist.Contains(index))
+                if (cavities.Contains(index))
                 {
                     Console.Write("X");
                 }
