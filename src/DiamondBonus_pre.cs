@@ -24,8 +24,7 @@ public class DiamondBonus_Pre : ViewBase, AlertHandler
         safeUseDB();
         initSoundEff();
         DiamondLab.text = m_ControlMgr.m_DBMgr.m_slotsDB.V_IconFullNumOld.ToString("n0");
-        string BonusNow = m_ControlMgr.m_DBMgr.m_slotsDB.V_IconColl.ToString("n0");
-        this.BonusLab.text = BonusNow;
+        this.BonusLab.text = m_ControlMgr.m_DBMgr.m_slotsDB.V_IconColl.ToString("n0");
         MiniGameTex.text = string.Format(m_ControlMgr.m_DBMgr.F_GetStrById(60025));
         // A level-specific bonus name takes priority over the bar-type texts below.
         if (m_ControlMgr.m_DBMgr.m_slotsDB.V_DiamondBonusName != string.Empty)
