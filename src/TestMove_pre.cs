@@ -18,10 +18,8 @@ public class TestMove_pre : MonoBehaviour
 		
 		// The first flight always passes through (-300, 250). Later flights use random waypoints.
 		m_time = Random.Range(4f, 5f);
-		float x = -300;
-		float y = 250;
-		m_next.x = x;
-		m_next.y = y;
+		m_next.x = -300;
+		m_next.y = 250;
 		Fly();
     }
 
@@ -38,10 +36,8 @@ public class TestMove_pre : MonoBehaviour
 		transform.localPosition = new Vector3(600, 300f,0);
 		
 		m_time = Random.Range(4f, 5f);
-		float x = Random.Range(-300f, 500f);
-		float y = Random.Range(-200, 300f);
-		m_next.x = x;
-		m_next.y = y;
+		m_next.x = Random.Range(-300f, 500f);
+		m_next.y = Random.Range(-200, 300f);
 		Fly();
 	}
 
