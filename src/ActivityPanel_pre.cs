@@ -44,8 +44,7 @@ public class ActivityPanel_pre : ViewBase
 
 	private void DownFinsh_CallBack(string xml)
 	{
-		Texture2D NewTexture = null;
-		NewTexture = m_ControlMgr.m_ResHelper.F_LoadImgFromResFile(m_BackImg);
+		Texture2D NewTexture = m_ControlMgr.m_ResHelper.F_LoadImgFromResFile(m_BackImg);
 		m_ControlMgr.m_AtlasMgr.F_ChangeImageAtlasFromResPack(MySprite, m_BackImg, NewTexture, 
 		                                                      "AllPngWH", string.Empty);
 	}

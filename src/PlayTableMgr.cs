@@ -45,9 +45,8 @@ public class PlayTableMgr : ViewBase {
 	
 	private void InitPlayTableBG()
 	{
-		GameObject BgObj = null;
 		//创建控件
-		BgObj = (GameObject)GameObject.Instantiate(PlayTableBGPre);
+		GameObject BgObj = (GameObject)GameObject.Instantiate(PlayTableBGPre);
 		m_scenceBG = BgObj.GetComponent<PlayTableSonBG_pre>();
 		if (m_scenceBG != null)
 		{

@@ -208,8 +208,7 @@ public class ShopNew2_pre : ViewBase, AlertHandler, EventHandler
 
 	void ShowShopImg ()
 	{
-		Texture2D tex = null;
-		tex = m_ControlMgr.m_ResHelper.F_LoadImgFromResFile (m_BackImg);
+		Texture2D tex = m_ControlMgr.m_ResHelper.F_LoadImgFromResFile (m_BackImg);
 		m_ControlMgr.m_AtlasMgr.F_ChangeImageAtlasFromResPack (ShopBackImg, m_BackImg, tex, "AllPngWH", "shop");
 
 		if (ShopBackImg != null) {
