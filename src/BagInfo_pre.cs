@@ -21,7 +21,7 @@ public class BagInfo_pre : ViewBase
 		m_index = index;
 		// m_index is read from the bag list. When no entry is found, the labels stay unchanged.
 		safeUseDB();
-		GetInfoByStyle(m_index);
+		GetInfoByIndex(m_index);
 		if (myBagInfo != null)
 		{
 			ShowInfo();
@@ -101,7 +101,7 @@ public class BagInfo_pre : ViewBase
 		BagSendTime.text = myBagInfo.Time;
 	}
 	
-	private void GetInfoByStyle(int index)
+	private void GetInfoByIndex(int index)
 	{
 		myBagInfo = m_ControlMgr.m_DBMgr.m_BagDB.F_GetRankByIndex(index);
 	}
