@@ -186,7 +186,7 @@ public class ShopNew2_pre : ViewBase, AlertHandler, EventHandler
 
 	void IsShopImgExit ()
 	{
-		string BackImg = m_ControlMgr.m_DBMgr.m_ShopDB.V_ShopBGPic;
+		string backImgUrl = m_ControlMgr.m_DBMgr.m_ShopDB.V_ShopBGPic;
 		// The file name depends on V_ShopInfoId, so a new shop id misses the cache and triggers a
 		// fresh download.
 		m_BackImg = "shopNew/" + m_ControlMgr.m_DBMgr.m_ShopDB.V_ShopInfoId + "_back.png";
@@ -197,7 +197,7 @@ public class ShopNew2_pre : ViewBase, AlertHandler, EventHandler
 			// The whole "shopNew" folder is emptied before downloading, so images left from earlier
 			// shop ids do not pile up.
 			m_ControlMgr.m_ResHelper.F_DelPathAllFile (BackPath);
-			m_ControlMgr.m_ResHelper.F_DownLoadFile (BackImg, m_BackImg, DownFinsh_CallBack);
+			m_ControlMgr.m_ResHelper.F_DownLoadFile (backImgUrl, m_BackImg, DownFinsh_CallBack);
 		}
 	}
 
