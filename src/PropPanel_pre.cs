@@ -26,8 +26,8 @@ public class PropPanel_pre : ViewBase, EventHandler
     public void InitBox()
     {
         safeUseDB();
-        int wild = m_ControlMgr.m_DBMgr.m_LvDB.F_GetmPropNum(1001);
-        int coin = m_ControlMgr.m_DBMgr.m_LvDB.F_GetmPropNum(1002);
+        int wild = m_ControlMgr.m_DBMgr.m_LvDB.F_GetmPropNum((int)EM_PropType.PropWild);
+        int coin = m_ControlMgr.m_DBMgr.m_LvDB.F_GetmPropNum((int)EM_PropType.PropDoubleCoin);
         WildNum.text = wild.ToString();
         DoubleNum.text = coin.ToString();
         WildBox.enabled = wild > 0;
