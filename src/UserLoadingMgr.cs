@@ -299,7 +299,7 @@ public class UserLoadingMgr : ViewBase, EventHandler
         else
         {
             // No account came back (a failed request answers an empty root): the alert asks again.
-            m_ControlMgr.m_AlertMgr.F_ShowAlert(EM_AlertStyle.errInfo, ((int)EM_ErrType.NetConnectAgain).ToString(), gameObject, "GetBaseInfoAgain");
+            m_ControlMgr.m_AlertMgr.F_ShowAlert(EM_AlertStyle.errInfo, "99994", gameObject, "GetBaseInfoAgain");
             return;
         }
 
